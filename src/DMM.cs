@@ -340,7 +340,7 @@ namespace Agilent.Etms.Drivers
             string id = "";
             try
             {
-                DirectIO.ReadDevice("*IDN?", out id);
+                DirectIO.ReadDevice("*IDN?", ref id);
                 // Field index 1 is the model in the comma-separated *IDN? reply. The field is
                 // returned untrimmed, so surrounding spaces would stop it matching a case.
                 returnStr = id.Split(delim)[1];

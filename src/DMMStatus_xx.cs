@@ -148,7 +148,7 @@ namespace Agilent.Etms.Drivers
             StatusByteEnableRegister = 0x20;
             // Check the Standard Event Bit Hardware Enable Setting, Set to enable Execution Error, 
             // Command Error, Query Error, Power On
-            StandardEventEnableRegister = 0x32;
+            StandardEventEnableRegister = 0xB4;
             // Check Status Byte Register for Error condition using the Standard Event Bit.
             statusByteResult = StatusByte;
             // The event register is read only when the status byte names the standard event

@@ -135,7 +135,7 @@ namespace Agilent.Etms.Drivers
                 string result = "";
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Query Identity"));
                 // Query Identity
-                err = common.ReadDevice("*IDN?", out result);
+                err = common.ReadDevice("*IDN?", ref result);
                 return result;
             }
         }

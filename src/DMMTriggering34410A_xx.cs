@@ -113,7 +113,7 @@ namespace Agilent.Etms.Drivers
 
                 // A failed read is logged at Error level but not thrown, and parsing continues
                 // with whatever result holds.
-                err = common.ReadDevice("SAMPle:SOURce?", out result);
+                err = common.ReadDevice("SAMPle:SOURce?", ref result);
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to query the Sample Source."));
@@ -170,7 +170,7 @@ namespace Agilent.Etms.Drivers
                 string result = "";
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Querying the Sample Slope..."));
 
-                err = common.ReadDevice("OUTPut:TRIGger:SLOPe?", out result);
+                err = common.ReadDevice("OUTPut:TRIGger:SLOPe?", ref result);
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to query the Sample Slope."));
@@ -224,7 +224,7 @@ namespace Agilent.Etms.Drivers
                 string result = "";
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Querying the Sample Timer..."));
 
-                err = common.ReadDevice("SAMPle:TIMer?", out result);
+                err = common.ReadDevice("SAMPle:TIMer?", ref result);
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to query the Sample Slope."));
