@@ -427,7 +427,7 @@ namespace Agilent.Etms.Drivers
 					string readData					= "";
 			
 					common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Querying for the Calibrator type..."));
-					status = common.ReadDevice(":SENSe:FEED:", ref readData);
+					status = common.ReadDevice(":SENSe:FEED?", ref readData);
 					if (status != Errors.NO_ERROR)
 					{
 						common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query for the Calibrator type."));
