@@ -504,9 +504,9 @@ namespace Agilent.Etms.Drivers
             {
                 Errors error = new Errors();
                 common.LogDebugInfo(LogVerbosityEnum.Medium, common.createLogMessage("Setting the Automatic Alignment Method..."));
-                // The enum member name is sent as written, so the PxaSaAlignment member names must
-                // match the instrument keywords.
-                error = common.WriteDevice(string.Format(":CALibration:AUTO {0}", value));
+                // Normal is sent as ON, the keyword the getter reads back as Normal; the other
+                // member names are sent as written.
+                error = common.WriteDevice(string.Format(":CALibration:AUTO {0}", value == PxaSaAlignment.Normal ? "ON" : value.ToString()));
                 if (error != Errors.noErr)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Automatic Alignment Method."));

@@ -477,7 +477,7 @@ namespace Agilent.Etms.Drivers
 
 				/// <summary>
 				/// The mode keyword and trace number are joined with no separator. For a mode
-				/// string "AM" and trace 1, the query is "READ:AM1".
+				/// string "AM" and trace 1, the query is "READ:AM1?".
 				/// </summary>
 				internal void ReadAnalogDemodTrace( PxaSaAnalogDemodMode modType , PxaSaTraceNumber trace , ref string traceData )
 				{
@@ -485,7 +485,7 @@ namespace Agilent.Etms.Drivers
 					this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Querying the curent application options..." ) );
 					string typeStr = this.SelectAnalogModulationType( modType );
 					int traceNum = this.ConvertTraceEnum( trace );
-					error = this.common.ReadDevice( String.Format( "READ:{0}{1}", typeStr, traceNum ), ref traceData );
+					error = this.common.ReadDevice( String.Format( "READ:{0}{1}?", typeStr, traceNum ), ref traceData );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to query for the current application options." ) );
 				}
 			#endregion Reads
@@ -683,7 +683,7 @@ namespace Agilent.Etms.Drivers
 					string typeStr = this.SelectAnalogModulationType( modType );
 					string window = this.SelectWindowType( windowType );
 					string refPos = this.SelectReferencePosition( refPosition );
-					error = this.common.WriteDevice( String.Format( ":DISPlay:{0}:WINDow:{1}:TRACe:Y:SCALE:RPOSition {2}", typeStr, window, refPos ) );
+					error = this.common.WriteDevice( String.Format( ":DISPlay:{0}:WINDow{1}:TRACe:Y:SCALE:RPOSition {2}", typeStr, window, refPos ) );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to set the Y Axis Reference Position." ) );
 				}
 

@@ -221,7 +221,7 @@ namespace Agilent.Etms.Drivers
 
                 // The query text keeps its "{0}" placeholder literally, because no String.Format
                 // is applied here.
-                err = common.ReadDevice(":SENSe:{0}:BANDwidth:CHANnel?", out result);
+                err = common.ReadDevice(":SENSe:{0}:BANDwidth:CHANnel?", ref result);
 
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("An error occurred while attempting to query the number of installed apps."));
@@ -252,7 +252,7 @@ namespace Agilent.Etms.Drivers
             {       
                 Errors err = Errors.NoError;
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Sending the Demod Initiate trigger event"));
-                err = common.WriteDevice("TRIG:SOUR:IMM");                
+                err = common.WriteDevice("TRIG:SOUR IMM");                
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage
                         ("An error occurred while attempting to Sending the Demod Initiate trigger event."));

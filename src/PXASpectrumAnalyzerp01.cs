@@ -695,9 +695,9 @@ namespace Agilent.Etms.Drivers
                         {
                             Errors error = Errors.NoError;
                             common.LogDebugInfo(LogVerbosityEnum.vbNormal, common.createLogMessage("Setting the Sweep EGate Method..."));
-                            // The enum value is written through string.Format, so what reaches the
-                            // instrument is the enum member's text form.
-                            error = common.WriteDevice(string.Format(":SENSe:SWEep:EGATe:METHod {0}", value));
+                            // The enum name without its "sg" prefix, upper-cased, is the keyword
+                            // (LO, VIDEO, FFT) that the getter reads back.
+                            error = common.WriteDevice(string.Format(":SENSe:SWEep:EGATe:METHod {0}", value.ToString().Substring(2).ToUpper()));
                             if (error != Errors.NoError)
                                 common.LogDebugInfo(LogVerbosityEnum.vbError, common.createLogMessage("An error occurred while attempting to set the Sweep EGate Method."));
                         }

@@ -402,7 +402,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.Success;
                     String response = "";
                     common.LogDebugInfo(LogVerbosityEnum.Verbose, common.createLogMessage("Querying for the Calibrator type..."));
-                    err = common.ReadDevice(":SENSe:FEED:", ref response);
+                    err = common.ReadDevice(":SENSe:FEED?", ref response);
                     // A failed read is only logged. Execution continues and the switch below then
                     // sees whatever the reply holds.
                     if (err != Errors.Success)
@@ -441,9 +441,9 @@ namespace Agilent.Etms.Drivers
                 {
                     Errors err = Errors.Success;
                     common.LogDebugInfo(LogVerbosityEnum.Verbose, common.createLogMessage("Setting the Calibrator type..."));
-                    // The enum value's name is appended after a space, so it becomes the text sent
-                    // to the instrument.
-                    err = common.WriteDevice(":SENSe:FEED " + value);
+                    // The enum name is appended after a space, with RF50MHz/RF4800MHz sent as the
+                    // keywords REF50/REF4800 that the getter reads back.
+                    err = common.WriteDevice(":SENSe:FEED " + value.ToString().Replace("RF", "REF").Replace("MHz", ""));
                     if (err != Errors.Success)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("An error occurred while attempting to set the Calibrator."));
