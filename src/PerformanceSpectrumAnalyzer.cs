@@ -2627,7 +2627,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Clear Averaging"));
 
-                driverError = common.WriteDevice(":AVERaging:CLEar");
+                driverError = common.WriteDevice(":AVERage:CLEar");
 
                 if (driverError != Errors.NoError)
                 {
@@ -3932,8 +3932,8 @@ namespace Agilent.Etms.Drivers
             /// </summary>
             internal void SetDisplayLine(double amplitude, PsaDisplayUnits unit)
             {
-                int min = 100;
-                int max = 0;
+                int min = 0;
+                int max = 100;
 
                 if (amplitude < min)
                 {
