@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Agilent.Apa.MfgTools;
+using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 
 namespace Agilent.Etms.Drivers

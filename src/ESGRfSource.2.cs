@@ -125,9 +125,9 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:SKEW?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        // The reply is multiplied by 1e9 before being returned as picoseconds. For
-                        // example, a reply of 0.000005 becomes 5000.
-                        queryValue = System.Convert.ToDouble(readValue) * 1e9;
+                        // The reply is multiplied by 1e12 before being returned as picoseconds. For
+                        // example, a reply of 0.000000000005 becomes 5.
+                        queryValue = System.Convert.ToDouble(readValue) * 1e12;
                         return (queryValue);
                     }
                     else
@@ -158,9 +158,9 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:DELAY?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        // Same scaling as the skew getter: the reply is multiplied by 1e9, so a
-                        // reply of 0.00002 is returned as 20000.
-                        queryValue = System.Convert.ToDouble(readValue) * 1e9;
+                        // Same scaling as the skew getter: the reply is multiplied by 1e12, so a
+                        // reply of 0.00000000002 is returned as 20.
+                        queryValue = System.Convert.ToDouble(readValue) * 1e12;
                         return (queryValue);
                     }
                     else
@@ -257,9 +257,9 @@ namespace Agilent.Etms.Drivers
                     double queryValue = 0;
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Query Ext Input Quadrature Angle Adjustment."));
-                    // This getter queries the external Q offset command, the same one
-                    // ExtQOffsetAdjustmentMVolt uses, and returns the reply without scaling.
-                    error = common.ReadDevice(":DM:IQAD:EXT:QOFFSET?", ref readValue);
+                    // This getter queries the external quadrature skew and returns the reply
+                    // without scaling.
+                    error = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref readValue);
                     if (error == Errors.NoError)
                     {
                         queryValue = System.Convert.ToDouble(readValue);
@@ -273,7 +273,7 @@ namespace Agilent.Etms.Drivers
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
                     // set the desired external Quadrature skew
-                    error = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString());
+                    error = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
                     
                 }
             }
@@ -368,9 +368,9 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:EXT:DIOFFSET?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        // The reply is multiplied by 100.0, not 1000, before being returned; a
-                        // reply of 0.05 is returned as 5.
-                        queryValue = System.Convert.ToDouble(readValue) * 100.0;
+                        // The reply is multiplied by 1000 to return millivolts; a reply of 0.05
+                        // is returned as 50.
+                        queryValue = System.Convert.ToDouble(readValue) * 1000;
                         return (queryValue);
                     }
                     else
@@ -403,9 +403,9 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:EXT:DQOFFSET?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        // The reply is multiplied by 100.0 before being returned; a reply of 0.02
-                        // is returned as 2.
-                        queryValue = System.Convert.ToDouble(readValue) * 100.0;
+                        // The reply is multiplied by 1000 to return millivolts; a reply of 0.02
+                        // is returned as 20.
+                        queryValue = System.Convert.ToDouble(readValue) * 1000;
                         return (queryValue);
                     }
                     else

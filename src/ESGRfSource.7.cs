@@ -11,6 +11,16 @@ namespace Agilent.Etms.Drivers
         public partial class EsgRfSrcStepSweep_xx : EsgRfSrcStepSweep
         {
             internal int totalBits = 15;
+            internal IESGRfSource BaseClass;
+            private CommonLibrary_xx common;
+            internal IDirectIO DIO;
+
+            public void Initialize(IESGRfSource Hoster, IDirectIO IO, CommonLibrary_xx commonLib)
+            {
+                BaseClass = Hoster;
+                DIO = IO;
+                common = commonLib;
+            }
 
             //******************************************************************************
             // Name:        ConfigureStepSweep
@@ -466,8 +476,8 @@ namespace Agilent.Etms.Drivers
                 string tmpUnits = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Trigger Time Period"));
                 // The period is sent in seconds with no space before the unit. For example, 0.01
-                // gives ":TRIG TIM 0.01s".
-                iError2 = common.WriteDevice(":TRIG TIM " + tmpVal.ToString() + tmpUnits);
+                // gives ":TRIG:TIM 0.01s".
+                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString() + tmpUnits);
 
                 // Pack all the errors of the functions into an integer to return
                 int retVal = 0;
@@ -513,9 +523,9 @@ namespace Agilent.Etms.Drivers
                 double tmpVal = TriggerTimerPeriodSec;
                 string tmpUnits = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Trigger Time Period"));
-                // Same period command as the point trigger version. For example, 0.5 gives ":TRIG
-                // TIM 0.5s".
-                iError2 = common.WriteDevice(":TRIG TIM " + tmpVal.ToString() + tmpUnits);
+                // Same period command as the point trigger version. For example, 0.5 gives
+                // ":TRIG:TIM 0.5s".
+                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString() + tmpUnits);
 
                 // Pack all the errors of the functions into an integer to return
                 int retVal = 0;

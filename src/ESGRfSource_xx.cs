@@ -69,6 +69,8 @@ namespace Agilent.Etms.Drivers
                 int ExternalButtonErrorCheck = 0;
 				int SourceErrorCheck = 0;
 				int PolarityErrorCheck = 0;
+				if (errVal != Errors.none) SourceErrorCheck = 1;
+				if (errVal1 != Errors.none) PolarityErrorCheck = 1;
                 ExternalButtonErrorCheck = PolarityErrorCheck * (int)Math.Pow(2, 1) + SourceErrorCheck * (int)Math.Pow(2, 0);
 				return (ExternalButtonErrorCheck);
 			}
@@ -100,6 +102,8 @@ namespace Agilent.Etms.Drivers
                 int ExternalButtonErrorCheck = 0;
                 int SourceErrorCheck = 0;
                 int PolarityErrorCheck = 0;
+                if (errVal != Errors.none) SourceErrorCheck = 1;
+                if (errVal1 != Errors.none) PolarityErrorCheck = 1;
                 ExternalButtonErrorCheck = PolarityErrorCheck * (int)Math.Pow(2, 1) + SourceErrorCheck * (int)Math.Pow(2, 0);
                 return (ExternalButtonErrorCheck);
 			}
@@ -131,11 +135,13 @@ namespace Agilent.Etms.Drivers
 				errVal = common.WriteDevice("SOURce:LIST:TRIGger:SOURce TIM");
 				common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
 				// The period is written even if selecting the timer source failed.
-				errVal1 = common.WriteDevice(":TRIG TIM " + TriggerTimerPeriodSec + "s");
+				errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
 
 				int ErrorCheck = 0;
 				int SourceErrorCheck = 0;
 				int TimerErrorCheck = 0;
+				if (errVal != Errors.none) SourceErrorCheck = 1;
+				if (errVal1 != Errors.none) TimerErrorCheck = 1;
 				ErrorCheck = TimerErrorCheck * (int)Math.Pow(2, 1) + SourceErrorCheck * (int)Math.Pow(2, 0);
 
 				return (ErrorCheck);
@@ -151,9 +157,9 @@ namespace Agilent.Etms.Drivers
 				// when the source write fails, so both results get reported.
 				errVal = common.WriteDevice(":TRIG:SOUR TIM");
 				common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
-                // The period is sent in seconds with an "s" suffix, so 0.5 becomes ":TRIG TIM
+                // The period is sent in seconds with an "s" suffix, so 0.5 becomes ":TRIG:TIM
                 // 0.5s".
-                errVal1 = common.WriteDevice(":TRIG TIM " + TriggerTimerPeriodSec + "s");
+                errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
 
 				int ErrorCheck = 0;
 				int SourceErrorCheck = 0;
