@@ -114,9 +114,9 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:SKEW?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						// The reply is scaled by 1E9 before it is returned. A reply of 1.5E-9
+						// The reply is scaled by 1E12 before it is returned. A reply of 1.5E-12
 						// gives 1.5.
-						val=Convert.ToDouble(queryValue)*1E9;
+						val=Convert.ToDouble(queryValue)*1E12;
 						return (val);
 					}
 					else
@@ -146,9 +146,9 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:DELAY?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						// The reply is scaled by 1E9 in the same way as the skew getter. A reply
-						// of 2E-9 gives 2.
-						val=Convert.ToDouble(queryValue)*1E9;
+						// The reply is scaled by 1E12 in the same way as the skew getter. A reply
+						// of 2E-12 gives 2.
+						val=Convert.ToDouble(queryValue)*1E12;
 						return (val);
 					}
 					else
@@ -231,7 +231,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnVal = Errors.no_error;
 					double val=0;
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Query Ext Input Quadrature Angle Adjustment."));
-					returnVal = common.ReadDevice(":DM:IQAD:EXT:QOFFSET?", ref queryValue);
+					returnVal = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
 						val=Convert.ToDouble(queryValue);
@@ -246,7 +246,7 @@ namespace Agilent.Etms.Drivers
 				{
 					Errors returnval = Errors.no_error;
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
-					returnval = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString());
+					returnval = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
 				}
 			}
 
@@ -325,8 +325,8 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:EXT:DIOFFSET?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						// The reply is multiplied by 100. A reply of 0.02 gives 2.
-						val=Convert.ToDouble(queryValue)*100;
+						// The reply is multiplied by 1000. A reply of 0.02 gives 20.
+						val=Convert.ToDouble(queryValue)*1000;
 						return (val);
 					}
 					else
@@ -354,8 +354,8 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:EXT:DQOFFSET?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						// The reply is multiplied by 100, the same as the I-channel getter.
-						val=Convert.ToDouble(queryValue)*100;
+						// The reply is multiplied by 1000, the same as the I-channel getter.
+						val=Convert.ToDouble(queryValue)*1000;
 						return (val);
 					}
 					else

@@ -1,6 +1,5 @@
 using System;
 using Agilent.Etms;
-using Agilent.Test.Instruments;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
 namespace Agilent.Etms.Drivers

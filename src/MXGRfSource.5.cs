@@ -29,7 +29,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Get status of Internal digital IQ modulator"));
-                    err = common.ReadDevice(":SOURce:DM:STATe?", out outputString);
+                    err = common.ReadDevice(":SOURce:DM:STATe?", ref outputString);
 
                     if (outputString.Contains("0"))
                     {
@@ -89,7 +89,7 @@ namespace Agilent.Etms.Drivers
                 Errors err = Errors.ERR_NONE;
                 string outputString = "";
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Get RF Source Center Frequency"));
-                err = common.ReadDevice(":SOURce:FREQuency:CW?", out outputString);
+                err = common.ReadDevice(":SOURce:FREQuency:CW?", ref outputString);
                 // The raw reply text is returned unparsed, so units and format are whatever the
                 // instrument sends.
                 return outputString;
@@ -114,7 +114,7 @@ namespace Agilent.Etms.Drivers
                 Errors err = Errors.ERR_NONE;
                 string outputString = "";
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Get RF Souce power level"));
-                err = common.ReadDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude?", out outputString);
+                err = common.ReadDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude?", ref outputString);
                 // The raw reply text is returned unparsed.
                 return outputString;
             }
@@ -128,7 +128,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Identity"));
                     // *IDN? is the standard identification query, and its reply is returned as
                     // received.
-                    err = common.ReadDevice("*IDN?", out outputString);
+                    err = common.ReadDevice("*IDN?", ref outputString);
                     return outputString;
                 }
             }
@@ -139,7 +139,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.ERR_NONE;
                     string outputString = "";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Option List"));
-                    err = common.ReadDevice("DIAG:INFO:OPT?", out outputString);
+                    err = common.ReadDevice("DIAG:INFO:OPT?", ref outputString);
                     return outputString;
                 }
             }
@@ -155,7 +155,7 @@ namespace Agilent.Etms.Drivers
                 // just above is put back before returning.
                 DIO.TimeOutmSec = 420000.0;//7mins
                 common.LogInfo(LogVerbosityEnum.Normal, common.createLogMessage("Execute SelfTest and return pass/fail"), 420000.0);
-                err = common.ReadDevice("*TST?", out output);
+                err = common.ReadDevice("*TST?", ref output);
                 // Only the exact reply "+0" counts as a pass. Any other text gives FAIL, including
                 // an empty string or a reply with trailing characters.
                 if (output == "+0")
@@ -175,7 +175,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query RF Source for IP address"));
                     // The reply is returned unparsed.
-                    err = common.ReadDevice(":SYSTem:COMMunicate:LAN:IP?", out outputString);
+                    err = common.ReadDevice(":SYSTem:COMMunicate:LAN:IP?", ref outputString);
                     return outputString;
                 }
             }
@@ -216,7 +216,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of Phase Modulation for selected path"));
-                    err = common.ReadDevice(":PM:STAT?",out outputString);
+                    err = common.ReadDevice(":PM:STAT?",ref outputString);
 
                     if (outputString.Contains("0"))
                     {
@@ -263,7 +263,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of source of PM"));
-                    err = common.ReadDevice(":PM:SOUR?",out outputString);
+                    err = common.ReadDevice(":PM:SOUR?",ref outputString);
 
                     if (outputString.Contains("EXT"))
                     {
@@ -310,7 +310,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of selected PM bandwidth"));
-                    err = common.ReadDevice(":PM:BWID?",out outputString);
+                    err = common.ReadDevice(":PM:BWID?",ref outputString);
                     
                     if (outputString.Contains("HIGH"))
                     {
@@ -353,12 +353,12 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query PM Rate in Hz."));
-                    err = common.ReadDevice(":PM:INT:FREQ?", out ret_val);
+                    err = common.ReadDevice(":PM:INT:FREQ?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);
@@ -390,12 +390,12 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query deviation of PM in Radians."));
-                    err = common.ReadDevice(":PM:DEV?", out ret_val);
+                    err = common.ReadDevice(":PM:DEV?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);
@@ -538,7 +538,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of Pulse Modulation for selected path"));
-                    err = common.ReadDevice(":PULM:STAT?",out outputString);
+                    err = common.ReadDevice(":PULM:STAT?",ref outputString);
 
                     if (outputString.Contains("0"))
                     {
@@ -584,7 +584,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of Pulse Modulation source for selected path"));
-                    err = common.ReadDevice(":PULM:SOUR?",out outputString);
+                    err = common.ReadDevice(":PULM:SOUR?",ref outputString);
 
                     if (outputString.Contains("INT"))
                     {
@@ -626,12 +626,12 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Pulse Modulation Pulse Delay in seconds."));
-                    err = common.ReadDevice(":PULM:INT:DEL?", out ret_val);
+                    err = common.ReadDevice(":PULM:INT:DEL?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);
@@ -667,7 +667,7 @@ namespace Agilent.Etms.Drivers
                     string outputString = "";
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query status of Pulse Modulation control for selected path"));
-                    err = common.ReadDevice(":PULM:SOUR:INT?", out outputString);
+                    err = common.ReadDevice(":PULM:SOUR:INT?", ref outputString);
 
                     // The tests run in order, and the first matching keyword decides the result.
                     if (outputString.Contains("FRUN"))
@@ -725,11 +725,11 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Pulse Modulation Pulse Rate in Hz."));
-                    err = common.ReadDevice(":PULM:INT:FREQ?", out ret_val);
+                    err = common.ReadDevice(":PULM:INT:FREQ?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);
@@ -761,12 +761,12 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Pulse Modulation Pulse Width in Sec."));
-                    err = common.ReadDevice(":PULM:INT:PWID?", out ret_val);
+                    err = common.ReadDevice(":PULM:INT:PWID?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);
@@ -797,12 +797,12 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string ret_val;
+                    string ret_val = "";
                     Errors err = Errors.ERR_NONE;
                     double return_value;
 
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Query Pulse Modulation Pulse Period in Seconds."));
-                    err = common.ReadDevice(":PULM:INT:PER?", out ret_val);
+                    err = common.ReadDevice(":PULM:INT:PER?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
                         return_value = Convert.ToDouble(ret_val);

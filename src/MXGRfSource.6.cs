@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Agilent.Apa.MfgTools;
+using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 
 namespace Agilent.Etms.Drivers

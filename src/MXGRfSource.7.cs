@@ -71,8 +71,8 @@ namespace Agilent.Etms.Drivers
                         break;
                 }
                 int ErrC = 0;
-                int EB1 = 0;
-                int WB1 = 0;
+                int EB1 = EP != Errors.NoError ? 1 : 0;
+                int WB1 = WP != Errors.NoError ? 1 : 0;
                 ErrC = WB1 * (int)Math.Pow(2, 1) + EB1 * (int)Math.Pow(2, 0);
 
                 return (ErrC);
@@ -99,8 +99,8 @@ namespace Agilent.Etms.Drivers
                         break;
                 }
                 int ErrC = 0;
-                int EB1 = 0;
-                int WB1 = 0;
+                int EB1 = EP != Errors.NoError ? 1 : 0;
+                int WB1 = WP != Errors.NoError ? 1 : 0;
                 ErrC = WB1 * (int)Math.Pow(2, 1) + EB1 * (int)Math.Pow(2, 0);
 
                 return (ErrC);
@@ -138,9 +138,9 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(LogVerbosityEnum.Full, common.createLogMessage("Set Trigger Time Period"));
                 // The period is appended with the default double-to-string conversion plus an "s"
-                // unit suffix, so 0.5 is sent as ":TRIG TIM 0.5s" under a culture whose decimal
+                // unit suffix, so 0.5 is sent as ":TRIG:TIM 0.5s" under a culture whose decimal
                 // separator is a period.
-                localError2 = common.WriteDevice(":TRIG TIM " + TriggerTimerPeriodSec + "s");
+                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
 
                 int total = 0;
                 int tempError1 = 0;
@@ -171,9 +171,9 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(LogVerbosityEnum.Full, common.createLogMessage("Set Trigger Time Period"));
                 // The period is appended with the default double-to-string conversion plus an "s"
-                // unit suffix, so 0.5 is sent as ":TRIG TIM 0.5s" under a culture whose decimal
+                // unit suffix, so 0.5 is sent as ":TRIG:TIM 0.5s" under a culture whose decimal
                 // separator is a period.
-                localError2 = common.WriteDevice(":TRIG TIM " + TriggerTimerPeriodSec + "s");
+                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
 
                 int total = 0;
                 int tempError1 = 0;

@@ -656,7 +656,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
                 // The period is sent in seconds through a culture-dependent ToString, for example
                 // 0.01 becomes "0.01s" under an invariant-style culture.
-                Err2 = common.WriteDevice(":TRIG TIM " + val.ToString() + unit);
+                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString() + unit);
                 Int32 valu = 0, bit1 = 0, bit2 = 0;
                 if (Err1 != Errors.NoError)
                 {
@@ -684,7 +684,7 @@ namespace Agilent.Etms.Drivers
                 double val = TriggerTimerPeriodSec;
                 string unit = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
-                Err2 = common.WriteDevice(":TRIG TIM " + val.ToString() + unit);
+                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString() + unit);
                 Int32 valu = 0, bit1 = 0, bit2 = 0;
                 if (Err1 != Errors.NoError)
                 {
