@@ -233,12 +233,11 @@ namespace Agilent.Etms.Drivers
             set
             {
                 Errors dllError = 0;
-                StringBuilder command = new StringBuilder("*RCL");
+                StringBuilder command = new StringBuilder("*RCL ");
 
                 common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Sending the Recall Device State command..."));
 
-                // The register suffix is appended directly after *RCL, so its text decides the
-                // command's spacing.
+                // The register number follows *RCL after a space, for example "*RCL 1".
                 command.Append(unique.ConvertStateRegisterEnum(value));
                 dllError = common.WriteDevice(command.ToString());
 
@@ -269,12 +268,12 @@ namespace Agilent.Etms.Drivers
             set
             {
                 Errors dllError = 0;							// Holds the error result.
-                StringBuilder command = new StringBuilder("*SAV");
+                StringBuilder command = new StringBuilder("*SAV ");
 
                 common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Sending the Save Device State command..."));
 
-                // The register suffix is appended directly after *SAV, in the same form as the
-                // recall command.
+                // The register number follows *SAV after a space, in the same form as the recall
+                // command.
                 command.Append(unique.ConvertStateRegisterEnum(value));
                 dllError = common.WriteDevice(command.ToString());
 

@@ -921,13 +921,13 @@ namespace Agilent.Etms.Drivers
 			switch ( range )
 			{
 				case PwrMtrSensorRange.Upper :
-					// On this command the value 0 selects the upper range and 1 selects the lower
+					// On this command the value 1 selects the upper range and 0 selects the lower
 					// range.
-					command.Append ( "0" ) ;
+					command.Append ( "1" ) ;
 				break ;
 
 				case PwrMtrSensorRange.Lower :
-					command.Append ( "1" ) ;
+					command.Append ( "0" ) ;
 				break ;
 			}
 
