@@ -128,10 +128,9 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:SKEW?", ref outValue);
                     if (status == 0)
                     {
-                        // The reply is multiplied by 1e9 and handed back as picoseconds. A reply
-                        // of 2E-9 gives 2.0, so the numbers only line up with the setter's PSEC
-                        // units if the instrument answers in those units.
-                        theValue = Convert.ToDouble(outValue) * 1000000000;
+                        // The reply in seconds is multiplied by 1e12 to give picoseconds, the
+                        // setter's PSEC units. A reply of 2E-12 gives 2.0.
+                        theValue = Convert.ToDouble(outValue) * 1e12;
                         return theValue;
                     }
                     else
@@ -163,8 +162,8 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:DELAY?", ref outValue);
                     if (status == 0)
                     {
-                        // Same 1e9 scaling as the skew getter. A reply of 5E-10 comes back as 0.5.
-                        theValue = Convert.ToDouble(outValue) * 1000000000;
+                        // Same 1e12 scaling as the skew getter. A reply of 5E-13 comes back as 0.5.
+                        theValue = Convert.ToDouble(outValue) * 1e12;
                         return theValue;
                     }
                     else
@@ -257,10 +256,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Query Ext Input Quadrature Angle Adjustment."));
                     
-                    // Reads the same query as ExtQOffsetAdjustmentMVolt but without the mV
-                    // scaling, while the setter writes the QSKEW command, so a read does not echo
-                    // back what was set.
-                    status = common.ReadDevice(":DM:IQAD:EXT:QOFFSET?", ref outValue);
+                    status = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref outValue);
                     if (status == 0)
                     {
                         theValue = Convert.ToDouble(outValue);
@@ -275,7 +271,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
                     // No unit suffix is added, so the instrument applies its default unit for
                     // QSKEW.
-                    errors = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString());
+                    errors = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
                 }
             }
 
@@ -373,9 +369,9 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:EXT:DIOFFSET?", ref outValue);
                     if (status == 0)
                     {
-                        // The reading is multiplied by 100 here, while the external I/Q offset
-                        // getters multiply by 1000. A reply of 0.05 comes back as 5.
-                        theValue = Convert.ToDouble(outValue) * 100;
+                        // Multiplies by 1000 to give mV, as the external I/Q offset getters do. A
+                        // reply of 0.005 comes back as 5.
+                        theValue = Convert.ToDouble(outValue) * 1000;
                         return theValue;
                     }
                     else
@@ -406,9 +402,9 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:EXT:DQOFFSET?", ref outValue);
                     if (status == 0)
                     {
-                        // Same factor of 100 as the I-Ibar getter, so a reply of 0.02 comes back
+                        // Same factor of 1000 as the I-Ibar getter, so a reply of 0.002 comes back
                         // as 2.
-                        theValue = Convert.ToDouble(outValue) * 100;
+                        theValue = Convert.ToDouble(outValue) * 1000;
                         return theValue;
                     }
                     else

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.Apa.MfgTools.MfgUtils;
-using Agilent.Apa.MfgTools.MfgUtils.Interfaces;
 using Agilent.Etms.Drivers.Interfaces;
 
 

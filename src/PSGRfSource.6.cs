@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.Apa.MfgTools;
+using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 
 namespace Agilent.Etms.Drivers
 {
@@ -333,7 +333,7 @@ namespace Agilent.Etms.Drivers
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Trigger Time Period"));
                 // The same timer period command is used by ConfigureSweepTriggerTimed, so the last
                 // call sets the period for both.
-                errPointTrigTimerPeriod = this.common.WriteDevice(":TRIG TIM " + dblTrigTimerPeriod.ToString() + strUnit);
+                errPointTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString() + strUnit);
 
                 int intRetCode = 0;
                 int bit0 = 0, bit1 = 0;
@@ -361,7 +361,7 @@ namespace Agilent.Etms.Drivers
                 double dblTrigTimerPeriod = TriggerTimerPeriodSec;
                 string strUnit = "s";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Trigger Time Period"));
-                errSweepTrigTimerPeriod = this.common.WriteDevice(":TRIG TIM " + dblTrigTimerPeriod.ToString() + strUnit);
+                errSweepTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString() + strUnit);
 
                 int intRetCode = 0;
                 int bit0 = 0, bit1 = 0;

@@ -175,8 +175,8 @@ namespace Agilent.Etms.Drivers
                 String TheUnits = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Trigger Time Period"));
                 // The period goes out in seconds with the "s" suffix, using the current culture's
-                // ToString; 0.5 becomes ":TRIG TIM 0.5s" under an invariant or English culture.
-                lasterror2 = common.WriteDevice(":TRIG TIM " + TheTime.ToString() + TheUnits);
+                // ToString; 0.5 becomes ":TRIG:TIM 0.5s" under an invariant or English culture.
+                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString() + TheUnits);
 
                 // The result is always 0, even when either write fails.
                 RegValue = 0;
@@ -200,11 +200,11 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Configuring Sweep Trigger mode for timed trigger"));
                 lasterror = common.WriteDevice(":TRIG:SOUR TIM");
 
-                // The period is taken as seconds; 0.25 is sent as ":TRIG TIM 0.25s".
+                // The period is taken as seconds; 0.25 is sent as ":TRIG:TIM 0.25s".
                 Double TheTime = (Double)TriggerTimerPeriodSec;
                 String Units = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Trigger Time Period"));
-                lasterror2 = common.WriteDevice(":TRIG TIM " + TheTime.ToString() + Units);
+                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString() + Units);
 
                 // The returned value packs two failure flags: bit 0 is set when selecting the
                 // timer source failed, bit 1 when setting the period failed. Both writes failing

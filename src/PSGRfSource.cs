@@ -162,7 +162,7 @@ namespace Agilent.Etms.Drivers
             string IDNString = "";
             try
             {
-                DirectIO.ReadDevice("*IDN?", out IDNString);
+                DirectIO.ReadDevice("*IDN?", ref IDNString);
                 ModelNr = IDNString.Split(spliter)[1];
             }
             catch { }
@@ -206,7 +206,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of Amplitude Modulation for selected path"));
 
-                    retVal = common.ReadDevice(":AM:STAT?", out readStr);
+                    retVal = common.ReadDevice(":AM:STAT?", ref readStr);
 
                     // Any reply holding the character "0" counts as OFF, and everything else
                     // counts as ON. That includes an empty reply after a failed read, because
@@ -256,7 +256,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of source of AM"));
 
-                    retVal = common.ReadDevice(":AM:SOUR?", out readStr);
+                    retVal = common.ReadDevice(":AM:SOUR?", ref readStr);
 
 
                     // The read result is ignored. A failed or empty reply reports INT.
@@ -302,7 +302,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of type of AM"));
 
-                    retVal = common.ReadDevice(":AM:TYPE?", out readStr);
+                    retVal = common.ReadDevice(":AM:TYPE?", ref readStr);
 
                     // Only a reply containing "EXP" gives EXP; any other reply, including an empty
                     // one, gives LIN.
@@ -354,7 +354,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of linear depth of AM"));
 
-                    retVal = common.ReadDevice(":AM:DEPTH:LIN?", out readStr);
+                    retVal = common.ReadDevice(":AM:DEPTH:LIN?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
                         count = System.Convert.ToDouble(readStr);
@@ -388,7 +388,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of exponential depth of AM"));
 
-                    retVal = common.ReadDevice(":AM:DEPTH:EXP?", out readStr);
+                    retVal = common.ReadDevice(":AM:DEPTH:EXP?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
                         count = System.Convert.ToDouble(readStr);
@@ -422,7 +422,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query AM Rate in Hz."));
 
-                    retVal = common.ReadDevice(":AM:INT:FREQ?", out readStr);
+                    retVal = common.ReadDevice(":AM:INT:FREQ?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
                         count = System.Convert.ToDouble(readStr);
@@ -453,7 +453,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status of AM mode"));
 
-                    retVal = common.ReadDevice(":AM:MODE?", out readStr);
+                    retVal = common.ReadDevice(":AM:MODE?", ref readStr);
 
                     // Only a reply containing "DEEP" gives DEEP; any other reply gives NORM.
                     if (readStr.Contains("DEEP"))
@@ -686,7 +686,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query the current programmed origin offset for the internally generated In-phase signal in %."));
 
-                    retVal = common.ReadDevice(":DM:IQAD:IOFF?", out readStr);
+                    retVal = common.ReadDevice(":DM:IQAD:IOFF?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
                         count = System.Convert.ToDouble(readStr);
@@ -715,7 +715,7 @@ namespace Agilent.Etms.Drivers
                     Errors retVal = Errors.NoError;
                     string readStr = "";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Get status of I/Q Adjustment mode."));
-                    retVal = common.ReadDevice(":DM:IQADjustment:STATe?", out readStr);
+                    retVal = common.ReadDevice(":DM:IQADjustment:STATe?", ref readStr);
                     // Needs an exact match with "0" or "1", so a reply with a trailing newline or
                     // spaces reports Wrong. This depends on whether ReadDevice trims the reply.
                     switch (readStr)
@@ -765,7 +765,7 @@ namespace Agilent.Etms.Drivers
                     Errors retVal = Errors.NoError;
                     string readStr = "";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Query status Optimized Path (RF/Ext IQ)"));
-                    retVal = common.ReadDevice(":DM:CORR:OPT?", out readStr);
+                    retVal = common.ReadDevice(":DM:CORR:OPT?", ref readStr);
                     // Exact match only. Any other reply returns the enum's default value, which is
                     // whichever member equals zero.
                     switch (readStr)
@@ -803,7 +803,7 @@ namespace Agilent.Etms.Drivers
                     Errors retVal = Errors.NoError;
                     String readStr = "";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Get status of I/Q modulator."));
-                    retVal = common.ReadDevice(":DM:STAT?", out readStr);
+                    retVal = common.ReadDevice(":DM:STAT?", ref readStr);
                     // Any reply other than an exact "0" or "1" reports OFF.
                     switch (readStr)
                     {
@@ -840,7 +840,7 @@ namespace Agilent.Etms.Drivers
                     Errors retVal = Errors.NoError;
                     String readStr = "";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Get status of I/Q modulator."));
-                    retVal = common.ReadDevice(":DM:SOUR?", out readStr);
+                    retVal = common.ReadDevice(":DM:SOUR?", ref readStr);
                     // Unmatched replies report Internal, so a failed read cannot be told apart
                     // from a real INT.
                     switch (readStr)
