@@ -94,10 +94,10 @@ namespace Agilent.Etms.Drivers
             // This way the session can be completley and uniquley initialized for each switchbox.
             string modelNum = GetModelNumber(DirectIO);
             
-            // Both helper libraries share the one DirectIO connection. Every sub-object below
-            // writes through that same session.
-            Interfaces.BinaryFunctions_xx mBinaryFuncLib = new Interfaces.BinaryFunctions_xx(DirectIO);
-            Interfaces.CommonLibrary_xx mCommonFuncLib = new Interfaces.CommonLibrary_xx(DirectIO);
+            // The sub-objects get the base's helper libraries, so DisplayDriverDebugInfo (which
+            // switches the base's mCommonLib) reaches their logging too.
+            Interfaces.BinaryFunctions_xx mBinaryFuncLib = mBinaryLib;
+            Interfaces.CommonLibrary_xx mCommonFuncLib = mCommonLib;
 
             modelNum.ToUpper();
 
