@@ -9,12 +9,6 @@ namespace Drivers.Tests
 {
     public class DmmTests
     {
-        class ThrowingIO : SimulatedInstrument, IDirectIO
-        {
-            public ThrowingIO() : base("") { }
-            public new void ReadDevice(string query, ref string reply) { throw new TimeoutException(); }
-        }
-
         static DMM Make(string model, out SimulatedInstrument io)
         {
             io = new SimulatedInstrument("Maker," + model + ",SN1,1.0");
@@ -308,7 +302,7 @@ namespace Drivers.Tests
                 io.Replies["SYSTEM:ERROR?"] = "-113,\"Undefined header\"";
                 Assert.Equal(Errors.VendorError, new CommonLibrary_xx(io) { VerifyCommandErrors = true }.WriteDevice("BAD"));
                 string reply = "kept";
-                Assert.Equal(Errors.ComError, new CommonLibrary_xx(new ThrowingIO()).ReadDevice("*IDN?", ref reply));
+                Assert.Equal(Errors.ComError, new CommonLibrary_xx(new FailingIO("") { FailOn = new[] { "" } }).ReadDevice("*IDN?", ref reply));
                 Assert.Equal("kept", reply);
             }
         }

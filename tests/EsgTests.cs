@@ -13,32 +13,6 @@ namespace Drivers.Tests
     {
         const string Idn = "Agilent Technologies,E4438C,MY45000001,C.05.00";
 
-        // Passes everything to the simulated instrument, but throws for commands and queries that
-        // start with one of FailOn, as a broken session would; notes the timeout of the last query.
-        class FailingIO : IDirectIO
-        {
-            public SimulatedInstrument Sim;
-            public string[] FailOn = new string[0];
-            public double TimeoutAtLastQuery;
-            public FailingIO(SimulatedInstrument sim) { Sim = sim; }
-            void Check(string text)
-            {
-                if (FailOn.Any(f => text.StartsWith(f)))
-                    throw new IOException("write failed");
-            }
-            public double TimeOutmSec { get { return Sim.TimeOutmSec; } set { Sim.TimeOutmSec = value; } }
-            public void WriteDevice(string command) { Check(command); Sim.WriteDevice(command); }
-            public void ReadDevice(ref string reply) { Sim.ReadDevice(ref reply); }
-            public void ReadDevice(string query, ref string reply)
-            {
-                Check(query);
-                TimeoutAtLastQuery = Sim.TimeOutmSec;
-                Sim.ReadDevice(query, ref reply);
-            }
-            public void WriteBytes(byte[] bytes) { Sim.WriteBytes(bytes); }
-            public byte[] ReadBytes(int count) { return Sim.ReadBytes(count); }
-        }
-
         static ESGRfSource Esg(out SimulatedInstrument io)
         {
             io = new SimulatedInstrument(Idn);

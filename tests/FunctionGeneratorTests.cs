@@ -9,19 +9,6 @@ namespace Drivers.Tests
 {
     public class FunctionGeneratorTests
     {
-        class BreakableIO : IDirectIO
-        {
-            public SimulatedInstrument Sim;
-            public bool Broken;
-            public BreakableIO(string identity) { Sim = new SimulatedInstrument(identity); }
-            public double TimeOutmSec { get { return Sim.TimeOutmSec; } set { Sim.TimeOutmSec = value; } }
-            public void WriteDevice(string command) { Sim.WriteDevice(command); }
-            public void ReadDevice(ref string reply) { if (Broken) throw new TimeoutException("link down"); Sim.ReadDevice(ref reply); }
-            public void ReadDevice(string query, ref string reply) { if (Broken) throw new TimeoutException("link down"); Sim.ReadDevice(query, ref reply); }
-            public void WriteBytes(byte[] bytes) { Sim.WriteBytes(bytes); }
-            public byte[] ReadBytes(int count) { return Sim.ReadBytes(count); }
-        }
-
         [Fact]
         public void EachModelGetsItsOwnOutputSet()
         {
@@ -38,7 +25,7 @@ namespace Drivers.Tests
                     Assert.NotNull(fg.Output.Amplitude);
                     Assert.NotNull(fg.Output.Frequency);
                 }
-            var broken = new BreakableIO("Agilent,33220A,SN,FW") { Broken = true };
+            var broken = new FailingIO("Agilent,33220A,SN,FW") { FailOn = new[] { "" } };
             using (var fg = new FunctionGenerator(broken))
             {
                 Assert.Null(fg.Output33220A);
@@ -237,10 +224,10 @@ namespace Drivers.Tests
         [Fact]
         public void FailedReadsFallBackWithoutThrowing()
         {
-            var io = new BreakableIO("Agilent,33220A,SN,FW");
+            var io = new FailingIO("Agilent,33220A,SN,FW");
             using (var fg = new FunctionGenerator(io))
             {
-                io.Broken = true;
+                io.FailOn = new[] { "" };
                 Assert.Equal(StdFuncGenTrigger.Bus, fg.Triggering.TriggeringSource);
                 Assert.Equal(OnOff.OFF, fg.Modulation.AMModulation.AMModulationState);
                 Assert.Equal(OnOff.OFF, fg.Modulation.BurstModulation.BurstModulationState);

@@ -9,18 +9,6 @@ namespace Drivers.Tests
 {
     public class InstrumentBaseTests
     {
-        class SilentIO : SimulatedInstrument, IDirectIO
-        {
-            public bool Silent;
-            public SilentIO() : base("Maker,X,1,2") { }
-            public new void ReadDevice(ref string reply)
-            {
-                if (Silent)
-                    throw new TimeoutException();
-                base.ReadDevice(ref reply);
-            }
-        }
-
         [Fact]
         public void IdentityFieldsAndOptionsComeFromTheReplies()
         {
@@ -68,11 +56,11 @@ namespace Drivers.Tests
         [Fact]
         public void OperationCompleteReportsATimeout()
         {
-            var io = new SilentIO();
+            var io = new FailingIO("Maker,X,1,2");
             using (var instrument = new InstrumentBase(io))
             {
                 Assert.Equal("X", instrument.ModelNumber);
-                io.Silent = true;
+                io.FailOn = new[] { "*OPC?" };
                 Assert.False(instrument.OperationComplete());
             }
         }

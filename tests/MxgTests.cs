@@ -11,21 +11,6 @@ namespace Drivers.Tests
 {
     public class MxgTests
     {
-        // Passes everything to the simulated instrument, but a write or query that starts with one
-        // of the Fail prefixes throws, as a broken IO session would.
-        class FailingIO : IDirectIO
-        {
-            public SimulatedInstrument Sim = new SimulatedInstrument("Agilent,N5182A,SN,FW");
-            public List<string> Fail = new List<string>();
-            void Check(string c) { if (Fail.Any(c.StartsWith)) throw new IOException("fails: " + c); }
-            public double TimeOutmSec { get { return Sim.TimeOutmSec; } set { Sim.TimeOutmSec = value; } }
-            public void WriteDevice(string command) { Check(command); Sim.WriteDevice(command); }
-            public void ReadDevice(ref string reply) { Sim.ReadDevice(ref reply); }
-            public void ReadDevice(string query, ref string reply) { Check(query); Sim.ReadDevice(query, ref reply); }
-            public void WriteBytes(byte[] bytes) { Sim.WriteBytes(bytes); }
-            public byte[] ReadBytes(int count) { return Sim.ReadBytes(count); }
-        }
-
         static SimulatedInstrument Io()
         {
             return new SimulatedInstrument("Agilent,N5182A,SN,FW");
@@ -101,9 +86,9 @@ namespace Drivers.Tests
         [Fact]
         public void ConfigureMasksCarryOneBitPerFailedWriteAndAFailedReadGivesTheErrorCode()
         {
-            var io = new FailingIO();
+            var io = new FailingIO("Agilent,N5182A,SN,FW");
             var mxg = new MXGRfSource(io);
-            io.Fail.AddRange(new[] { ":AM:MODE", ":AM:DEPTH", ":FM:SOUR", ":PULM:INT:DEL", ":PULM:INT:PWID", "SYSTEM:ERROR?" });
+            io.FailOn = new[] { ":AM:MODE", ":AM:DEPTH", ":FM:SOUR", ":PULM:INT:DEL", ":PULM:INT:PWID", "SYSTEM:ERROR?" };
             Assert.Equal(8 + 32, mxg.AmplitudeModulation.Configure(MxgRfSrcAMState.On, MxgRfSrcAMSource.Internal, MxgRfSrcAMType.Linear, MxgRfSrcAMMode.Deep, 1, 2));
             Assert.Contains(":AM:INT:FREQ 1Hz", io.Sim.Sent);
             Assert.Equal(2, mxg.FrequenceModulation.Configure(MxgRfSrcFMState.ON, MxgRfSrcFMSource.EXT, 1, 2));
@@ -297,12 +282,12 @@ namespace Drivers.Tests
         [Fact]
         public void ListSweepExternalTriggersReportFailedWrites()
         {
-            var io = new FailingIO();
+            var io = new FailingIO("Agilent,N5182A,SN,FW");
             var mxg = new MXGRfSource(io);
-            io.Fail.Add(":SOURce:LIST:TRIGger:SOURce EXT");
+            io.FailOn = new[] { ":SOURce:LIST:TRIGger:SOURce EXT" };
             Assert.Equal(1, mxg.ListSweep.ConfigurePointTriggerExt(MxgRfSrcTriggerInPolarity.InvertedExtTrigInPolarity));
             Assert.Equal(1, mxg.StepSweep.ConfigurePointTriggerExt(MxgRfSrcTriggerInPolarity.InvertedExtTrigInPolarity));
-            io.Fail.Add(":TRIGger:SEQuence:SLOPe");
+            io.FailOn = new[] { ":SOURce:LIST:TRIGger:SOURce EXT", ":TRIGger:SEQuence:SLOPe" };
             Assert.Equal(2, mxg.ListSweep.ConfigureSweepTriggerExt(MxgRfSrcTriggerInPolarity.InvertedExtTrigInPolarity));
             Assert.Equal(3, mxg.ListSweep.ConfigurePointTriggerExt(MxgRfSrcTriggerInPolarity.InvertedExtTrigInPolarity));
             mxg.Dispose();
@@ -353,12 +338,12 @@ namespace Drivers.Tests
         [Fact]
         public void ErrorQueueDrainStopsAfterAHundredMoreReadsAndPresetStopsAfterAFailedReset()
         {
-            var io = new FailingIO();
+            var io = new FailingIO("Agilent,N5182A,SN,FW");
             var mxg = new MXGRfSource(io);
             io.Sim.Replies["SYSTEM:ERROR?"] = "-222,\"Data out of range\"";
             mxg.SourceSystem.ClearSystemErrorQueue();
             Assert.Equal(101, io.Sim.Sent.Count(c => c == "SYSTEM:ERROR?"));
-            io.Fail.Add("*RST");
+            io.FailOn = new[] { "*RST" };
             Assert.Equal(Errors.ComError, mxg.SourceSystem.Preset());
             Assert.DoesNotContain("*CLS", io.Sim.Sent);
             mxg.Dispose();

@@ -17,16 +17,6 @@ namespace Drivers.Tests
             return new PerformanceSpectrumAnalyzer(io);
         }
 
-        class DeadIO : IDirectIO
-        {
-            public double TimeOutmSec { get; set; }
-            public void WriteDevice(string command) { throw new TimeoutException("dead"); }
-            public void ReadDevice(ref string reply) { throw new TimeoutException("dead"); }
-            public void ReadDevice(string query, ref string reply) { throw new TimeoutException("dead"); }
-            public void WriteBytes(byte[] bytes) { throw new TimeoutException("dead"); }
-            public byte[] ReadBytes(int count) { throw new TimeoutException("dead"); }
-        }
-
         [Fact]
         public void FrequencyCenterSpanStartStop()
         {
@@ -337,7 +327,7 @@ namespace Drivers.Tests
         [Fact]
         public void DeadSessionGivesSentinelsInsteadOfExceptions()
         {
-            var psa = new PerformanceSpectrumAnalyzer(new DeadIO());
+            var psa = new PerformanceSpectrumAnalyzer(new FailingIO("Agilent,E4440A,SN1,A.01") { FailOn = new[] { "" } });
             psa.Frequency.CenterFrequencyMHz = 100;
             psa.Sweep.TakeSweep();
             Assert.Equal(-9.9E+99, psa.Frequency.CenterFrequencyMHz);

@@ -12,25 +12,6 @@ namespace Drivers.Tests
     {
         const string Idn = "Agilent Technologies,E8267D,US123,C.06.10";
 
-        // Passes everything to a simulated instrument, but throws on writes that start with one of
-        // the given headers, so the drivers' failed-write paths can be reached.
-        class FailingIO : IDirectIO
-        {
-            public readonly SimulatedInstrument Sim = new SimulatedInstrument(Idn);
-            public string[] Fail = new string[0];
-            public double TimeOutmSec { get { return Sim.TimeOutmSec; } set { Sim.TimeOutmSec = value; } }
-            public void WriteDevice(string command)
-            {
-                if (Fail.Any(command.StartsWith))
-                    throw new TimeoutException("write failed");
-                Sim.WriteDevice(command);
-            }
-            public void ReadDevice(ref string reply) { Sim.ReadDevice(ref reply); }
-            public void ReadDevice(string query, ref string reply) { Sim.ReadDevice(query, ref reply); }
-            public void WriteBytes(byte[] bytes) { Sim.WriteBytes(bytes); }
-            public byte[] ReadBytes(int count) { return Sim.ReadBytes(count); }
-        }
-
         static void Sends(SimulatedInstrument io, Action act, params string[] commands)
         {
             io.Sent.Clear();
@@ -307,7 +288,7 @@ namespace Drivers.Tests
         [Fact]
         public void SourceSystemEdgeCases()
         {
-            var io = new FailingIO();
+            var io = new FailingIO(Idn);
             var psg = new PSGRfSource(io);
             var sys = psg.SourceSystem;
             io.Sim.Replies["SYSTEM:ERROR?"] = "-113,\"Undefined header\"";
@@ -318,7 +299,7 @@ namespace Drivers.Tests
             Assert.False(sys.OperationComplete);
             io.Sim.Replies["SOURCE:DM:STATE?"] = "";
             Assert.Equal(PsgRfSrcOnOff.IQON_Err, sys.IQOnOff);
-            io.Fail = new[] { "*RST" };
+            io.FailOn = new[] { "*RST" };
             io.Sim.Sent.Clear();
             Assert.Equal(Errors.ComError, sys.Preset());
             Assert.Empty(io.Sim.Sent);
@@ -510,9 +491,9 @@ namespace Drivers.Tests
         [Fact]
         public void ConfigureMethodsFlagEachFailedWriteInItsBit()
         {
-            var io = new FailingIO();
+            var io = new FailingIO(Idn);
             var psg = new PSGRfSource(io);
-            io.Fail = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", "*TRG", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
+            io.FailOn = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", "*TRG", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
                 ":RAD:ARB:TRIG:TYPE SING", ":RAD:DMOD:ARB:FILT:ALPHA", ":TRIGger:SEQuence:SLOPe" };
             Assert.Equal(2 + 32, psg.AmplitudeModulation.Configure(PsgRfSrcAMState.ON, PsgRfSrcAMSource.EXT, PsgRfSrcAMType.EXP, PsgRfSrcAMMode.NORM, 100, 10));
             Assert.Equal(8, psg.FrequenceModulation.Configure(PsgRfSrcFMState.On, PsgRfSrcFMSource.Internal, 100, 10));
