@@ -1669,7 +1669,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -1715,7 +1715,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -1759,7 +1759,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -1803,7 +1803,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -1845,7 +1845,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -1974,7 +1974,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -2066,7 +2066,9 @@ namespace Agilent.Etms.Drivers
                 // reply is logged and treated as On.
                 switch (response.ToUpper())
                 {
+                    case "0":
                     case "OFF": return OnOff.Off;
+                    case "1":
                     case "ON": return OnOff.On;
                     default:
                         common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage((response).ToString() + " is not a valid selection case."));
@@ -2241,11 +2243,12 @@ namespace Agilent.Etms.Drivers
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to query the Attenuation Auto State."));
                 }
 
-                // Any reply other than ON/OFF, including numeric forms, falls through to the On
-                // return below.
+                // Any other reply falls through to the On return below.
                 switch (response.ToString().ToUpper())
                 {
+                    case "1":
                     case "ON": return OnOff.On;
+                    case "0":
                     case "OFF": return OnOff.Off;
                 }
 
@@ -2706,7 +2709,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) / 1e6;
                 }
                 catch
                 {
@@ -2938,7 +2941,9 @@ namespace Agilent.Etms.Drivers
 
                 switch (response.ToString().ToUpper())
                 {
+                    case "1":
                     case "ON": return OnOff.On;
+                    case "0":
                     case "OFF": return OnOff.Off;
                 }
 
@@ -3586,10 +3591,8 @@ namespace Agilent.Etms.Drivers
 
                 switch (response.ToString().ToUpper())
                 {
-                    // The case labels contain lower-case letters but the switch value is
-                    // upper-cased, so these labels cannot match.
-                    case "POSitive": return PsaTriggerPolarity.Positive;
-                    case "NEGative": return PsaTriggerPolarity.Negative;
+                    case "POS": return PsaTriggerPolarity.Positive;
+                    case "NEG": return PsaTriggerPolarity.Negative;
 
                 }
 

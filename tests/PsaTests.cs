@@ -29,9 +29,45 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":FREQuency:CENTer 1000 MHz", ":FREQuency:SPAN 20 MHz", ":FREQuency:STARt 990 MHz", ":FREQuency:STOP 1010 MHz" }, io.Sent.Skip(1));
             io.Replies["FREQUENCY:CENTER?"] = "1000000000";
             io.Replies["FREQUENCY:SPAN?"] = "20000000";
-            Assert.Equal(1e9, psa.Frequency.CenterFrequencyMHz);
-            Assert.Equal(2e7, psa.Frequency.FrequencySpanMHz);
+            Assert.Equal(1000, psa.Frequency.CenterFrequencyMHz);
+            Assert.Equal(20, psa.Frequency.FrequencySpanMHz);
             Assert.Equal(-9.9E+99, psa.Frequency.StartFrequencyMHz);
+            psa.Dispose();
+        }
+
+        [Fact]
+        public void GettersReadWhatARealAnalyzerAnswers()
+        {
+            SimulatedInstrument io;
+            var psa = Make(out io);
+            io.Replies["FREQUENCY:START?"] = "+2.40000000000E+09";
+            io.Replies["FREQUENCY:STOP?"] = "+2.40100000000E+09";
+            io.Replies["FREQUENCY:CENTER?"] = "+2.40050000000E+09";
+            io.Replies["FREQUENCY:CENTER:STEP?"] = "+1.00000000000E+06";
+            io.Replies["FREQUENCY:SPAN?"] = "+1.00000000000E+06";
+            io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "+3.00000000000E+04";
+            io.Replies["SENSE:BANDWIDTH:VIDEO?"] = "+3.00000000000E+05";
+            Assert.Equal(2400, psa.Frequency.StartFrequencyMHz);
+            Assert.Equal(2401, psa.Frequency.StopFrequencyMHz);
+            Assert.Equal(2400.5, psa.Frequency.CenterFrequencyMHz);
+            Assert.Equal(1, psa.Frequency.CenterFreqStepSizeMHz);
+            Assert.Equal(1, psa.Frequency.FrequencySpanMHz);
+            Assert.Equal(0.03, psa.Video.ResolutionBandwidthMHz);
+            Assert.Equal(0.3, psa.Video.VideoBandwidthMHz);
+            foreach (var state in new[] { "0", "1" })
+            {
+                io.Replies["SENSE:ADC:DITHER:STATE?"] = state;
+                io.Replies["SENSE:POWER:RF:ATTENUATION:AUTO?"] = state;
+                io.Replies["SENSE:SWEEP:TIME:AUTO?"] = state;
+                var expected = state == "1" ? OnOff.On : OnOff.Off;
+                Assert.Equal(expected, psa.Amplitude.ADCDither);
+                Assert.Equal(expected, psa.Attenuation.AttenuationAutoState);
+                Assert.Equal(expected, psa.Sweep.SweepTimeAutoState);
+            }
+            io.Replies["TRIGGER:SEQUENCE:SLOPE?"] = "NEG";
+            Assert.Equal(PsaTriggerPolarity.Negative, psa.Triggering.TriggerPolarity);
+            io.Replies["TRIGGER:SEQUENCE:SLOPE?"] = "POS";
+            Assert.Equal(PsaTriggerPolarity.Positive, psa.Triggering.TriggerPolarity);
             psa.Dispose();
         }
 
@@ -202,7 +238,7 @@ namespace Drivers.Tests
             psa.Video.ResolutionBandwidthAuto = OnOff.Off;
             Assert.Equal(new[] { ":SENSe:BANDwidth:VIDeo 3 MHz", ":SENSe:BANDwidth:RESolution 1", ":SENSe:BANDwidth:VIDeo:AUTO OFF", ":SENSe:BANDwidth:RESolution:AUTO ON", ":SENSe:BANDwidth:RESolution:AUTO OFF" }, io.Sent.Skip(1));
             Assert.Equal(-99, psa.Video.VideoBandwidthMHz);
-            Assert.Equal(1, psa.Video.ResolutionBandwidthMHz);
+            Assert.Equal(1e-6, psa.Video.ResolutionBandwidthMHz);
             io.Replies["SENSE:BANDWIDTH:RESOLUTION:AUTO?"] = "0";
             io.Replies["SENSE:BANDWIDTH:VIDEO:AUTO?"] = "1";
             Assert.Equal(OnOff.Off, psa.Video.ResolutionBandwidthAuto);
