@@ -1506,12 +1506,14 @@ namespace Agilent.Etms.Drivers
 					{
 						common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query the Sweep EGate View State."));
 					}
-					// Any reply other than ON/OFF is logged and reported as OFF.
+					// Any reply other than 0/1 or ON/OFF is logged and reported as OFF.
 					switch(readData.ToUpper().ToString())
 					{
+						case "0":
 						case "OFF":
 							return OnOff.OFF;
 
+						case "1":
 						case "ON":
 							return OnOff.ON;
 
@@ -1560,6 +1562,7 @@ namespace Agilent.Etms.Drivers
 						case "LO":
 							return MxaSaGateMethod.LocalOscillator;
 		
+						case "VID":
 						case "VIDEO":
 							return MxaSaGateMethod.Video;
 
@@ -2320,9 +2323,11 @@ namespace Agilent.Etms.Drivers
 				// The reply starts as "ON", and an unrecognised reply is reported as ON.
 				switch (readData.ToString().ToUpper())
 				{
+					case "1":
 					case "ON":
 						return OnOff.ON;
 
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
@@ -2413,7 +2418,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -2435,7 +2440,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -2506,7 +2511,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -2528,7 +2533,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -2738,7 +2743,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -2875,7 +2880,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData) / 1e6;
 				}
 				catch
 				{
@@ -3006,12 +3011,14 @@ namespace Agilent.Etms.Drivers
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error has occurred while attempting to query the Display Line State."));
 				}
-				// Any reply other than ON/OFF is reported as OFF, without logging.
+				// Any reply other than 0/1 or ON/OFF is reported as OFF, without logging.
 				switch (readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 				
@@ -3211,9 +3218,11 @@ namespace Agilent.Etms.Drivers
 				// An unrecognised reply is logged and reported as ON.
 				switch(readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 			
@@ -3259,9 +3268,11 @@ namespace Agilent.Etms.Drivers
 				// An unrecognised reply is logged and reported as ON.
 				switch(readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 			
@@ -3307,9 +3318,11 @@ namespace Agilent.Etms.Drivers
 				// An unrecognised reply is logged and reported as ON.
 				switch(readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 			
@@ -3731,12 +3744,14 @@ namespace Agilent.Etms.Drivers
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query the Marker Tracking State."));		
 				}
-				// Any reply other than ON/OFF is reported as OFF.
+				// Any reply other than 0/1 or ON/OFF is reported as OFF.
 				switch (readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 
@@ -3807,12 +3822,14 @@ namespace Agilent.Etms.Drivers
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query the Marker Peak Excursion State."));
 				}
-				// Any reply other than ON/OFF is reported as OFF.
+				// Any reply other than 0/1 or ON/OFF is reported as OFF.
 				switch(readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 
@@ -3854,12 +3871,14 @@ namespace Agilent.Etms.Drivers
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query the Marker Peak Threshold State."));
 				}
-				// Any reply other than ON/OFF is reported as OFF.
+				// Any reply other than 0/1 or ON/OFF is reported as OFF.
 				switch(readData.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.OFF;
 
+					case "1":
 					case "ON":
 						return OnOff.ON;
 
@@ -4036,9 +4055,11 @@ namespace Agilent.Etms.Drivers
 
 				switch (readData.ToString().ToUpper())
 				{
+					case "1":
 					case "ON": 
 						return OnOff.ON;
 
+					case "0":
 					case "OFF": 
 						return OnOff.OFF;
 
@@ -4130,7 +4151,7 @@ namespace Agilent.Etms.Drivers
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to query for the Center Frequency Step Size."));
 				}
 		
-				return returnValue;
+				return returnValue / 1e6;
 			}
 
 			internal void SetCenterFreqStepSize(double value)
@@ -4157,25 +4178,31 @@ namespace Agilent.Etms.Drivers
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to get the Swept Trigger Source."));
 				}
-				// The reply is compared in long upper-case forms. An unknown reply is reported as
-				// Immediate.
+				// The reply is compared in short and long upper-case forms. An unknown reply is
+				// reported as Immediate.
 				switch (readData.ToString().ToUpper())
 				{
+					case "EXT1":
 					case "EXTERNAL1":
 							return MxaSaSweptTriggerSource.External1;
 
+					case "EXT2":
 					case "EXTERNAL2":
 							return MxaSaSweptTriggerSource.External2;
 
+					case "FRAM":
 					case "FRAME":
 							return MxaSaSweptTriggerSource.Frame;
 
+					case "IMM":
 					case "IMMEDIATE":
 							return MxaSaSweptTriggerSource.Immediate;
 
+					case "RFB":
 					case "RFBURST":
 							return MxaSaSweptTriggerSource.RFBURST;
 
+					case "VID":
 					case "VIDEO":
 							return MxaSaSweptTriggerSource.VIDEO;
 

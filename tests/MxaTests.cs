@@ -98,9 +98,9 @@ namespace Drivers.Tests
             io.Replies["SENSE:FREQUENCY:SPAN?"] = "2.0E+07";
             io.Replies["SENSE:FREQUENCY:START?"] = "9.905E+08";
             io.Replies["SENSE:FREQUENCY:STOP?"] = "junk";
-            Assert.Equal(1.0E+09, sa.Frequency.CenterFrequencyMHz);
-            Assert.Equal(2.0E+07, sa.Frequency.FrequencySpanMHz);
-            Assert.Equal(9.905E+08, sa.Frequency.StartFrequencyMHz);
+            Assert.Equal(1000.0, sa.Frequency.CenterFrequencyMHz);
+            Assert.Equal(20.0, sa.Frequency.FrequencySpanMHz);
+            Assert.Equal(990.5, sa.Frequency.StartFrequencyMHz);
             Assert.Equal(-9.9E+99, sa.Frequency.StopFrequencyMHz);
             sa.Frequency.CenterFrequencyMHz = 2400;
             sa.Frequency.FrequencySpanMHz = 5;
@@ -248,8 +248,8 @@ namespace Drivers.Tests
                 io.Sent.Skip(io.Sent.Count - 4).ToArray());
             io.Replies["SENSE:BANDWIDTH:VIDEO?"] = "3.0E+03";
             io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "1.0E+05";
-            Assert.Equal(3000.0, v.VideoBandwidthMHz);
-            Assert.Equal(1.0E+05, v.ResolutionBandwidthMHz);
+            Assert.Equal(0.003, v.VideoBandwidthMHz);
+            Assert.Equal(0.1, v.ResolutionBandwidthMHz);
             // The auto queries take 0/1 only; the echoed keyword falls to ON.
             Assert.Equal(OnOff.ON, v.VideoBandwidthAuto);
             io.Replies["SENSE:BANDWIDTH:VIDEO:AUTO?"] = "0";
@@ -401,7 +401,7 @@ namespace Drivers.Tests
             t.SweptTriggerSource = MxaSaSweptTriggerSource.RFBURST;
             Assert.Equal(MxaSaSweptTriggerSource.RFBURST, t.SweptTriggerSource);
             io.Replies["TRIG:SOUR?"] = "EXT1";
-            Assert.Equal(MxaSaSweptTriggerSource.Immediate, t.SweptTriggerSource);
+            Assert.Equal(MxaSaSweptTriggerSource.External1, t.SweptTriggerSource);
             int n = io.Sent.Count;
             t.SetSweptTriggerLevelVolts(MxaSaSweptTriggerLevelSourceVolts.External2, 1.5);
             t.SetSweptTriggerLeveldBm(MxaSaSweptTriggerLevelSourcedBm.Video, -20);
@@ -449,6 +449,45 @@ namespace Drivers.Tests
                 Assert.Equal(":SENSe:DEMod " + d, io.Sent.Last());
                 Assert.Equal(d, sa.Demodulation.AnalogDemodulation);
             }
+            sa.Dispose();
+        }
+
+        [Fact]
+        public void GettersReadTheRepliesOfARealAnalyzer()
+        {
+            SimulatedInstrument io;
+            var sa = New(out io);
+            io.Replies["SENSE:FREQUENCY:STOP?"] = "+2.40050000000E+09";
+            io.Replies["SENSE:FREQUENCY:CENTER:STEP:INCREMENT?"] = "+5.00000000000E+06";
+            Assert.Equal(2400.5, sa.Frequency.StopFrequencyMHz);
+            Assert.Equal(5.0, sa.Frequency.CenterFreqStepSizeMHz);
+            string[] queries = { "SENSE:POWER:RF:ATTENUATION:AUTO?", "SENSE:ADC:DITHER:STATE?",
+                "SENSE:IF:GAIN:SWEPT:STATE?", "SENSE:IF:GAIN:SWEPT:AUTO:STATE?", "SENSE:AVERAGE:TYPE:AUTO?",
+                "DISPLAY:WINDOW:TRACE:Y:DLINE:STATE?", "CALCULATE:MARKER:TRCKING:STATE?",
+                "CALCULATE:MARKER:PEAK:EXCURSION:STATE?", "CALCULATE:MARKER:PEAK:THRESHOLD:STATE?",
+                "SENSE:SWEEP:EGATE:VIEW?" };
+            Func<OnOff>[] reads = { () => sa.Attenuation.AttenuationAutoState, () => sa.Amplitude.ADCDither,
+                () => sa.Sweep.SweptIFGain, () => sa.Sweep.SweptIFGainAuto, () => sa.Averaging.AveragingAutoState,
+                () => sa.MxaSystem.DisplayLineState, () => sa.Marker.MarkerTracking,
+                () => sa.Marker.MarkerPeakExcursionState, () => sa.Marker.MarkerThresholdState,
+                () => sa.Sweep.SweepGateView };
+            for (int i = 0; i < queries.Length; i++)
+            {
+                io.Replies[queries[i]] = "0";
+                Assert.Equal(OnOff.OFF, reads[i]());
+                io.Replies[queries[i]] = "1";
+                Assert.Equal(OnOff.ON, reads[i]());
+            }
+            string[] sources = { "EXT2", "FRAM", "RFB", "VID" };
+            MxaSaSweptTriggerSource[] expected = { MxaSaSweptTriggerSource.External2, MxaSaSweptTriggerSource.Frame,
+                MxaSaSweptTriggerSource.RFBURST, MxaSaSweptTriggerSource.VIDEO };
+            for (int i = 0; i < sources.Length; i++)
+            {
+                io.Replies["TRIG:SOUR?"] = sources[i];
+                Assert.Equal(expected[i], sa.Triggering.SweptTriggerSource);
+            }
+            io.Replies["SENSE:SWEEP:EGATE:METHOD?"] = "VID";
+            Assert.Equal(MxaSaGateMethod.Video, sa.Sweep.SweepGateMethod);
             sa.Dispose();
         }
 
