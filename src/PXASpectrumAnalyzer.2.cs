@@ -504,9 +504,9 @@ namespace Agilent.Etms.Drivers
             {
                 Errors error = new Errors();
                 common.LogDebugInfo(LogVerbosityEnum.Medium, common.createLogMessage("Setting the Automatic Alignment Method..."));
-                // Normal is sent as ON, the keyword the getter reads back as Normal; the other
-                // member names are sent as written.
-                error = common.WriteDevice(string.Format(":CALibration:AUTO {0}", value == PxaSaAlignment.Normal ? "ON" : value.ToString()));
+                // Normal is sent as ON and Partial as ALERT, the keywords the getter reads back;
+                // Off is sent as written.
+                error = common.WriteDevice(string.Format(":CALibration:AUTO {0}", value == PxaSaAlignment.Normal ? "ON" : value == PxaSaAlignment.Partial ? "ALERT" : value.ToString()));
                 if (error != Errors.noErr)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Automatic Alignment Method."));
@@ -636,9 +636,11 @@ namespace Agilent.Etms.Drivers
 
                 switch (readString.ToString().ToUpper())
                 {
+                    case "1":
                     case "ON":
                         return OnOff.ON;
 
+                    case "0":
                     case "OFF":
                         return OnOff.OFF;
 
@@ -725,7 +727,7 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// The reply is parsed exactly as returned, and this method does no unit conversion.
+            /// The reply in Hz is divided by 1e6 to give MHz.
             /// Parsing uses the current culture. A failed parse returns defaultValue.
             /// </summary>
             internal double GetStartFrequencyMHz()
@@ -742,7 +744,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(readString);
+                    return Convert.ToDouble(readString) / 1e6;
                 }
                 catch
                 {
@@ -751,7 +753,7 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// Parsed the same way as the start frequency: current culture, no unit conversion, and
+            /// Parsed the same way as the start frequency: current culture, Hz divided by 1e6, and
             /// defaultValue on failure.
             /// </summary>
             internal double GetStopFrequencyMHz()
@@ -768,7 +770,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(readString);
+                    return Convert.ToDouble(readString) / 1e6;
                 }
                 catch
                 {

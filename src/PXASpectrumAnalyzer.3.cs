@@ -27,7 +27,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying the Center Frequency Setting..."));
                 errorCode = this.common.ReadDevice(":SENSe:FREQuency:CENTer?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query the Center Frequency Setting.")); }
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -38,7 +38,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying the Frequency Span Setting..."));
                 errorCode = this.common.ReadDevice(":SENSe:FREQuency:SPAN?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query the Frequency Span Setting.")); }
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -195,7 +195,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying for the current Resolution Bandwidth..."));
                 errorCode = this.common.ReadDevice(":SENSe:BANDwidth:RESolution?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query for the current Resolution Bandwidth.")); }
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -300,7 +300,7 @@ namespace Agilent.Etms.Drivers
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("An error occurred while attempting to query the current Video Bandwidth.")); }
 				// On parse failure this returns -99, not the shared defaultValue, so callers must
 				// check for -99 here.
-				try { return Convert.ToDouble(strReadTarget); }
+				try { return Convert.ToDouble(strReadTarget) / 1e6; }
 				catch { return -99;}
 			}
 
@@ -409,9 +409,11 @@ namespace Agilent.Etms.Drivers
 				// silently maps to Off.
 				switch (strReadTarget.ToUpper().ToString())
 				{
+					case "0":
 					case "OFF":
 						return OnOff.Off;
 
+					case "1":
 					case "ON":
 						return OnOff.On;
 

@@ -258,11 +258,13 @@ namespace Agilent.Etms.Drivers
 				// Select Returned Value
 				switch (strTemp.ToUpper().ToString())
 				{
+					case ("0"):
 					case ("OFF"):
 
 						// Return Off
 						return OnOff.Off;
 
+					case ("1"):
 					case ("ON"):
 
 						// Return On
@@ -360,11 +362,13 @@ namespace Agilent.Etms.Drivers
 				// Select Returned Value
 				switch (strTemp.ToUpper().ToString())
 				{
+					case ("0"):
 					case ("OFF"):
 
 						// Return Off
 						return OnOff.Off;
 
+					case ("1"):
 					case ("ON"):
 
 						// Return On
@@ -462,11 +466,13 @@ namespace Agilent.Etms.Drivers
 				// Select Returned Value
 				switch (strTemp.ToUpper().ToString())
 				{
+					case ("0"):
 					case ("OFF"):
 
 						// Return Off
 						return OnOff.Off;
 
+					case ("1"):
 					case ("ON"):
 
 						// Return On

@@ -40,7 +40,7 @@ namespace Agilent.Etms.Drivers
 
 						/// <summary>
 						/// Reads the swept trigger source and maps the reply to the enum. The reply
-						/// is upper-cased, so only the full long-form names match exactly.
+						/// is upper-cased and matched in its short or its long form.
 						/// </summary>
 						internal PxaSaSweptTriggerSource GetSweptTriggerSource()
 						{
@@ -56,21 +56,27 @@ namespace Agilent.Etms.Drivers
 							//EXTernal1|EXTernal2|FRAMe|IMMediate|LAN|LINE|RFBurst|VIDeo
 							switch( retVal.ToString().ToUpper() )
 							{
+								case "EXT1":
 								case "EXTERNAL1":
 									return PxaSaSweptTriggerSource.EXT1;
 								
+								case "EXT2":
 								case "EXTERNAL2":
 									return PxaSaSweptTriggerSource.EXT2;
 								
+								case "FRAM":
 								case "FRAME":
 									return PxaSaSweptTriggerSource.FRAMe;
 								
+								case "IMM":
 								case "IMMEDIATE":
 									return PxaSaSweptTriggerSource.IMMEDIATE;
 								
+								case "RFB":
 								case "RFBURST":
 									return PxaSaSweptTriggerSource.RFBURST;
 								
+								case "VID":
 								case "VIDEO":
 									return PxaSaSweptTriggerSource.VIDEO;
 								

@@ -39,12 +39,14 @@ namespace Agilent.Etms.Drivers
                         "An error occurred while attempting to query the Marker Tracking State."));
                 }
 
-                // The reply is upper-cased and then matched exactly, so only "ON" and "OFF" are
-                // recognised. Any other reply, including a numeric 1 or 0 or the empty string left
-                // by a failed read, falls to the default and reads as Off.
+                // The reply is upper-cased and then matched exactly against 0/1 and OFF/ON. Any
+                // other reply, including the empty string left by a failed read, falls to the
+                // default and reads as Off.
                 switch (states.ToUpper().ToString())
                 {
+                    case "0":
                     case "OFF": return OnOff.Off;
+                    case "1":
                     case "ON": return OnOff.On;
                     default:
                         return OnOff.Off;
@@ -151,11 +153,13 @@ namespace Agilent.Etms.Drivers
                         "An error occurred while attempting to query the Marker Peak Excursion State."));
                 }
 
-                // As with marker tracking, any reply other than "ON" or "OFF", including an empty
-                // one after a failed read, is reported as Off.
+                // As with marker tracking, any reply other than 0/1 or "OFF"/"ON", including an
+                // empty one after a failed read, is reported as Off.
                 switch (state.ToUpper().ToString())
                 {
+                    case "0":
                     case "OFF": return OnOff.Off;
+                    case "1":
                     case "ON": return OnOff.On;
                     default:
                         return OnOff.Off;
@@ -218,11 +222,13 @@ namespace Agilent.Etms.Drivers
                         "An error occurred while attempting to query the Marker Peak Threshold State."));
                 }
 
-                // Any reply other than "ON" or "OFF" is reported as Off, so a failed or numeric
-                // reply cannot be told apart from the threshold being disabled.
+                // Any reply other than 0/1 or "OFF"/"ON" is reported as Off, so a failed reply
+                // cannot be told apart from the threshold being disabled.
                 switch (peakThState.ToUpper().ToString())
                 {
+                    case "0":
                     case "OFF": return OnOff.Off;
+                    case "1":
                     case "ON": return OnOff.On;
                     default:
                         return OnOff.Off;
@@ -529,7 +535,9 @@ namespace Agilent.Etms.Drivers
                 // rather than Off.
                 switch (isAuto.ToString().ToUpper())
                 {
+                    case "1":
                     case "ON": return OnOff.On;
+                    case "0":
                     case "OFF": return OnOff.Off;
                     default:
                         return OnOff.On;
@@ -748,13 +756,14 @@ namespace Agilent.Etms.Drivers
                         "An error occurred while attempting to query the Averaging Type State."));
                 }
 
-                // Only "RMS", "LOG" and "SCALAR" are recognised after upper-casing. An unknown or
-                // empty reply is reported as Log, which matches the default used by
+                // Only "RMS", "LOG" and "SCAL"/"SCALAR" are recognised after upper-casing. An
+                // unknown or empty reply is reported as Log, which matches the default used by
                 // SetAveragingType.
                 switch (avgType.ToString().ToUpper())
                 {
                     case "RMS": return PxaSaAveragingType.RMS;
                     case "LOG": return PxaSaAveragingType.Log;
+                    case "SCAL":
                     case "SCALAR": return PxaSaAveragingType.Scalar;
                     default:
                         return PxaSaAveragingType.Log;
@@ -799,8 +808,8 @@ namespace Agilent.Etms.Drivers
             internal double GetCenterFreqStepSizeMHz()
             {
                 Errors err = Errors.NoError;
-                // The value is returned as the instrument reports it. No conversion to MHz is done
-                // here, and a failed read returns 0.0 unless the read sets it.
+                // The reply in Hz is divided by 1e6 to give MHz. A failed read returns 0.0 unless
+                // the read sets it.
                 double centerFreqStepsize = 0.0;
 
                 common.LogDebugInfo(LogVerbosityEnum.medium,
@@ -815,7 +824,7 @@ namespace Agilent.Etms.Drivers
                         "An error occurred while attempting to query for the Center Frequency Step Size."));
                 }
 
-                return centerFreqStepsize;
+                return centerFreqStepsize / 1e6;
             }
             #endregion
         }

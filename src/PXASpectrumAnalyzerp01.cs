@@ -579,7 +579,9 @@ namespace Agilent.Etms.Drivers
                                 case "EXT1": return PxaSaGateSource.sgEXT1;
                                 case "EXT2": return PxaSaGateSource.sgEXT2;
                                 case "LINE": return PxaSaGateSource.sgLine;
+                                case "FRAM":
                                 case "FRAME": return PxaSaGateSource.sgFrame;
+                                case "RFB":
                                 case "RFBURST": return PxaSaGateSource.sgRFBurst;
                                 case "TV": return PxaSaGateSource.sgTV;
                                 default: 
@@ -596,7 +598,7 @@ namespace Agilent.Etms.Drivers
                             {
                                 // The set path sends the long keyword forms ("EXTERNAL1", "FRAMe",
                                 // "RFBurst"). The get path matches the short forms the instrument
-                                // returns ("EXT1", "FRAME", "RFBURST"). The two switch statements
+                                // returns ("EXT1", "FRAM", "RFB"). The two switch statements
                                 // must be kept in step when a source is added.
                                 case PxaSaGateSource.sgEXT1: selection = "EXTERNAL1" ; break; 
                                 case PxaSaGateSource.sgEXT2: selection = "EXTERNAL2" ; break; 
@@ -631,12 +633,13 @@ namespace Agilent.Etms.Drivers
                             error = common.ReadDevice(":SENSe:SWEep:EGATe:VIEW?", ref recv);
                             if (error != Errors.NoError)
                                 common.LogDebugInfo(LogVerbosityEnum.vbError, common.createLogMessage("An error occurred while attempting to query the Sweep EGate View State."));
-                            // The reply is upper-cased before matching. Anything other than ON or
-                            // OFF, such as a numeric reply or an empty one, is logged and reported
-                            // as OFF.
+                            // The reply is upper-cased before matching. Anything other than 0/1 or
+                            // OFF/ON, such as an empty reply, is logged and reported as OFF.
                             switch (recv.ToUpper().ToString())
                             {
+                                case "0":
                                 case "OFF": return OnOff.vbOFF;
+                                case "1":
                                 case "ON": return OnOff.vbON;
                                 default: 
                                     common.LogDebugInfo(LogVerbosityEnum.vbError, common.createLogMessage(recv.ToString() + " is not a valid selection case."));

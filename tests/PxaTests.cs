@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
@@ -71,12 +72,13 @@ namespace Drivers.Tests
         }
 
         [Fact]
-        public void AutomaticAlignmentNormalIsSentAsOn()
+        public void AutomaticAlignmentNormalIsSentAsOnAndPartialAsAlert()
         {
             var pxa = Make(out var io);
             pxa.Calibration.AutomaticAlignment = PxaSaAlignment.Normal;
             pxa.Calibration.AutomaticAlignment = PxaSaAlignment.Off;
-            Assert.Equal(new[] { ":CALibration:AUTO ON", ":CALibration:AUTO Off" }, io.Sent.Skip(1));
+            pxa.Calibration.AutomaticAlignment = PxaSaAlignment.Partial;
+            Assert.Equal(new[] { ":CALibration:AUTO ON", ":CALibration:AUTO Off", ":CALibration:AUTO ALERT" }, io.Sent.Skip(1));
             pxa.Dispose();
         }
 
@@ -177,10 +179,10 @@ namespace Drivers.Tests
             v.VideoBandwidthAuto = OnOff.On;
             Assert.Equal(new[] { ":SENSe:BANDwidth:RESolution 3 MHZ", ":SENSe:BANDwidth:VIDeo 1 MHz",
                 ":SENSe:BANDwidth:RESolution:AUTO OFF", ":SENSe:BANDwidth:VIDeo:AUTO ON" }, io.Sent.Skip(1));
-            io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "3000000";
+            io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "+3.00000000000E+06";
             io.Replies["SENSE:BANDWIDTH:RESOLUTION:AUTO?"] = "0";
             io.Replies["SENSE:BANDWIDTH:VIDEO:AUTO?"] = "1";
-            Assert.Equal(3000000, v.ResolutionBandwidthMHz);
+            Assert.Equal(3, v.ResolutionBandwidthMHz);
             Assert.Equal(OnOff.Off, v.ResolutionBandwidthAuto);
             Assert.Equal(OnOff.On, v.VideoBandwidthAuto);
             pxa.Dispose();
@@ -266,16 +268,16 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":SENSe:FREQuency:CENTer 1000 MHz", ":SENSe:FREQuency:SPAN 20 MHz",
                 "SENSe:FREQuency:STARt 900 MHz", "SENSe:FREQuency:STOP 1100 MHz",
                 ":SENSe:FREQuency:CENTer:STEP:INCRement 5 MHz" }, io.Sent.Skip(1));
-            io.Replies["SENSE:FREQUENCY:CENTER?"] = "1000000000";
-            io.Replies["SENSE:FREQUENCY:SPAN?"] = "20000000";
-            io.Replies["SENSE:FREQUENCY:START?"] = "900000000";
-            io.Replies["SENSE:FREQUENCY:STOP?"] = "1100000000";
-            io.Replies["SENSE:FREQUENCY:CENTER:STEP:INCREMENT?"] = "5000000";
-            Assert.Equal(1e9, f.CenterFrequencyMHz);
-            Assert.Equal(2e7, f.FrequencySpanMHz);
-            Assert.Equal(9e8, f.StartFrequencyMHz);
-            Assert.Equal(1.1e9, f.StopFrequencyMHz);
-            Assert.Equal(5e6, f.CenterFreqStepSizeMHz);
+            io.Replies["SENSE:FREQUENCY:CENTER?"] = "+1.00000000000E+09";
+            io.Replies["SENSE:FREQUENCY:SPAN?"] = "+2.00000000000E+07";
+            io.Replies["SENSE:FREQUENCY:START?"] = "+9.00000000000E+08";
+            io.Replies["SENSE:FREQUENCY:STOP?"] = "+1.10000000000E+09";
+            io.Replies["SENSE:FREQUENCY:CENTER:STEP:INCREMENT?"] = "+5.00000000000E+06";
+            Assert.Equal(1000, f.CenterFrequencyMHz);
+            Assert.Equal(20, f.FrequencySpanMHz);
+            Assert.Equal(900, f.StartFrequencyMHz);
+            Assert.Equal(1100, f.StopFrequencyMHz);
+            Assert.Equal(5, f.CenterFreqStepSizeMHz);
             io.Replies["SENSE:FREQUENCY:CENTER?"] = "";
             Assert.Equal(-9.9E+99, f.CenterFrequencyMHz);
             pxa.Dispose();
@@ -363,7 +365,46 @@ namespace Drivers.Tests
             io.Replies["TRIG:SOUR?"] = "EXTERNAL2";
             Assert.Equal(PxaSaSweptTriggerSource.EXT2, t.SweptTriggerSource);
             io.Replies["TRIG:SOUR?"] = "EXT2";
-            Assert.Equal(PxaSaSweptTriggerSource.IMMEDIATE, t.SweptTriggerSource);
+            Assert.Equal(PxaSaSweptTriggerSource.EXT2, t.SweptTriggerSource);
+            pxa.Dispose();
+        }
+
+        [Fact]
+        public void GettersReadRealAnalyzerReplies()
+        {
+            var pxa = Make(out var io);
+            io.Replies["SENSE:BANDWIDTH:VIDEO?"] = "+1.00000000000E+06";
+            Assert.Equal(1, pxa.Video.VideoBandwidthMHz);
+            var states = new Dictionary<string, Func<OnOff>> {
+                { "SENSE:POWER:RF:ATTENUATION:AUTO?", () => pxa.Attenuation.AttenuationAutoState },
+                { "DISPLAY:WINDOW:TRACE:Y:DLINE:STATE?", () => pxa.PxaSystem.DisplayLineState },
+                { "SENSE:ADC:DITHER:STATE?", () => pxa.Amplitude.ADCDither },
+                { "SENSE:IF:GAIN:SWEPT:STATE?", () => pxa.Sweep.SweptIFGain },
+                { "SENSE:IF:GAIN:SWEPT:AUTO:STATE?", () => pxa.Sweep.SweptIFGainAuto },
+                { "SENSE:SWEEP:EGATE:VIEW?", () => pxa.Sweep.SweepGateView },
+                { "CALCULATE:MARKER:TRCKING:STATE?", () => pxa.Marker.MarkerTracking },
+                { "CALCULATE:MARKER:PEAK:EXCURSION:STATE?", () => pxa.Marker.MarkerPeakExcursionState },
+                { "CALCULATE:MARKER:PEAK:THRESHOLD:STATE?", () => pxa.Marker.MarkerThresholdState },
+                { "SENSE:AVERAGE:TYPE:AUTO?", () => pxa.Averaging.AveragingAutoState } };
+            foreach (var s in states)
+            {
+                io.Replies[s.Key] = "0";
+                Assert.Equal(OnOff.Off, s.Value());
+                io.Replies[s.Key] = "1";
+                Assert.Equal(OnOff.On, s.Value());
+            }
+            io.Replies["SENSE:AVERAGE:TYPE?"] = "SCAL";
+            Assert.Equal(PxaSaAveragingType.Scalar, pxa.Averaging.AveragingType);
+            io.Replies["SENSE:SWEEP:EGATE:SOURCE?"] = "RFB";
+            Assert.Equal(PxaSaGateSource.sgRFBurst, pxa.Sweep.SweepGateSource);
+            io.Replies["SENSE:SWEEP:EGATE:SOURCE?"] = "FRAM";
+            Assert.Equal(PxaSaGateSource.sgFrame, pxa.Sweep.SweepGateSource);
+            foreach (var t in new[] { Tuple.Create("EXT1", PxaSaSweptTriggerSource.EXT1), Tuple.Create("VID", PxaSaSweptTriggerSource.VIDEO),
+                Tuple.Create("FRAM", PxaSaSweptTriggerSource.FRAMe), Tuple.Create("RFB", PxaSaSweptTriggerSource.RFBURST) })
+            {
+                io.Replies["TRIG:SOUR?"] = t.Item1;
+                Assert.Equal(t.Item2, pxa.Triggering.SweptTriggerSource);
+            }
             pxa.Dispose();
         }
 
