@@ -118,14 +118,16 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to query the Sample Source."));
                 
-                // Only the long forms "IMMEDIATE" and "TIMER" are recognized. Any other reply,
-                // including a short form or an empty string, is reported as IMMediate.
+                // The long and short forms of IMMediate and TIMer are recognized. Any other reply,
+                // including an empty string, is reported as IMMediate.
                 switch (result.ToUpper())
                 {
                     case "IMMEDIATE":
+                    case "IMM":
                         return DMMSampleSource.IMMediate;
 
                     case "TIMER":
+                    case "TIM":
                         return DMMSampleSource.TIMer;
 
                 }
@@ -175,13 +177,15 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to query the Sample Slope."));
 
-                // Any reply other than "POSITIVE" or "NEGATIVE" is reported as POSitive.
+                // Any reply other than POSitive or NEGative (long or short form) is reported as POSitive.
                 switch (result.ToUpper())
                 {
                     case "POSITIVE":
+                    case "POS":
                         return DMMSampleSlope.POSitive;
 
                     case "NEGATIVE":
+                    case "NEG":
                         return DMMSampleSlope.NEGative;
 
                 }

@@ -567,11 +567,12 @@ namespace Agilent.Etms.Drivers
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to query the Fixed Input Impedance."));//logging
                 }
-                // A reply other than ON or OFF, including an empty one after a failed read, leaves
+                // A reply other than ON/1 or OFF, including an empty one after a failed read, leaves
                 // state at Off.
                 switch (value.ToUpper())
                 {
                     case "ON":
+                    case "1":
                         state = OnOff.On;
                         break;
                     case "OFF":
@@ -628,6 +629,7 @@ namespace Agilent.Etms.Drivers
                 case "OFF":
                     return DMMBeepControl.Off;
                 case "ON":
+                case "1":
                     return DMMBeepControl.On;
                 default:
                     return DMMBeepControl.Off;
@@ -769,10 +771,11 @@ namespace Agilent.Etms.Drivers
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An Error occurred while attempting to query the Auto Zero state"));//logging
                 }
-                // Any reply other than ON or ONCE, including an empty one, is reported as Off.
+                // Any reply other than ON, 1 or ONCE, including an empty one, is reported as Off.
                 switch (value.ToUpper())
                 {
                     case "ON":
+                    case "1":
                         return DMMAutoZeroMode.On;
                     case "ONCE":
                         return DMMAutoZeroMode.Once;
@@ -1075,10 +1078,11 @@ namespace Agilent.Etms.Drivers
             {
                 common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to Query for the Auto Delay Mode"));//logging
             }
-            // Only an exact "ON" reply counts as enabled.
+            // Only an "ON" or "1" reply counts as enabled.
             switch (value.ToUpper())
             {
                 case "ON":
+                case "1":
                     return OnOff.On;
                 default:
                     return OnOff.Off;
@@ -1184,8 +1188,10 @@ namespace Agilent.Etms.Drivers
                 case "BUS":
                     return DMMTriggerSource.Bus;
                 case "EXTERNAL":
+                case "EXT":
                     return DMMTriggerSource.External;
                 case "IMMEDIATE":
+                case "IMM":
                     return DMMTriggerSource.Immediate;
                 default:
                     return DMMTriggerSource.Immediate;

@@ -587,6 +587,7 @@ namespace Agilent.Etms.Drivers
             switch (result.ToUpper())
             {
                 case "ON":
+                case "1":
                     return OnOff.ON;
                 default:
                     return OnOff.OFF;
@@ -623,7 +624,7 @@ namespace Agilent.Etms.Drivers
 
         /// <summary>
         /// result starts as "OFF", but ReadDevice may overwrite it even on failure. Any reply other
-        /// than "ON", including "1", maps to OFF.
+        /// than "ON" or "1" maps to OFF.
         /// </summary>
         internal virtual DMMBeepControl GetBeep()
         {
@@ -642,6 +643,7 @@ namespace Agilent.Etms.Drivers
             switch (result.ToUpper())
             {
                 case "ON":
+                case "1":
                     return DMMBeepControl.ON;
                 default:
                     return DMMBeepControl.OFF;
@@ -1273,15 +1275,17 @@ namespace Agilent.Etms.Drivers
             {
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to query for the trigger source setting"));
             }
-            // Only the full words are matched. Abbreviated replies such as "IMM", "EXT" or "BUS"
-            // variants fall to the default, IMMEDIATE, as does a failed read.
+            // Full words and the short forms "EXT" and "IMM" are matched. Any other reply falls to
+            // the default, IMMEDIATE, as does a failed read.
             switch (result.ToUpper())
             {
                 case "BUS":
                     return DMMTriggerSource.BUS;
                 case "EXTERNAL":
+                case "EXT":
                     return DMMTriggerSource.EXTERNAL;
                 case "IMMEDIATE":
+                case "IMM":
                     return DMMTriggerSource.IMMEDIATE;
                 default:
                     return DMMTriggerSource.IMMEDIATE;

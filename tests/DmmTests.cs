@@ -243,6 +243,39 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void GettersReadTheNumericAndShortFormReplies()
+        {
+            SimulatedInstrument io;
+            using (DMM dmm = Make("34401A", out io))
+            {
+                io.Replies["INPUT:IMPEDANCE:AUTO?"] = "1";
+                io.Replies["SYSTEM:BEEPER:STATE?"] = "1";
+                io.Replies["TRIGGER:SOURCE?"] = "EXT";
+                Assert.Equal(OnOff.ON, dmm.DC.Voltage.FixedImpedance);
+                Assert.Equal(DMMBeepControl.ON, dmm.System34401A.Beep);
+                Assert.Equal(DMMTriggerSource.EXTERNAL, dmm.Triggering.Source);
+            }
+            using (DMM dmm = Make("34410A", out io))
+            {
+                io.Replies["FUNCTION?"] = "\"VOLT\"";
+                io.Replies["VOLTAGE:DC:IMPEDANCE:AUTO?"] = "1";
+                io.Replies["VOLTAGE:DC:ZERO:AUTO?"] = "1";
+                io.Replies["SYSTEM:BEEPER:STATE?"] = "1";
+                io.Replies["TRIGGER:DELAY:AUTO?"] = "1";
+                io.Replies["TRIGGER:SOURCE?"] = "EXT";
+                io.Replies["SAMPLE:SOURCE?"] = "TIM";
+                io.Replies["OUTPUT:TRIGGER:SLOPE?"] = "NEG";
+                Assert.Equal(OnOff.On, dmm.DC.Voltage.FixedImpedance);
+                Assert.Equal(DMMAutoZeroMode.On, dmm.DC.Voltage.AutoZeroState);
+                Assert.Equal(DMMBeepControl.On, dmm.System34410A.Beep);
+                Assert.Equal(OnOff.On, dmm.Triggering34410A.AutoDelay);
+                Assert.Equal(DMMTriggerSource.External, dmm.Triggering34410A.Source);
+                Assert.Equal(DMMSampleSource.TIMer, dmm.Triggering34410A.SampleSource);
+                Assert.Equal(DMMSampleSlope.NEGative, dmm.Triggering34410A.SampleSlope);
+            }
+        }
+
+        [Fact]
         public void SystemPerModel()
         {
             SimulatedInstrument io;
