@@ -285,8 +285,8 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// Named in kHz, but the number is sent and returned unchanged with no unit suffix or
-            /// scaling.
+            /// In kHz: the value is sent with a KHZ suffix, and the reply, which the generator gives
+            /// in Hz, is divided by 1000.
             /// </summary>
             public override double AMModulationFrequencykHz
             {
@@ -301,13 +301,13 @@ namespace Agilent.Etms.Drivers
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator AM internal frequency"));
                     }
 
-                    return Convert.ToDouble(sendString);
+                    return Convert.ToDouble(sendString) / 1000;
                 }
                 set
                 {
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator AM internal frequency"));
-                    error = common.WriteDevice(":AM:INTernal:FREQuency " + value.ToString());
+                    error = common.WriteDevice(":AM:INTernal:FREQuency " + value.ToString() + " KHZ");
                     if (error != Errors.NoError)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator AM internal frequency"));
@@ -417,8 +417,8 @@ namespace Agilent.Etms.Drivers
                 unique.SetOutputVoltageAndUnits(volt, unit);
             }
             /// <summary>
-            /// Reports ON when the query fails and also when the reply is neither "OFF" nor "ON"
-            /// (for example a numeric "0" or "1"), since state starts as ON.
+            /// Reports ON when the query fails and also when the reply is neither "OFF"/"0" nor
+            /// "ON", since state starts as ON.
             /// </summary>
             public override OnOff OutputState
             {
@@ -436,7 +436,7 @@ namespace Agilent.Etms.Drivers
                     }
                     else
                     {
-                        if (val.ToUpper().Equals("OFF"))
+                        if (val.ToUpper().Equals("OFF") || val.Equals("0"))
                         {
                             state = OnOff.OFF;
                         }
@@ -911,8 +911,7 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// Returns OFF on a failed query and also on any reply other than "ON", so a numeric
-            /// reply such as "1" reads as OFF.
+            /// Returns OFF on a failed query and also on any reply other than "ON" or "1".
             /// </summary>
             internal OnOff GetAMModulationState()
             {
@@ -932,7 +931,7 @@ namespace Agilent.Etms.Drivers
                     {
                         state = OnOff.OFF;
                     }
-                    if (responseVal.ToUpper().Equals("ON"))
+                    if (responseVal.ToUpper().Equals("ON") || responseVal.Equals("1"))
                     {
                         state = OnOff.ON;
                     }
@@ -980,7 +979,7 @@ namespace Agilent.Etms.Drivers
                     {
                         state = OnOff.OFF;
                     }
-                    if (responseVal.ToUpper().Equals("ON"))
+                    if (responseVal.ToUpper().Equals("ON") || responseVal.Equals("1"))
                     {
                         state = OnOff.ON;
                     }
@@ -1069,9 +1068,8 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// Replies are matched against full names such as "SQUARE" and "SINE", while the setter
-            /// sends short forms such as "SQU" and "SIN"; an unmatched reply, or a failed query,
-            /// yields DC.
+            /// Replies are matched against full names such as "SQUARE" and "SINE" and the short
+            /// forms such as "SQU" and "SIN"; an unmatched reply, or a failed query, yields DC.
             /// </summary>
             internal StdFuncGenWaveFormType GetOutputFunction()
             {
@@ -1091,11 +1089,11 @@ namespace Agilent.Etms.Drivers
                     {
                         form = StdFuncGenWaveFormType.DC;
                     }
-                    if (responseVal.ToUpper().Equals("NOISE"))
+                    if (responseVal.ToUpper().Equals("NOISE") || responseVal.ToUpper().Equals("NOIS"))
                     {
                         form = StdFuncGenWaveFormType.Noise;
                     }
-                    if (responseVal.ToUpper().Equals("PULSE"))
+                    if (responseVal.ToUpper().Equals("PULSE") || responseVal.ToUpper().Equals("PULS"))
                     {
                         form = StdFuncGenWaveFormType.Pulse;
                     }
@@ -1103,11 +1101,11 @@ namespace Agilent.Etms.Drivers
                     {
                         form = StdFuncGenWaveFormType.Ramp;
                     }
-                    if (responseVal.ToUpper().Equals("SQUARE"))
+                    if (responseVal.ToUpper().Equals("SQUARE") || responseVal.ToUpper().Equals("SQU"))
                     {
                         form = StdFuncGenWaveFormType.Square;
                     }
-                    if (responseVal.ToUpper().Equals("SINE"))
+                    if (responseVal.ToUpper().Equals("SINE") || responseVal.ToUpper().Equals("SIN"))
                     {
                         form = StdFuncGenWaveFormType.Sine;
                     }

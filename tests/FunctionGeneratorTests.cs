@@ -50,10 +50,11 @@ namespace Drivers.Tests
                 Assert.Equal(":AM:DEPTH 80", io.Sent.Last());
                 Assert.Equal(80, am.AMModulationDepth);
                 am.AMModulationFrequencykHz = 2;
-                Assert.Equal(":AM:INTernal:FREQuency 2", io.Sent.Last());
+                Assert.Equal(":AM:INTernal:FREQuency 2 KHZ", io.Sent.Last());
+                io.Replies["AM:INTERNAL:FREQUENCY?"] = "+2.000000000000000E+03";
                 Assert.Equal(2, am.AMModulationFrequencykHz);
                 io.Replies["AM:STAT?"] = "1";
-                Assert.Equal(OnOff.OFF, am.AMModulationState);
+                Assert.Equal(OnOff.ON, am.AMModulationState);
             }
         }
 
@@ -115,7 +116,7 @@ namespace Drivers.Tests
                 Assert.Equal("OUTPUT OFF", io.Sent.Last());
                 Assert.Equal(OnOff.OFF, amp.OutputState);
                 io.Replies["OUTPUT?"] = "0";
-                Assert.Equal(OnOff.ON, amp.OutputState);
+                Assert.Equal(OnOff.OFF, amp.OutputState);
                 amp.OutputVoltage = 3;
                 amp.OutputVoltageOffset = 0.5;
                 amp.SetOutputVoltage(2.5, StdFuncGenUnitSI.VPP);
@@ -145,23 +146,42 @@ namespace Drivers.Tests
             {
                 var forms = new[]
                 {
-                    Tuple.Create(StdFuncGenWaveFormType.Sine, "SIN", "SINE"),
-                    Tuple.Create(StdFuncGenWaveFormType.Square, "SQU", "SQUARE"),
-                    Tuple.Create(StdFuncGenWaveFormType.Ramp, "RAMP", "RAMP"),
-                    Tuple.Create(StdFuncGenWaveFormType.Pulse, "PULS", "PULSE"),
-                    Tuple.Create(StdFuncGenWaveFormType.Noise, "NOIS", "NOISE"),
-                    Tuple.Create(StdFuncGenWaveFormType.User, "USER", "USER"),
-                    Tuple.Create(StdFuncGenWaveFormType.DC, "DC", "DC"),
+                    Tuple.Create(StdFuncGenWaveFormType.Sine, "SIN"),
+                    Tuple.Create(StdFuncGenWaveFormType.Square, "SQU"),
+                    Tuple.Create(StdFuncGenWaveFormType.Ramp, "RAMP"),
+                    Tuple.Create(StdFuncGenWaveFormType.Pulse, "PULS"),
+                    Tuple.Create(StdFuncGenWaveFormType.Noise, "NOIS"),
+                    Tuple.Create(StdFuncGenWaveFormType.User, "USER"),
+                    Tuple.Create(StdFuncGenWaveFormType.DC, "DC"),
                 };
                 foreach (var f in forms)
                 {
                     fg.WaveForms.WaveFormType = f.Item1;
                     Assert.Equal("FUNCtion " + f.Item2, io.Sent.Last());
-                    io.Replies["FUNCTION?"] = f.Item3.ToLower();
+                    io.Replies["FUNCTION?"] = f.Item2;
                     Assert.Equal(f.Item1, fg.WaveForms.WaveFormType);
                 }
                 io.Replies["FUNCTION?"] = "TRI";
                 Assert.Equal(StdFuncGenWaveFormType.DC, fg.WaveForms.WaveFormType);
+            }
+        }
+
+        [Fact]
+        public void GettersReadTheNumericShortFormAndHzReplies()
+        {
+            var io = new SimulatedInstrument("Agilent,33220A,SN,FW");
+            using (var fg = new FunctionGenerator(io))
+            {
+                io.Replies["AM:STAT?"] = "1";
+                io.Replies["BURS:STAT?"] = "1";
+                io.Replies["OUTPUT?"] = "0";
+                io.Replies["FUNCTION?"] = "SIN";
+                io.Replies["AM:INTERNAL:FREQUENCY?"] = "+2.000000000000000E+03";
+                Assert.Equal(OnOff.ON, fg.Modulation.AMModulation.AMModulationState);
+                Assert.Equal(OnOff.ON, fg.Modulation.BurstModulation.BurstModulationState);
+                Assert.Equal(OnOff.OFF, fg.Output33220A.Amplitude33220A.OutputState);
+                Assert.Equal(StdFuncGenWaveFormType.Sine, fg.WaveForms.WaveFormType);
+                Assert.Equal(2, fg.Modulation.AMModulation.AMModulationFrequencykHz);
             }
         }
 
