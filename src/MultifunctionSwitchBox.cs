@@ -18,6 +18,7 @@ namespace Agilent.Etms.Drivers
         internal MultiSwBoxMicroWave34947A_xx multiSwBoxMicroWave34947A;
         internal MultiSwBoxDc_xx multiSwBoxDc;
         internal MultiSwBoxDcVoltage_xx multiSwBoxDcVoltage;
+        internal MultiSwBoxDcCurrent_xx multiSwBoxDcCurrent;
         internal MultiSwBoxResistance_xx multiSwBoxResistance;
         internal MultiSwBoxTwoWireResistance_xx multiSwBoxTwoWireResistance;
         internal MultiSwBoxFourWireResistance_xx multiSwBoxFourWireResistance;
@@ -117,8 +118,11 @@ namespace Agilent.Etms.Drivers
             multiSwBoxDcVoltage = new MultiSwBoxDcVoltage_xx();
             multiSwBoxDcVoltage.Initialize(multiSwBoxUniqueLibrary, DirectIO, mCommonFuncLib);
 
+            multiSwBoxDcCurrent = new MultiSwBoxDcCurrent_xx();
+            multiSwBoxDcCurrent.Initialize(multiSwBoxUniqueLibrary, DirectIO, mCommonFuncLib);
+
             multiSwBoxDc = new MultiSwBoxDc_xx();
-            multiSwBoxDc.Initialize(multiSwBoxDcVoltage);
+            multiSwBoxDc.Initialize(multiSwBoxDcVoltage, multiSwBoxDcCurrent);
 
             multiSwBoxTwoWireResistance = new MultiSwBoxTwoWireResistance_xx();
             multiSwBoxTwoWireResistance.Initialize(multiSwBoxUniqueLibrary, DirectIO, mCommonFuncLib);
@@ -535,22 +539,28 @@ namespace Agilent.Etms.Drivers
         }// End MultiSwBoxMicroWave34947A_xx class.
 
         /// <summary>
-        /// This only groups the DC voltage object, and it must be initialized before Voltage is
-        /// read.
+        /// This groups the DC voltage and DC current objects, and it must be initialized before
+        /// Voltage or Current is read.
         /// </summary>
         public class MultiSwBoxDc_xx : Interfaces.MultiSwBoxDc
         {
             private MultiSwBoxDcVoltage_xx multiSwBoxDcVoltage;
+            private MultiSwBoxDcCurrent_xx multiSwBoxDcCurrent;
             internal Interfaces.IDirectIO DIO;
             internal int totalBits = 15;
             // The MfgTools instance calls this to set us up
-            public void Initialize(MultiSwBoxDcVoltage_xx dcVoltageRef)
+            public void Initialize(MultiSwBoxDcVoltage_xx dcVoltageRef, MultiSwBoxDcCurrent_xx dcCurrentRef)
             {
                 multiSwBoxDcVoltage = dcVoltageRef;
+                multiSwBoxDcCurrent = dcCurrentRef;
             }
             public override Interfaces.MultiSwBoxDcVoltage Voltage
             {
                 get { return multiSwBoxDcVoltage; }
+            }
+            public override Interfaces.MultiSwBoxDcCurrent Current
+            {
+                get { return multiSwBoxDcCurrent; }
             }
         }// End MultiSwBoxDc_xx class.
 
@@ -658,7 +668,7 @@ namespace Agilent.Etms.Drivers
         }// End MultiSwBoxDcVoltage_xx class.
 
         /// <summary>
-        /// This class is not created by the switch box constructor.
+        /// DC current settings; the switch box constructor creates it and hands it to Dc.
         /// </summary>
         public class MultiSwBoxDcCurrent_xx : Interfaces.MultiSwBoxDcCurrent
         {

@@ -124,15 +124,14 @@ namespace Agilent.Etms.Drivers
 							returnCode = DialogResult.Cancel ;
 						}
 
-						// Fail stays as the result even when a later retry passes, because the
-						// pass branch never sets returnValue. A run that is never a "-231" failure
-						// returns Else, never Pass.
 						returnValue = PwrMtrChannelCal.Fail ;
 					}
 					else // 3 - Calibration passed - exit this do/while loop
 					{
 						common.LogInfo ( LogVerbosityEnum.Normal,
 										 "Calibration Power Sensor indicated a Passed condition." ) ;
+
+						returnValue = PwrMtrChannelCal.Pass ;
 
 						// Cancel is used here only to leave the do/while loop and does not mean
 						// the operator cancelled.
@@ -223,9 +222,8 @@ namespace Agilent.Etms.Drivers
 				common.LogInfo ( LogVerbosityEnum.Normal,
 								 "Zeroing Power Meter --> COMPLETE" ) ;
 
-				// A "-231" reply is the only way this method returns Pass. Every other reply
-				// leaves the result at Else.
-				if ( SystemErrorMessage.Contains ( "-231" ) ) // Unable to Zero Power Meter
+				// A "-231" reply (Unable to Zero) leaves the result at Else; any other reply is a Pass.
+				if ( !SystemErrorMessage.Contains ( "-231" ) )
 				{
 					returnValue = PwrMtrChannelCal.Pass;
 				}

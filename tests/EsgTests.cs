@@ -196,7 +196,7 @@ namespace Drivers.Tests
             Assert.Equal(Errors.NoError, step.ConfigurePointTriggerKey());
             Assert.Equal(Errors.NoError, step.ConfigureSweepTriggerKey());
             Assert.Equal(0, step.ConfigurePointTriggerExt(EsgRfSrcTriggerInPolarity.FALLING_EDGE));
-            Assert.Equal(0, step.ConfigureSweepTriggerExt(default(EsgRfSrcTriggerInPolarity)));
+            Assert.Equal(0, step.ConfigureSweepTriggerExt(EsgRfSrcTriggerInPolarity.RISING_EDGE));
             Assert.Equal(0, step.ConfigureSweepTriggerTimed(0.5));
             Assert.Equal(new[] { ":SOURce:LIST:TRIGger:SOURce IMM", ":TRIGger:SEQuence:SOURce IMM",
                 ":SOURce:LIST:TRIGger:SOURce BUS", ":TRIGger:SEQuence:SOURce BUS", ":SOURce:LIST:TRIGger:SOURce KEY",

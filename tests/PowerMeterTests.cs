@@ -49,6 +49,27 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void CalFactorFileWithAnEmptyUnitFieldLoadsIntoTheTable()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.WriteAllLines(Path.Combine(dir, "N8481A\\CAL_DATA\\SN8"), new[] { "%Frequency;CalFactor;Uncertainty;Rho;", "50;99", "100;97" });
+                var io = new SimulatedInstrument("Agilent,E4419B,SN1,A1");
+                io.Replies["SERV:SENS1:TYPE?"] = "A";
+                var psm = new PowerSensorMeasurement(io, PwrMtrChannel.Chan1, dir + Path.DirectorySeparatorChar, "N8481A", "SN8");
+                Assert.Contains("MEMory:TABLe:FREQuency 50,100", io.Sent);
+                Assert.Equal(new[] { 99.0, 97 }, psm.CalFactors.Select(c => c.CalFactor));
+                psm.PowerMeter.Dispose();
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void MissingCalFactorFileLeavesCalFactorsEmptyAndNoTableWritten()
         {
             var io = new SimulatedInstrument("Agilent,E4419B,SN1,A1");
@@ -209,12 +230,12 @@ namespace Drivers.Tests
         }
 
         [Fact]
-        public void CalibrateWithoutPromptRunsOnceAndReportsFailOnMinus231()
+        public void CalibrateWithoutPromptRunsOnceAndReportsPassOrFailOnMinus231()
         {
             SimulatedInstrument io;
             var pm = Meter(out io);
             io.TimeOutmSec = 2000;
-            Assert.Equal(PwrMtrChannelCal.Else, pm.SimpleCommandSet.CalibratePowerMeter(PwrMtrChannel.Chan2, default(DisplayUserPrompt)));
+            Assert.Equal(PwrMtrChannelCal.Pass, pm.SimpleCommandSet.CalibratePowerMeter(PwrMtrChannel.Chan2, default(DisplayUserPrompt)));
             Assert.Equal(new[] { "*CLS", "*ESE 1", "CALibration2:AUTO ONCE",
                 "STATus:OPERation:CALibrating:SUMMary:CONDition?", "SYSTem:ERRor?" }, io.Sent);
             io.Replies["SYSTEM:ERROR?"] = "-231,\"Data questionable;CAL ERROR\"";
@@ -230,9 +251,11 @@ namespace Drivers.Tests
             SimulatedInstrument io;
             var pm = Meter(out io);
             io.TimeOutmSec = 2000;
-            Assert.Equal(PwrMtrChannelCal.Else, pm.SimpleCommandSet.ZeroPowerMeter(PwrMtrChannel.Chan1, default(DisplayUserPrompt)));
+            Assert.Equal(PwrMtrChannelCal.Pass, pm.SimpleCommandSet.ZeroPowerMeter(PwrMtrChannel.Chan1, default(DisplayUserPrompt)));
             Assert.Equal(new[] { "*CLS", "*ESE 1", "CALibration1:ZERO:AUTO ONCE", "*OPC?", "SYSTem:ERRor?" }, io.Sent);
             Assert.Equal(2000, io.TimeOutmSec);
+            io.Replies["SYSTEM:ERROR?"] = "-231,\"Data questionable;ZERO ERROR\"";
+            Assert.Equal(PwrMtrChannelCal.Else, pm.SimpleCommandSet.ZeroPowerMeter(PwrMtrChannel.Chan1, default(DisplayUserPrompt)));
             pm.Dispose();
         }
 

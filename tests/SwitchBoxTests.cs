@@ -557,6 +557,20 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void DcCurrentThroughThe34922A()
+        {
+            var io = new SimulatedInstrument(Idn);
+            using (var box = new MultifunctionSwitchBox(io))
+            {
+                var dci = box.MultiSwBox70ChannelMux34922A.Dc.Current;
+                dci.SetRange(MultiSwBoxDcCurrentRange.I_P1);
+                Assert.Equal("SENSe:CURRent:DC:RANGe .1", io.Sent.Last());
+                dci.SetAutoRange(OnOff.ON, new List<int> { 1021 });
+                Assert.Equal("SENSe:CURRent:DC:RANGe:AUTO ON ,(@1021)", io.Sent.Last());
+            }
+        }
+
+        [Fact]
         public void TwoWireAndFourWireResistance()
         {
             var io = new SimulatedInstrument(Idn);

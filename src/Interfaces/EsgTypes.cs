@@ -286,6 +286,7 @@ namespace Agilent.Etms.Drivers.Interfaces
     /// </summary>
     public enum EsgRfSrcTriggerInPolarity
     {
+        RISING_EDGE = 0,
         FALLING_EDGE = 1,
         ESG_RFSRC_FallingEdge = 1
     }

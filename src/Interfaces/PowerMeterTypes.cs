@@ -170,7 +170,7 @@ namespace Agilent.Etms.Drivers.Interfaces
     {
         public double Frequency { get; set; }
         public double CalFactor { get; set; }
-        public string FrequencyUnits { get; set; }
+        public string FrequencyUnits { get; set; } = "";
     }
 
     /// <summary>

@@ -621,6 +621,8 @@ namespace Agilent.Etms.Drivers.Interfaces
     public abstract class MultiSwBoxDc
     {
         public abstract MultiSwBoxDcVoltage Voltage { get; }
+
+        public abstract MultiSwBoxDcCurrent Current { get; }
     }
 
     /// <summary>
