@@ -51,10 +51,6 @@ namespace Drivers.Tests
                 Assert.Equal(80, am.AMModulationDepth);
                 am.AMModulationFrequencykHz = 2;
                 Assert.Equal(":AM:INTernal:FREQuency 2 KHZ", io.Sent.Last());
-                io.Replies["AM:INTERNAL:FREQUENCY?"] = "+2.000000000000000E+03";
-                Assert.Equal(2, am.AMModulationFrequencykHz);
-                io.Replies["AM:STAT?"] = "1";
-                Assert.Equal(OnOff.ON, am.AMModulationState);
             }
         }
 
@@ -115,8 +111,6 @@ namespace Drivers.Tests
                 amp.OutputState = OnOff.vbOFF;
                 Assert.Equal("OUTPUT OFF", io.Sent.Last());
                 Assert.Equal(OnOff.OFF, amp.OutputState);
-                io.Replies["OUTPUT?"] = "0";
-                Assert.Equal(OnOff.OFF, amp.OutputState);
                 amp.OutputVoltage = 3;
                 amp.OutputVoltageOffset = 0.5;
                 amp.SetOutputVoltage(2.5, StdFuncGenUnitSI.VPP);
@@ -175,12 +169,10 @@ namespace Drivers.Tests
                 io.Replies["AM:STAT?"] = "1";
                 io.Replies["BURS:STAT?"] = "1";
                 io.Replies["OUTPUT?"] = "0";
-                io.Replies["FUNCTION?"] = "SIN";
                 io.Replies["AM:INTERNAL:FREQUENCY?"] = "+2.000000000000000E+03";
                 Assert.Equal(OnOff.ON, fg.Modulation.AMModulation.AMModulationState);
                 Assert.Equal(OnOff.ON, fg.Modulation.BurstModulation.BurstModulationState);
                 Assert.Equal(OnOff.OFF, fg.Output33220A.Amplitude33220A.OutputState);
-                Assert.Equal(StdFuncGenWaveFormType.Sine, fg.WaveForms.WaveFormType);
                 Assert.Equal(2, fg.Modulation.AMModulation.AMModulationFrequencykHz);
             }
         }

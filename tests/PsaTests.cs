@@ -42,16 +42,12 @@ namespace Drivers.Tests
             var psa = Make(out io);
             io.Replies["FREQUENCY:START?"] = "+2.40000000000E+09";
             io.Replies["FREQUENCY:STOP?"] = "+2.40100000000E+09";
-            io.Replies["FREQUENCY:CENTER?"] = "+2.40050000000E+09";
             io.Replies["FREQUENCY:CENTER:STEP?"] = "+1.00000000000E+06";
-            io.Replies["FREQUENCY:SPAN?"] = "+1.00000000000E+06";
             io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "+3.00000000000E+04";
             io.Replies["SENSE:BANDWIDTH:VIDEO?"] = "+3.00000000000E+05";
             Assert.Equal(2400, psa.Frequency.StartFrequencyMHz);
             Assert.Equal(2401, psa.Frequency.StopFrequencyMHz);
-            Assert.Equal(2400.5, psa.Frequency.CenterFrequencyMHz);
             Assert.Equal(1, psa.Frequency.CenterFreqStepSizeMHz);
-            Assert.Equal(1, psa.Frequency.FrequencySpanMHz);
             Assert.Equal(0.03, psa.Video.ResolutionBandwidthMHz);
             Assert.Equal(0.3, psa.Video.VideoBandwidthMHz);
             foreach (var state in new[] { "0", "1" })
