@@ -1990,9 +1990,7 @@ namespace Agilent.Etms.Drivers
                 Errors driverError = Errors.NoError;
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Resolution Bandwidth..."));
-                // Sent without a unit even though the value is called MHz, so the instrument reads
-                // the number in its own default unit.
-                driverError = common.WriteDevice(":SENSe:BANDwidth:RESolution " + value);
+                driverError = common.WriteDevice(":SENSe:BANDwidth:RESolution " + value + " MHz");
 
                 if (driverError != Errors.NoError)
                 {
@@ -2795,7 +2793,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) * 1000;
                 }
                 catch
                 {
@@ -2812,9 +2810,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Sweep Time ..."));
 
-                // Sent without a unit although the value is called msec, so the instrument applies
-                // its default unit.
-                driverError = common.WriteDevice(":SENSe:SWEep:TIME " + value);
+                driverError = common.WriteDevice(":SENSe:SWEep:TIME " + value + " ms");
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to set the Sweep Time."));
@@ -3488,7 +3484,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response) * 1000;
                 }
                 catch
                 {

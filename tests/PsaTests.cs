@@ -161,8 +161,9 @@ namespace Drivers.Tests
             psa.Sweep.SweepTimemSec = 20;
             psa.Sweep.SweepType = PsaSweepType.Sweep;
             psa.Sweep.SweepType = PsaSweepType.FFT;
-            Assert.Equal(new[] { ":INITiate:CONTinuous ON", ":INITiate:CONTinuous OFF", ":INIT:IMM", ":SENSe:SWEep:POINts 601", ":SENSe:SWEep:TIME 20", ":SENSe:SWEep:TYPE SWP", ":SENSe:SWEep:TYPE FFT" }, io.Sent.Skip(1));
+            Assert.Equal(new[] { ":INITiate:CONTinuous ON", ":INITiate:CONTinuous OFF", ":INIT:IMM", ":SENSe:SWEep:POINts 601", ":SENSe:SWEep:TIME 20 ms", ":SENSe:SWEep:TYPE SWP", ":SENSe:SWEep:TYPE FFT" }, io.Sent.Skip(1));
             Assert.Equal(601, psa.Sweep.SweepPoints);
+            io.Replies["SENSE:SWEEP:TIME?"] = "2.000E-02";
             Assert.Equal(20, psa.Sweep.SweepTimemSec);
             psa.Dispose();
         }
@@ -232,9 +233,10 @@ namespace Drivers.Tests
             psa.Video.VideoBandwidthAutoState = OnOff.Off;
             psa.Video.ResolutionBandwidthAuto = OnOff.On;
             psa.Video.ResolutionBandwidthAuto = OnOff.Off;
-            Assert.Equal(new[] { ":SENSe:BANDwidth:VIDeo 3 MHz", ":SENSe:BANDwidth:RESolution 1", ":SENSe:BANDwidth:VIDeo:AUTO OFF", ":SENSe:BANDwidth:RESolution:AUTO ON", ":SENSe:BANDwidth:RESolution:AUTO OFF" }, io.Sent.Skip(1));
+            Assert.Equal(new[] { ":SENSe:BANDwidth:VIDeo 3 MHz", ":SENSe:BANDwidth:RESolution 1 MHz", ":SENSe:BANDwidth:VIDeo:AUTO OFF", ":SENSe:BANDwidth:RESolution:AUTO ON", ":SENSe:BANDwidth:RESolution:AUTO OFF" }, io.Sent.Skip(1));
             Assert.Equal(-99, psa.Video.VideoBandwidthMHz);
-            Assert.Equal(1e-6, psa.Video.ResolutionBandwidthMHz);
+            io.Replies["SENSE:BANDWIDTH:RESOLUTION?"] = "1.0E+06";
+            Assert.Equal(1, psa.Video.ResolutionBandwidthMHz);
             io.Replies["SENSE:BANDWIDTH:RESOLUTION:AUTO?"] = "0";
             io.Replies["SENSE:BANDWIDTH:VIDEO:AUTO?"] = "1";
             Assert.Equal(OnOff.Off, psa.Video.ResolutionBandwidthAuto);
@@ -329,7 +331,7 @@ namespace Drivers.Tests
             psa.Triggering.TriggerDelayState = OnOff.On;
             psa.Triggering.TriggerPolarity = PsaTriggerPolarity.Negative;
             Assert.Equal(new[] { ":TRIGger:SEQuence:SOURce EXTernal1", ":TRIGger:SEQuence:DELay 500 ms", ":TRIGger:SEQuence:DELay -150 ms", ":TRIGger:SEQuence:DELay:STATe ON", ":TRIGger:SEQuence:SLOPe NEGative" }, io.Sent.Skip(1));
-            io.Replies["TRIGGER:SEQUENCE:DELAY?"] = "-150";
+            io.Replies["TRIGGER:SEQUENCE:DELAY?"] = "-1.500E-01";
             io.Replies["TRIGGER:SEQUENCE:DELAY:STATE?"] = "0";
             Assert.Equal(-150, psa.Triggering.TriggerSequenceDelaymSec);
             Assert.Equal(OnOff.Off, psa.Triggering.TriggerDelayState);
