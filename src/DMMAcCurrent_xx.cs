@@ -53,10 +53,10 @@ namespace Agilent.Etms.Drivers
 
             Range = unique.SelectCurrentAcRange(range);
             common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Configuring AC Current Range"));
-            // The resolution is formatted with the current culture, so under a locale that uses a
-            // comma decimal, 0.001 is written as "0,001". The instrument then sees an extra
+            // The resolution is formatted with the invariant culture, so under a locale that uses a
+            // comma decimal, 0.001 is still written as "0.001". The instrument sees a single
             // argument.
-            err = unique.ConfigureMultimeter("CONFigure:CURRent:AC " + Range + "," + resolution.ToString());
+            err = unique.ConfigureMultimeter("CONFigure:CURRent:AC " + Range + "," + resolution.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             if (err != Errors.None) common.LogDebugInfo(LogVerbosityEnum.Fail, common.createLogMessage("An error occurred while attempting to configure AC Current Range and Resolution"));
         }
