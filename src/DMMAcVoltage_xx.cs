@@ -53,10 +53,10 @@ namespace Agilent.Etms.Drivers
 
             Range = unique.SelectVoltageAcRange(range);
             common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Configuring AC Voltage Range"));
-            // The resolution is formatted with the current culture, so under a locale that uses a
-            // comma decimal, 0.001 is written as "0,001". That splits the value into two
-            // arguments.
-            err = unique.ConfigureMultimeter("CONFigure:VOLTage:AC " + Range + "," + resolution.ToString());
+            // The resolution is formatted with the invariant culture, so 0.001 is always written
+            // as "0.001" and stays a single
+            // argument.
+            err = unique.ConfigureMultimeter("CONFigure:VOLTage:AC " + Range + "," + resolution.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             if (err != Errors.None) common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("An error occurred while attempting to configure AC Voltage Range and Resolution"));
         }
