@@ -59,9 +59,9 @@ namespace Agilent.Etms.Drivers
             // placed after the CONFigure command.
             Range = unique.SelectCurrentDcRange(range);
             common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Configuring DC Current Range"));
-            // The resolution uses current-culture formatting, so under a comma-decimal locale
-            // 0.001 is written as "0,001". The instrument then sees an extra argument.
-            err = unique.ConfigureMultimeter("CONFigure:CURRent:DC " + Range + "," + resolution.ToString());
+            // The resolution uses invariant-culture formatting, so under any locale
+            // 0.001 is written as "0.001". The instrument then sees a single argument.
+            err = unique.ConfigureMultimeter("CONFigure:CURRent:DC " + Range + "," + resolution.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             if (err != Errors.None) common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("An Error occurred while attempting to set the DC Current Range and Resolution"));
         }
