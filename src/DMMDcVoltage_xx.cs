@@ -56,9 +56,9 @@ namespace Agilent.Etms.Drivers
 
             Range = unique.SelectVoltageDcRange(range);
             common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Configuring DC Voltage Range"));
-            // The resolution uses current-culture formatting, so under a comma-decimal locale
-            // 0.001 is written as "0,001". The instrument then sees an extra argument.
-            err = unique.ConfigureMultimeter("CONFigure:VOLTage:DC " + Range + "," + resolution.ToString());
+            // The resolution uses invariant-culture formatting, so 0.001 is always written as
+            // "0.001" and the instrument sees a single argument.
+            err = unique.ConfigureMultimeter("CONFigure:VOLTage:DC " + Range + "," + resolution.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             if (err != Errors.None) common.LogDebugInfo(LogVerbosityEnum.Fail, common.createLogMessage("An Error condition occurred while attempting to Configure for DC Voltage Range and Resolution"));
         }
