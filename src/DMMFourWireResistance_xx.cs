@@ -71,9 +71,9 @@ namespace Agilent.Etms.Drivers
             switchRange = unique.SelectResistanceRange(range);
 
             common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Configuring Four Wire Resistance Range"));
-            // Same culture-dependent resolution formatting as two-wire; a comma decimal separator
-            // changes the argument count sent to the meter.
-            result = unique.ConfigureMultimeter("CONFigure:FRESistance " + switchRange + "," + resolution.ToString());
+            // Resolution is formatted with the invariant culture so the decimal separator
+            // never changes the argument count sent to the meter.
+            result = unique.ConfigureMultimeter("CONFigure:FRESistance " + switchRange + "," + resolution.ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (result != Errors.None)
             {
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("An error occurred while attempting to configure Four Wire Resistance Range and Resolution"));
