@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
 
@@ -77,10 +78,10 @@ namespace Agilent.Etms.Drivers
             switchRange = unique.SelectResistanceRange(range);
 
             common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Configuring Two Wire Resistance Range"));
-            // resolution.ToString() uses the current culture, so a comma decimal separator would
-            // split the argument list; for example range "100" and resolution 0.001 give
-            // "CONFigure:RESistance 100,0.001" only with a dot separator.
-            result = unique.ConfigureMultimeter("CONFigure:RESistance " + switchRange + "," + resolution.ToString());
+            // resolution is formatted with the invariant culture, so the decimal separator is always
+            // a dot; for example range "100" and resolution 0.001 give
+            // "CONFigure:RESistance 100,0.001".
+            result = unique.ConfigureMultimeter("CONFigure:RESistance " + switchRange + "," + resolution.ToString(CultureInfo.InvariantCulture));
             if (result != Errors.None)
             {
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("An error occurred while attempting to config Two Wire Resistance Range and Resolution"));
