@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 
@@ -44,10 +45,10 @@ namespace Agilent.Etms.Drivers
                 Errors localError = Errors.NoError;
                 string unit = "MHz";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set RF Source Frequency"));
-                // double.ToString() uses the current culture, so on a machine using a comma
-                // decimal separator the command text carries a comma. The unit suffix is appended
+                // The value is formatted with the invariant culture, so the decimal separator is
+                // always a period. The unit suffix is appended
                 // directly with no space, e.g. 1000.5 becomes "1000.5MHz".
-                localError = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString() + unit);
+                localError = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString(CultureInfo.InvariantCulture) + unit);
             }
 
             public override string GetFrequency()
@@ -64,8 +65,8 @@ namespace Agilent.Etms.Drivers
                 Errors localError = Errors.NoError;
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set RF Source power level"));
                 // The power is sent in dBm with the unit appended, e.g. -10 becomes "-10DBM"; the
-                // same culture rule for ToString applies.
-                localError = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString() + "DBM");
+                // same invariant culture formatting applies.
+                localError = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString(CultureInfo.InvariantCulture) + "DBM");
             }
 
             public override string GetPower()
