@@ -51,11 +51,9 @@ namespace Agilent.Etms.Drivers
                 {
                     Errors errors = Errors.MC_ALL_OK;
 
-                    int i = 0;
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Setting operation complete "));
-                    if (value) i = 1;
-                    // The flag is sent as 1 or 0 after *OPC.
-                    errors = common.WriteDevice("*OPC " + i.ToString());
+                    // *OPC takes no parameter, so the flag is not sent.
+                    errors = common.WriteDevice("*OPC");
                 }
             }
 

@@ -330,6 +330,8 @@ namespace Drivers.Tests
             Assert.True(sys.OperationComplete);
             io.Replies["*OPC?"] = "0";
             Assert.False(sys.OperationComplete);
+            sys.OperationComplete = true;
+            Assert.Equal("*OPC", io.Sent[io.Sent.Count - 1]);
             esg.Dispose();
         }
 
