@@ -161,12 +161,12 @@ namespace Agilent.Etms.Drivers
                 common.WriteDevice(":OUTPut:STATe ON");
 
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Send Trigger to start Step sweep"));
-                // The return codes of the mode and output writes above are discarded, so a failure
-                // there never appears in the returned flags.
-                sweepDirErr = common.WriteDevice(":LIST:TRIG:SOUR IMM");
+                // The return codes of the mode, output and trigger writes are discarded, so a
+                // failure there never appears in the returned flags.
+                common.WriteDevice(":LIST:TRIG:SOUR IMM");
                 // *TRG is sent after the point trigger source is set to IMM so that the step sweep
                 // starts at the end of this call.
-                sweepDirErr = common.WriteDevice("*TRG");
+                common.WriteDevice("*TRG");
 
                 // Pack all the errors of the functions into an integer to return
 
@@ -191,7 +191,7 @@ namespace Agilent.Etms.Drivers
 
                 // Each failed command sets one bit: bit 0 start frequency, bit 1 stop frequency,
                 // bit 2 start power, bit 3 stop power, bit 4 repeat mode, bit 5 point count, bit 6
-                // dwell and bit 7 whatever sweepDirErr holds at this point. For example, if the
+                // dwell and bit 7 direction. For example, if the
                 // start frequency and dwell writes fail, the result is 1 + 64 = 65, and 0 means
                 // every tracked write returned 0.
                 retVal = sweepDirErr1 * (int)Math.Pow(2, 7) + dwellTimeErr1 * (int)Math.Pow(2, 6) + numPointsErr1 * (int)Math.Pow(2, 5) + swRepErr1 * (int)Math.Pow(2, 4) + endPwErr1 * (int)Math.Pow(2, 3) + startPwErr1 * (int)Math.Pow(2, 2) + endFreqErr1 * (int)Math.Pow(2, 1) + startFreqErr1 * (int)Math.Pow(2, 0);

@@ -181,6 +181,9 @@ namespace Drivers.Tests
             fio.FailOn = new[] { ":SOURce:FREQuency:STARt", ":SOURce:SWEep:DWELl" };
             Assert.Equal(1 + 64, esg.StepSweep.ConfigureStepSweep(1, 2, 0, 0, EsgRfSrcSweepRepeat.SINGLE, 2, 1,
                 EsgRfSrcSweepDirection.FORWARD));
+            fio.FailOn = new[] { ":LIST:DIR" };
+            Assert.Equal(128, esg.StepSweep.ConfigureStepSweep(1, 2, 0, 0, EsgRfSrcSweepRepeat.SINGLE, 2, 1,
+                EsgRfSrcSweepDirection.FORWARD));
             esg.Dispose();
         }
 
