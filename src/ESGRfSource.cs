@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using Agilent.Etms.Drivers.Interfaces;
 using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 
@@ -356,7 +357,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice( ":AM:DEPTH:LIN?", ref response);
                     if (err == Errors.NO_ERROR)
                     {
-                        qData = Convert.ToDouble(response);
+                        qData = Convert.ToDouble(response, CultureInfo.InvariantCulture);
                         return qData;
                     }
                     else
@@ -373,10 +374,10 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.NO_ERROR;
 
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set linear depth of AM in %"));
-                    // value.ToString() follows the current culture, so a comma decimal separator
-                    // would be sent as written. The same applies to every numeric write in this
-                    // file.
-                    err = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString());
+                    // value is formatted with the invariant culture, so a period is always sent as
+                    // the decimal separator. Other numeric writes in this file follow the current
+                    // culture.
+                    err = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
