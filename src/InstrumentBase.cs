@@ -249,7 +249,7 @@ namespace Agilent.Etms.Drivers
             }
             catch
             {
-                LoggingUtils.logErrorMessage("InstrumentDriverBase.cs", this.ModelNumber + " timeout occured in *OPC? query");
+                LoggingUtils.logErrorMessage("InstrumentDriverBase.cs", this.mModelNumber + " timeout occured in *OPC? query");
                 return false;
             }
         }
@@ -302,13 +302,12 @@ namespace Agilent.Etms.Drivers
             // not logged.
             if (span.TotalMilliseconds > timeout_ms)
             {
-                LoggingUtils.logErrorMessage("InstrumentDriverBase.cs", this.ModelNumber + " timeout occured in *OPC? query");
+                LoggingUtils.logErrorMessage("InstrumentDriverBase.cs", this.mModelNumber + " timeout occured in *OPC? query");
             }
             // The error is read after a failed read, but the returned text is discarded.
             if (foundError) this.GetError();
-            // This returns whether the query was sent, not whether it completed. It is true even
-            // after a timeout, as long as the write succeeded.
-            return opcStarted;
+            // This returns whether the query completed before the timeout.
+            return opcComplete;
         }
 
 
@@ -347,9 +346,9 @@ namespace Agilent.Etms.Drivers
 
         public virtual void QueryDevice(string command, out int readBuf)
         {
-            // Convert.ToInt16 limits the reply to -32768..32767; a larger value throws
+            // Convert.ToInt32 accepts a reply in the full int range; a larger value throws
             // OverflowException.
-            readBuf = Convert.ToInt16(this.QueryDevice(command));
+            readBuf = Convert.ToInt32(this.QueryDevice(command));
         }
 
         public virtual void QueryDevice(string command, out double readBuf)

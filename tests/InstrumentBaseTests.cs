@@ -50,6 +50,9 @@ namespace Drivers.Tests
                 io.Replies["COUNT?"] = "+42";
                 instrument.QueryDevice("COUNT?", out count);
                 Assert.Equal(42, count);
+                io.Replies["COUNT?"] = "+40000";
+                instrument.QueryDevice("COUNT?", out count);
+                Assert.Equal(40000, count);
             }
         }
 
@@ -62,6 +65,29 @@ namespace Drivers.Tests
                 Assert.Equal("X", instrument.ModelNumber);
                 io.FailOn = new[] { "*OPC?" };
                 Assert.False(instrument.OperationComplete());
+            }
+            var dead = new FailingIO("Maker,X,1,2") { FailOn = new[] { "*OPC?", "*IDN?" } };
+            using (var instrument = new InstrumentBase(dead))
+            {
+                Assert.False(instrument.OperationComplete());
+                Assert.False(instrument.OperationComplete(300));
+            }
+            using (var instrument = new UnansweredInstrument(new SimulatedInstrument("Maker,X,1,2")))
+                Assert.False(instrument.OperationComplete(300));
+        }
+
+        /// <summary>
+        /// An instrument that takes every command but never answers a read.
+        /// </summary>
+        class UnansweredInstrument : InstrumentBase
+        {
+            public UnansweredInstrument(IDirectIO io) : base(io)
+            {
+            }
+
+            public override string ReadDevice()
+            {
+                throw new TimeoutException("No reply.");
             }
         }
     }
