@@ -392,7 +392,7 @@ namespace Agilent.Etms.Drivers
                             return (MxgRfSrcDigModType.FSK8Cont);
                         case "GRAYQPSK":
                             return (MxgRfSrcDigModType.GrayQPSK);
-                        case "IS950QPSK":
+                        case "IS95OQPSK":
                             return (MxgRfSrcDigModType.IS95OQPSK);
                         case "IS95QPSK":
                             return (MxgRfSrcDigModType.IS95QPSK);
@@ -460,7 +460,7 @@ namespace Agilent.Etms.Drivers
                             deviceValue = "GRAYQPSK";
                             break;
                         case MxgRfSrcDigModType.IS95OQPSK:
-                            deviceValue = "IS950QPSK";
+                            deviceValue = "IS95OQPSK";
                             break;
                         case MxgRfSrcDigModType.IS95QPSK:
                             deviceValue = "IS95QPSK";

@@ -402,7 +402,7 @@ namespace Drivers.Tests
             Assert.Equal(MxgRfSrcOnOff.Off, c.RFOnOff);
             Assert.Equal(2.5, c.SymbolRateMsps);
             Assert.Equal(100, c.ArbClockRateMHz);
-            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS950QPSK";
+            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS95OQPSK";
             Assert.Equal(MxgRfSrcDigModType.IS95OQPSK, c.CustumDigModType);
             io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "QAM1024";
             Assert.Equal(MxgRfSrcDigModType.Error, c.CustumDigModType);
