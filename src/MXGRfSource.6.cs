@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
@@ -47,14 +48,14 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Period"));
                 // The value is written with double.ToString() and a literal "s" suffix, so the
-                // number text follows the current culture's decimal separator.
-                Error3 = common.WriteDevice(":PULM:INT:PER " + PulsePeriod.ToString() + PulsePeriod_Str);
+                // number text follows the invariant culture's decimal separator.
+                Error3 = common.WriteDevice(":PULM:INT:PER " + PulsePeriod.ToString(CultureInfo.InvariantCulture) + PulsePeriod_Str);
 
                 double PulseWidth = PulseWidthSec;
                 string PulseWidth_Str = "s";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Pulse Width"));
-                Error4 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString() + PulseWidth_Str);
+                Error4 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString(CultureInfo.InvariantCulture) + PulseWidth_Str);
 
                 int returnVal = 0;
                 
@@ -117,7 +118,7 @@ namespace Agilent.Etms.Drivers
                 string PulseRate_Str = "Hz";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Rate"));
-                 Error3 = common.WriteDevice(":PULM:INT:FREQ " + PulseRate.ToString() + PulseRate_Str);
+                 Error3 = common.WriteDevice(":PULM:INT:FREQ " + PulseRate.ToString(CultureInfo.InvariantCulture) + PulseRate_Str);
 
                 int returnVal = 0;
                 
@@ -177,19 +178,19 @@ namespace Agilent.Etms.Drivers
                 string PulseDelay_Str = "s";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Delay"));
-                 Error3 = common.WriteDevice(":PULM:INT:DEL " + PulseDelay.ToString() + PulseDelay_Str);
+                 Error3 = common.WriteDevice(":PULM:INT:DEL " + PulseDelay.ToString(CultureInfo.InvariantCulture) + PulseDelay_Str);
 
                 double PulsePeriod = PulsePeriodSec;
                 string PulsePeriod_Str = "s";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Pulse Period"));
-                 Error4 = common.WriteDevice(":PULM:INT:PER " + PulsePeriod.ToString() + PulsePeriod_Str);
+                 Error4 = common.WriteDevice(":PULM:INT:PER " + PulsePeriod.ToString(CultureInfo.InvariantCulture) + PulsePeriod_Str);
 
                 double PulseWidth = PulseWidthSec;
                 string PulseWidth_Str = "s";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Pulse Width"));
-                 Error5 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString() + PulseWidth_Str);
+                 Error5 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString(CultureInfo.InvariantCulture) + PulseWidth_Str);
 
                 int returnVal = 0;
                 
@@ -448,7 +449,7 @@ namespace Agilent.Etms.Drivers
 
                     if (sErrorObj1 == Errors.NO_ERROR)
                     {
-                        returnVal = (Convert.ToDouble(strQueryResponse) / 1000000.0);
+                        returnVal = (Convert.ToDouble(strQueryResponse, CultureInfo.InvariantCulture) / 1000000.0);
 
                         return returnVal;
                     }
@@ -475,7 +476,7 @@ namespace Agilent.Etms.Drivers
                     // mode.
                     sErrorObj1 = common.WriteDevice(":SOURce:FREQuency:MODE LIST"); 
 
-                    sErrorObj2 = common.WriteDevice(":SOURce:FREQuency:STARt " + value.ToString() + strUnits); 
+                    sErrorObj2 = common.WriteDevice(":SOURce:FREQuency:STARt " + value.ToString(CultureInfo.InvariantCulture) + strUnits); 
 
                     int returnVal = 0;
 
@@ -533,7 +534,7 @@ namespace Agilent.Etms.Drivers
                     // frequency mode to LIST.
                     sErrorObj1 = common.WriteDevice(":SOURce:FREQuency:MODE LIST"); 
 
-                    sErrorObj2 = common.WriteDevice(":SOURce:FREQuency:STOP " + value.ToString() + strUnits);
+                    sErrorObj2 = common.WriteDevice(":SOURce:FREQuency:STOP " + value.ToString(CultureInfo.InvariantCulture) + strUnits);
 
                     int returnVal = 0;
 
@@ -588,7 +589,7 @@ namespace Agilent.Etms.Drivers
                     // to the stop-power setter below.
                     sErrorObj1 = common.WriteDevice(":SOURce:POWer:MODE LIST"); 
 
-                    sErrorObj2 = common.WriteDevice(":SOURce:POWer:STARt " + value.ToString() + strUnits);
+                    sErrorObj2 = common.WriteDevice(":SOURce:POWer:STARt " + value.ToString(CultureInfo.InvariantCulture) + strUnits);
 
                     int returnVal = 0;
 
@@ -637,7 +638,7 @@ namespace Agilent.Etms.Drivers
 
                     sErrorObj1 = common.WriteDevice(":SOURce:POWer:MODE LIST"); 
 
-                    sErrorObj2 = common.WriteDevice(":SOURce:POWer:STOP " + value.ToString() + strUnits);
+                    sErrorObj2 = common.WriteDevice(":SOURce:POWer:STOP " + value.ToString(CultureInfo.InvariantCulture) + strUnits);
 
                     int returnVal = 0;
 
@@ -683,9 +684,9 @@ namespace Agilent.Etms.Drivers
                     string strUnits = "SEC";
 
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set dwell time in seconds"));
-                    // The value is sent with a "SEC" suffix and is formatted with the current
+                    // The value is sent with a "SEC" suffix and is formatted with the invariant
                     // culture, as the other numeric setters are.
-                    sErrorObj1 = common.WriteDevice(":SOURce:SWEep:DWELl " + value.ToString() + strUnits);
+                    sErrorObj1 = common.WriteDevice(":SOURce:SWEep:DWELl " + value.ToString(CultureInfo.InvariantCulture) + strUnits);
                 }
             }
             public override MxgRfSrcSweepDirection StepSweepDirection
