@@ -242,7 +242,7 @@ namespace Agilent.Etms.Drivers
 					// instead of a depth. A caller cannot tell this from a real reading by the
 					// type alone.
 					if (Ret == Errors.NoError) {
-						ResultLin = Convert.ToDouble(RetValue);
+						ResultLin = Convert.ToDouble(RetValue, System.Globalization.CultureInfo.InvariantCulture);
 						
 						return ResultLin;
 					}
@@ -255,9 +255,9 @@ namespace Agilent.Etms.Drivers
 					Errors Ret = Errors.NoError;
 
 					common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set linear depth of AM in %"));
-					// The value is written with the current culture's ToString, so the decimal
-					// separator follows the machine's locale settings.
-					Ret = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString());
+					// The value is written with the invariant culture's ToString, so the decimal
+					// separator is always a dot.
+					Ret = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 
