@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -57,7 +58,7 @@ namespace Agilent.Etms.Drivers
                     if (retVal == Errors.NoError)
                     {
                         // Throws FormatException if the device reply is not numeric.
-                        dblValue = Convert.ToDouble(errorCode);
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -72,7 +73,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set IQ Modulator Attenuation level in dB"));
                     // The DB suffix states the units explicitly. A write failure is not reported
                     // to the caller.
-                    retVal = common.WriteDevice(":RAD:ARB:IQ:MOD:ATT " + value.ToString() + param2);
+                    retVal = common.WriteDevice(":RAD:ARB:IQ:MOD:ATT " + value.ToString(CultureInfo.InvariantCulture) + param2);
 
                 }
 
@@ -94,7 +95,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":RAD:ARB:RSCALING?", ref errorCode);
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode);
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -110,7 +111,7 @@ namespace Agilent.Etms.Drivers
 
                     // This is sent without a unit suffix, so the number is taken as a percentage
                     // as the instrument defines it.
-                    retVal = common.WriteDevice(":RAD:ARB:RSCALING " + value.ToString());
+                    retVal = common.WriteDevice(":RAD:ARB:RSCALING " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
@@ -130,7 +131,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The instrument reports the rate in Hz. Dividing by 1,000,000 gives MHz,
                         // for example a reply of 100000000 returns 100.
-                        dblValue = Convert.ToDouble(errorCode) / 1000000;
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture) / 1000000;
                         return dblValue;
                     }
                     else
@@ -148,7 +149,7 @@ namespace Agilent.Etms.Drivers
 
                     // The MHz suffix makes the instrument read the number in MHz, matching the
                     // getter's units.
-                    retVal = common.WriteDevice(":RAD:ARB:SCL:RATE " + value.ToString() + param2);
+                    retVal = common.WriteDevice(":RAD:ARB:SCL:RATE " + value.ToString(CultureInfo.InvariantCulture) + param2);
                 }
             }
 
@@ -168,7 +169,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is in Hz and is converted to MHz, for example 2500000 becomes
                         // 2.5.
-                        dblValue = Convert.ToDouble(errorCode) / 1000000;
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture) / 1000000;
                         return dblValue;
                     }
                     else
@@ -185,7 +186,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set baseband frequency offset value in MHz."));
 
                     // The MHz suffix keeps the written value in the same units the getter returns.
-                    retVal = common.WriteDevice(":RAD:ARB:BAS:FREQ:OFFSET " + value.ToString() + param2);
+                    retVal = common.WriteDevice(":RAD:ARB:BAS:FREQ:OFFSET " + value.ToString(CultureInfo.InvariantCulture) + param2);
                 }
             }
 
@@ -375,7 +376,7 @@ namespace Agilent.Etms.Drivers
                     // Hz.
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode);
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -391,7 +392,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set FM Frequency in Hz"));
                     // The Hz suffix fixes the units regardless of the instrument's default
                     // frequency unit.
-                    retVal = common.WriteDevice(":FM:INT:FREQ " + value.ToString() + param2);
+                    retVal = common.WriteDevice(":FM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + param2);
                 }
             }
 
@@ -411,7 +412,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":FM:DEV?", ref errorCode);
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode);
+                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -426,7 +427,7 @@ namespace Agilent.Etms.Drivers
 
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set FM deviation in Hz"));
-                    retVal = common.WriteDevice(":FM:DEV " + value.ToString() + param2);
+                    retVal = common.WriteDevice(":FM:DEV " + value.ToString(CultureInfo.InvariantCulture) + param2);
 
                 }
             }
@@ -480,14 +481,14 @@ namespace Agilent.Etms.Drivers
 
                 // FM Rate
 
-                String fmRate = FMRateHz.ToString();
+                String fmRate = FMRateHz.ToString(CultureInfo.InvariantCulture);
                 String unit = "Hz";
                 common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set Rate of Frequency Modulation"));
                 errFMRateSet = common.WriteDevice(":FM:INT:FREQ " + fmRate + unit);
 
                 // FM Deviation 
 
-                String fmDev = FMDeviationHz.ToString();
+                String fmDev = FMDeviationHz.ToString(CultureInfo.InvariantCulture);
                 String dUnit = "Hz";
                 common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set Deviation of Frequency Modulation"));
                 errFMDeviationSet = common.WriteDevice(":FM:DEV " + fmDev + dUnit);
@@ -677,7 +678,7 @@ namespace Agilent.Etms.Drivers
                     errRet = common.ReadDevice(":SOURce:POWer:ALC:LEVel?", ref response);
                     // The read error is ignored. A non-numeric or empty reply throws
                     // FormatException.
-                    alcLevel = Convert.ToDouble(response);
+                    alcLevel = Convert.ToDouble(response, CultureInfo.InvariantCulture);
                     return alcLevel;
 
                 }
@@ -687,7 +688,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Set RF Source ALC Level"));
 
-                    errRet = common.WriteDevice(":SOURce:POWer:ALC:LEVel " + value.ToString());
+                    errRet = common.WriteDevice(":SOURce:POWer:ALC:LEVel " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
