@@ -98,7 +98,10 @@ namespace Agilent.Etms.Drivers
             lastError = common.WriteDevice(cmdBuilder.ToString());
 
             if (lastError != Errors.NoError)
+            {
                 common.LogDebugInfo(LogVerbosityEnum.Min, common.createLogMessage("An error occurred while attempting to enter cal factors in memory."));
+                throw new Exception("Unable to enter the cal factors for the Power Meter calibration Table name of [" + cfTableName + "].");
+            }
         }
 
         /// <summary>
@@ -168,7 +171,10 @@ namespace Agilent.Etms.Drivers
             lastError = common.WriteDevice(cmdBuilder.ToString());
 
             if (lastError != Errors.NoError)
+            {
                 common.LogDebugInfo(LogVerbosityEnum.Min, common.createLogMessage("An error occurred while attempting to enter cal factors Frequencies in memory."));
+                throw new Exception("Unable to enter the cal factor frequencies for the Power Meter calibration Table name of [" + cfTableName + "].");
+            }
         }
 
         #endregion
@@ -242,14 +248,14 @@ namespace Agilent.Etms.Drivers
                     {   //we've got cal factors to store only if its an available list within the class variable...
 
                         lastError = ActivateSensorCalTable(cfTableName);
-                        // Only ComError aborts. Any other error falls through and the table load
-                        // continues.
+                        // Any error aborts the table load.
                         switch (lastError)
                         {
                             case Errors.NoError:
                                 //do nothing...its fine..
                                 break;
                             case Errors.ComError: //the cal table must not exist yet...
+                            default:
                                 throw new Exception("Unable to Activate the Power Meter Sensor calibration Table name of [" + cfTableName + "].  Sensor calibration data will not be available in Power Meter's Memory!");
                         } //switch
 

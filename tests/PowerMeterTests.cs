@@ -284,6 +284,23 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void CalFactorLoadStopsWhenATableWriteFails()
+        {
+            var io = new FailingIO("Agilent,E4419B,SN1,A1");
+            var pm = new PowerSensorMeasurement(io).PowerMeter;
+            io.Sim.Replies["SERV:SENS1:TYPE?"] = "D";
+            var rows = new List<CalFactorDataItem> { new CalFactorDataItem { Frequency = 50, CalFactor = 99, FrequencyUnits = "MHz" } };
+            foreach (string failing in new[] { "MEMory:TABLe:FREQuency", "MEMory:TABLe:GAIN" })
+            {
+                io.FailOn = new[] { failing };
+                io.Sim.Sent.Clear();
+                Assert.Throws<Exception>(() => pm.CalFactorSetup.StoreCFactorDataInPowerMeter(PwrMtrChannel.Chan1, "CUSTOM_0", rows));
+                Assert.DoesNotContain(io.Sim.Sent, s => s.Contains(":CORRection:CSET"));
+            }
+            pm.Dispose();
+        }
+
+        [Fact]
         public void StatusRegistersAndEventEnable()
         {
             SimulatedInstrument io;
