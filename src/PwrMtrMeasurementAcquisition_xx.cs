@@ -128,11 +128,11 @@ namespace Agilent.Etms.Drivers
             }
         }
 
-        //returns the expected power using a measure command
+        //returns the expected power using a read command after configuring
         public override double MeasureExpectedPower(PwrMtrChannel window, PwrMtrMeasurementType measurement)
         {
             Errors lastError = Errors.NoError;
-            StringBuilder cmdBuilder = new StringBuilder("MEASure");
+            StringBuilder cmdBuilder = new StringBuilder("READ");
             string returnString = "";
 
             double measTimeOut = 40000; //some meas take 40 seconds
@@ -140,12 +140,12 @@ namespace Agilent.Etms.Drivers
             DIO.TimeOutmSec = measTimeOut;
             common.LogDebugInfo(LogVerbosityEnum.Max, common.createLogMessage("Querying device for expected Power reading..."));
             common.LogDebugInfo(LogVerbosityEnum.Max, common.createLogMessage("Configuring the Power Meter for a Measurement..."));
-            // The configure is written first. The bare "MEASure<channel>?" query that follows
+            // The configure is written first. The bare "READ<channel>?" query that follows
             // carries no parameters of its own.
             mMeasurementSetupRef.Configure(window, measurement);
             cmdBuilder.Append(unique.ConvertChannelEnum(window));  // Chan1/2/3
 
-            // Query is "MEASure<channel>?". All measurement settings come from the configure just
+            // Query is "READ<channel>?". All measurement settings come from the configure just
             // written.
             cmdBuilder.Append("?");  //this gets the reading
 
@@ -169,11 +169,11 @@ namespace Agilent.Etms.Drivers
             }
         }
 
-        //returns the expected power using a measure command
+        //returns the expected power using a read command after configuring
         public override double MeasureExpectedPower(PwrMtrChannel window, PwrMtrMeasurementType measurement, double expectedValue)
         {
             Errors lastError = Errors.NoError;
-            StringBuilder cmdBuilder = new StringBuilder("MEASure");
+            StringBuilder cmdBuilder = new StringBuilder("READ");
             string returnString = "";
 
             double measTimeOut = 40000; //some meas take 40 seconds
@@ -207,11 +207,11 @@ namespace Agilent.Etms.Drivers
             }
         }
 
-        //returns the expected power using a measure command
+        //returns the expected power using a read command after configuring
         public override double MeasureExpectedPower(PwrMtrChannel window, PwrMtrMeasurementType measurement, double expectedValue, PwrMtrDisplayResolution resolution)
         {
             Errors lastError = Errors.NoError;
-            StringBuilder cmdBuilder = new StringBuilder("MEASure");
+            StringBuilder cmdBuilder = new StringBuilder("READ");
             string returnString = "";
 
             double measTimeOut = 40000; //some meas take 40 seconds
@@ -246,13 +246,13 @@ namespace Agilent.Etms.Drivers
         }
 
         /// <summary>
-        /// Same sequence, adding the sensor list to the configure before the bare measure query.
+        /// Same sequence, adding the sensor list to the configure before the bare read query.
         /// </summary>
         public override double MeasureExpectedPower(PwrMtrChannel window, PwrMtrMeasurementType measurement,
         double expectedValue, PwrMtrDisplayResolution resolution, PwrMtrSensorList sensorList)
         {
             Errors lastError = Errors.NoError;
-            StringBuilder cmdBuilder = new StringBuilder("MEASure");
+            StringBuilder cmdBuilder = new StringBuilder("READ");
             string returnString = "";
 
             double measTimeOut = 40000; //some meas take 40 seconds

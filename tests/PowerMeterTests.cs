@@ -90,7 +90,7 @@ namespace Drivers.Tests
             io.Replies["FETCH1:SCALAR:POWER:AC?"] = "-12.5E+00";
             io.Replies["READ2:SCALAR:POWER:AC?"] = "3.25";
             io.Replies["MEASURE1:SCALAR:POWER:AC?"] = "-7";
-            io.Replies["MEASURE1?"] = "1.5";
+            io.Replies["READ1?"] = "1.5";
             Assert.Equal(-12.5, acq.FetchExpectedPower(PwrMtrChannel.Chan1));
             Assert.Equal(new[] { "TRIGger1:IMMediate", "FETCh1:SCALar:POWer:AC?" }, io.Sent);
             Assert.Equal(3.25, acq.ReadExpectedPower(PwrMtrChannel.Chan2));
@@ -102,10 +102,10 @@ namespace Drivers.Tests
             Assert.Equal(1.5, acq.MeasureExpectedPower(PwrMtrChannel.Chan1, PwrMtrMeasurementType.Ratio, 2, PwrMtrDisplayResolution.ThreeSignificantDigits));
             Assert.Equal(1.5, acq.MeasureExpectedPower(PwrMtrChannel.Chan1, PwrMtrMeasurementType.DiffRel, 2, PwrMtrDisplayResolution.ThreeSignificantDigits, PwrMtrSensorList.BA));
             Assert.Equal(new[] {
-                "CONFigure1:SCALar:POWer:AC:RELative", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:DIFFerence -10", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:RATio 2,ThreeSignificantDigits", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:DIFFerence:RELative 2,ThreeSignificantDigits,(@2),(@1)", "MEASure1?" }, io.Sent);
+                "CONFigure1:SCALar:POWer:AC:RELative", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:DIFFerence -10", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:RATio 2,ThreeSignificantDigits", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:DIFFerence:RELative 2,ThreeSignificantDigits,(@2),(@1)", "READ1?" }, io.Sent);
             Assert.Equal(2000, io.TimeOutmSec);
             pm.Dispose();
         }
