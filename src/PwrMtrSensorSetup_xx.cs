@@ -164,7 +164,7 @@ namespace Agilent.Etms.Drivers
             command.Append(unique.ConvertChannelEnum(channel));
 
             command.Append(":CORRection:CFACtor:INPut:MAGNitude ");
-            command.Append(value);
+            command.Append(value.ToString(CultureInfo.InvariantCulture));
 
             dllError = common.WriteDevice(command.ToString());
 
@@ -267,7 +267,7 @@ namespace Agilent.Etms.Drivers
 
             command.Append(":CORRection:LOSS2:INPut:MAGNitude ");
 
-            command.Append(correctionValue.ToString());
+            command.Append(correctionValue.ToString(CultureInfo.InvariantCulture));
 
             dllError = common.WriteDevice(command.ToString());
 
