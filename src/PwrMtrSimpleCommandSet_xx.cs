@@ -191,10 +191,10 @@ namespace Agilent.Etms.Drivers
                 values = values + System.Math.Round(calArray[1, calArrayUpperBound - 1], 3).ToString();
 
                 common.LogDebugInfo(LogVerbosityEnum.LOG, common.createLogMessage("Selecting Power Meter Cal Table..."));
-                // The raw enum name is used here, not the tableNm returned by
-                // ExtractSensorCalTableName. The table must be selected before FREQ and GAIN are
+                // The mapped tableNm returned by ExtractSensorCalTableName is used here, matching
+                // SelectSensorCalTable. The table must be selected before FREQ and GAIN are
                 // written, because those commands fill the currently selected table.
-                err = common.WriteDevice("MEM:TABL:SEL \"" + (tableName.ToString()) + "\"");
+                err = common.WriteDevice("MEM:TABL:SEL \"" + tableNm + "\"");
 
                 common.LogDebugInfo(LogVerbosityEnum.LOG, common.createLogMessage("Writing cal Frequencies to Power Meter..."));
                 err2 = common.WriteDevice("MEM:TABL:FREQ " + freqs);
