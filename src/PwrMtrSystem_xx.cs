@@ -194,7 +194,7 @@ namespace Agilent.Etms.Drivers
 
             try
             {
-                // Reply 1 means fail. 0 and every other number count as pass. An empty or
+                // Reply 0 means pass. Every other number counts as fail. An empty or
                 // non-numeric reply throws.
                 switch (Convert.ToInt32(resultString))
                 {
@@ -205,7 +205,7 @@ namespace Agilent.Etms.Drivers
                         return false;
 
                     default:
-                        return true;
+                        return false;
 
                 }
             }

@@ -342,11 +342,13 @@ namespace Drivers.Tests
             Assert.True(sys.PerformGpibSelfTest());
             io.Replies["*TST?"] = "1";
             Assert.False(sys.PerformGpibSelfTest());
+            io.Replies["*TST?"] = "+2";
+            Assert.False(sys.PerformGpibSelfTest());
             Assert.Equal(2000, io.TimeOutmSec);
             Assert.True(sys.OperationComplete);
             sys.OperationComplete = true;
             sys.OperationComplete = false;
-            Assert.Equal(new[] { "*OPC?", "*OPC 1", "*OPC 0" }, io.Sent.Skip(3));
+            Assert.Equal(new[] { "*OPC?", "*OPC 1", "*OPC 0" }, io.Sent.Skip(4));
             io.Sent.Clear();
             sys.ClearSystemErrorQueue();
             Assert.Equal(new[] { "SYSTem:ERRor?" }, io.Sent);
