@@ -1247,13 +1247,9 @@ namespace Agilent.Etms.Drivers
         internal override void SetOperationComplete(bool value)
         {
             Errors returnValue = Errors.NoError;
-            int intValue = 0;
             common.LogDebugInfo(LogVerbosityEnum.Minimal, common.createLogMessage("Setting operation complete "));
-            // true is sent as "*OPC 1" and false as "*OPC 0".
-            if (value == true)
-                intValue = 1;
-
-            returnValue = common.WriteDevice("*OPC " + intValue.ToString());
+            // *OPC takes no parameter, so the flag is not sent.
+            returnValue = common.WriteDevice("*OPC");
             if (returnValue != Errors.NoError)
             {
                 common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Operation Complete state"));//logging

@@ -1356,16 +1356,13 @@ namespace Agilent.Etms.Drivers
         internal virtual void SetOperationComplete(bool value)
         {
             Errors err;
-            int tmpState;
 
 
             err = Errors.NoError;
-            tmpState = 0;
 
             common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.INFORMATION, common.createLogMessage("Setting operation complete "));
-            if (value) tmpState = 1;
-            // Sends "*OPC 1" or "*OPC 0", with the flag written as an argument.
-            err = common.WriteDevice("*OPC " + tmpState.ToString());
+            // *OPC takes no parameter, so the flag is not sent.
+            err = common.WriteDevice("*OPC");
             if (err != Errors.NoError)
             {
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to set the Operation Complete state"));

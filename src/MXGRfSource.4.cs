@@ -633,13 +633,9 @@ namespace Agilent.Etms.Drivers {
                 }
                 set {
                     Errors error = 0;
-                    int newOpValue = 0;
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Setting operation complete "));
-                    if (value) {
-                        newOpValue = 1;
-                    }
-                    // This sends "*OPC 1" or "*OPC 0", with the flag passed as a command argument.
-                    error = common.WriteDevice((("*OPC " + newOpValue.ToString()) + ""));
+                    // *OPC takes no parameter, so the flag is not sent.
+                    error = common.WriteDevice("*OPC");
                 }
             }
             

@@ -787,19 +787,11 @@ namespace Agilent.Etms.Drivers
 
 
                     Errors errRet = Errors.NoError;
-                    Int32 value1 = 0;
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Setting operation complete "));
 
-                    // Only true sends *OPC 1. false sends *OPC 0.
-                    if (value == true)
-                        value1 = 1;
-
-
-
-
-
-                    errRet = common.WriteDevice("*OPC " + value1.ToString());
+                    // *OPC takes no parameter, so the flag is not sent.
+                    errRet = common.WriteDevice("*OPC");
 
                 }
             }

@@ -152,14 +152,10 @@ namespace Agilent.Etms.Drivers
             set
             {
                 Errors dllError = 0;
-                int os = 0;
                 common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Setting operation complete "));
 
-                if (value == true)
-                    os = 1;
-
-                // Sends "*OPC 1" for true and "*OPC 0" for false.
-                dllError = common.WriteDevice("*OPC " + os.ToString());
+                // *OPC takes no parameter, so the flag is not sent.
+                dllError = common.WriteDevice("*OPC");
 
                 if (dllError != 0)	// A non zero result indicates an error has occurred.
                 {

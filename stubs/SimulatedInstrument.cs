@@ -50,12 +50,12 @@ namespace Stubs
             string reply;
             if (Replies.TryGetValue(query, out reply) || Replies.TryGetValue(header, out reply))
                 return reply;
+            if (header == "*OPC?")
+                return "1";
             if (mSettings.TryGetValue(header.TrimEnd('?'), out reply))
                 return reply;
             if (header == "*IDN?")
                 return mIdentity;
-            if (header == "*OPC?")
-                return "1";
             if (header == "*TST?")
                 return "+0";
             if (header.Contains("ERR"))

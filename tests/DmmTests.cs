@@ -292,7 +292,7 @@ namespace Drivers.Tests
                 Assert.Equal("SYStem:BEEPer:STATe OFF", io.Sent[io.Sent.Count - 1]);
                 Assert.Equal(DMMBeepControl.Off, s.Beep);
                 s.OperationComplete = true;
-                Assert.Equal("*OPC 1", io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("*OPC", io.Sent[io.Sent.Count - 1]);
                 Assert.True(s.OperationComplete);
                 io.Replies["CONFIGURE?"] = "\"VOLT +1.0E+01,+3.0E-05\"";
                 Assert.Equal("\"VOLT +1.0E+01,+3.0E-05\"", s.FunctionalState);

@@ -306,7 +306,7 @@ namespace Drivers.Tests
             sys.IQOnOff = MxgRfSrcOnOff.On;
             sys.OperationComplete = true;
             Assert.Equal(Errors.NoError, sys.Preset());
-            Assert.Equal(new[] { ":SOURce:FREQuency:CW 1500MHz", ":SOURce:POWer:LEVel:IMMediate:AMPLitude -10DBM", ":OUTPut:STATe ON", ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC 1", "*RST", "*CLS" }, io.Sent.Skip(1));
+            Assert.Equal(new[] { ":SOURce:FREQuency:CW 1500MHz", ":SOURce:POWer:LEVel:IMMediate:AMPLitude -10DBM", ":OUTPut:STATe ON", ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC", "*RST", "*CLS" }, io.Sent.Skip(1));
             io.Replies["SOURCE:FREQUENCY:CW?"] = "+1.5000000000000E+09";
             io.Replies["SOURCE:POWER:LEVEL:IMMEDIATE:AMPLITUDE?"] = "-10";
             io.Replies["OUTPUT:STATE?"] = "1";

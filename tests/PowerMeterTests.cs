@@ -348,7 +348,7 @@ namespace Drivers.Tests
             Assert.True(sys.OperationComplete);
             sys.OperationComplete = true;
             sys.OperationComplete = false;
-            Assert.Equal(new[] { "*OPC?", "*OPC 1", "*OPC 0" }, io.Sent.Skip(4));
+            Assert.Equal(new[] { "*OPC?", "*OPC", "*OPC" }, io.Sent.Skip(4));
             io.Sent.Clear();
             sys.ClearSystemErrorQueue();
             Assert.Equal(new[] { "SYSTem:ERRor?" }, io.Sent);

@@ -258,7 +258,7 @@ namespace Drivers.Tests
                 sys.SetFrequencyMHz(2400.5); sys.SetPowerdBm(-10); sys.RFOnOff = PsgRfSrcOnOff.On;
                 sys.ModulationOnOff = PsgRfSrcOnOff.Off; sys.IQOnOff = PsgRfSrcOnOff.ON; sys.OperationComplete = true;
             }, ":SOURce:FREQuency:CW 2400.5MHz", ":SOURce:POWer:LEVel:IMMediate:AMPLitude -10DBM", ":OUTPut:STATe ON",
-               ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC 1");
+               ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC");
             io.Replies["SOURCE:FREQUENCY:CW?"] = "+2.40050000000E+09";
             io.Replies["OUTPUT:STATE?"] = "1";
             io.Replies["OUTPUT:MODULATION:STATE?"] = "0";
