@@ -52,7 +52,7 @@ namespace Agilent.Etms.Drivers
                         case "FSK4": return EsgRfSrcDigModType.FSK4;
                         case "FSK8": return EsgRfSrcDigModType.FSK8;
                         case "GRAYQPSK": return EsgRfSrcDigModType.GRAYQPSK;
-                        case "IS950QPSK": return EsgRfSrcDigModType.IS950QPSK;
+                        case "IS95OQPSK": return EsgRfSrcDigModType.IS950QPSK;
                         case "IS95QPSK": return EsgRfSrcDigModType.IS95QPSK;
                         case "MSK": return EsgRfSrcDigModType.MSK;
                         case "OQPSK": return EsgRfSrcDigModType.OQPSK;
@@ -89,7 +89,7 @@ namespace Agilent.Etms.Drivers
                         case EsgRfSrcDigModType.FSK4: CHparam = "FSK4"; break;
                         case EsgRfSrcDigModType.FSK8: CHparam = "FSK8"; break;
                         case EsgRfSrcDigModType.GRAYQPSK: CHparam = "GRAYQPSK"; break;
-                        case EsgRfSrcDigModType.IS950QPSK: CHparam = "IS950QPSK"; break;
+                        case EsgRfSrcDigModType.IS950QPSK: CHparam = "IS95OQPSK"; break;
                         case EsgRfSrcDigModType.IS95QPSK: CHparam = "IS95QPSK"; break;
                         case EsgRfSrcDigModType.MSK: CHparam = "MSK"; break;
                         case EsgRfSrcDigModType.OQPSK: CHparam = "OQPSK"; break;

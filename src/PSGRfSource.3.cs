@@ -386,7 +386,7 @@ namespace Agilent.Etms.Drivers
             case "FSK4": { return PsgRfSrcDigModType.Fsk4; }
             case "FSK8": { return PsgRfSrcDigModType.Fsk8; }
             case "GRAYQPSK": { return PsgRfSrcDigModType.GrayQpsk; }
-            case "IS950QPSK": { return PsgRfSrcDigModType.IS950Qpsk; }
+            case "IS95OQPSK": { return PsgRfSrcDigModType.IS950Qpsk; }
             case "IS95QPSK": { return PsgRfSrcDigModType.IS95Qpsk; }
             case "MSK": { return PsgRfSrcDigModType.Msk; }
             case "OQPSK": { return PsgRfSrcDigModType.Oqpsk; }
@@ -420,7 +420,7 @@ namespace Agilent.Etms.Drivers
             case PsgRfSrcDigModType.Fsk4: { s = "FSK4"; break; }
             case PsgRfSrcDigModType.Fsk8: { s = "FSK8"; break; }
             case PsgRfSrcDigModType.GrayQpsk: { s = "GRAYQPSK"; break; }
-            case PsgRfSrcDigModType.IS950Qpsk: { s = "IS950QPSK"; break; }
+            case PsgRfSrcDigModType.IS950Qpsk: { s = "IS95OQPSK"; break; }
             case PsgRfSrcDigModType.IS95Qpsk: { s = "IS95QPSK"; break; }
             case PsgRfSrcDigModType.Msk: { s = "MSK"; break; }
             case PsgRfSrcDigModType.Oqpsk: { s = "OQPSK"; break; }

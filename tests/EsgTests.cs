@@ -427,6 +427,8 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":RAD:DMOD:ARB:MOD:TYPE QAM16", ":RAD:DMOD:ARB:MOD:TYPE?", ":RAD:DMOD:ARB:MOD:TYPE QPSK",
                 ":RAD:DMOD:ARB:MOD:TYPE?", ":RAD:DMOD:ARB:SETUP TETR", ":RAD:DMOD:ARB:SETUP?", ":RAD:DMOD:ARB:SRATE 1.5MSPS",
                 ":RAD:DMOD:ARB:SCLOCK:RATE 50MHz", ":OUTP ON", ":RAD:DMOD:ARB OFF" }, io.Sent);
+            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS95OQPSK";
+            Assert.Equal(EsgRfSrcDigModType.IS950QPSK, arb.CustumDigModType);
             io.Replies["RAD:DMOD:ARB:SRATE?"] = "1500000";
             io.Replies["RAD:DMOD:ARB:SCLOCK:RATE?"] = "50000000";
             io.Replies["RAD:DMOD:ARB:SETUP?"] = "XYZ";

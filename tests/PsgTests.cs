@@ -369,6 +369,8 @@ namespace Drivers.Tests
             Assert.Equal(new[] { 0, 0, 0 }, results);
             io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "qam64";
             Assert.Equal(PsgRfSrcDigModType.UnknownDigModType, arb.CustumDigModType);
+            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS95OQPSK";
+            Assert.Equal(PsgRfSrcDigModType.IS950Qpsk, arb.CustumDigModType);
             Sends(io, () => arb.CustumDigModType = PsgRfSrcDigModType.UnknownDigModType, ":RAD:DMOD:ARB:MOD:TYPE QPSK");
             psg.Dispose();
         }
