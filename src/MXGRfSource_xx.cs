@@ -467,10 +467,8 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Send Trigger to start Step sweep"));
                 //Send the instant trigger
-                Err8 = common.WriteDevice(":LIST:TRIG:SOUR IMM");
-                // Err8 is overwritten twice here, so bit 7 reports only the *TRG write. A failure
-                // of the :LIST:DIR or :LIST:TRIG:SOUR write does not show in the result.
-                Err8 = common.WriteDevice("*TRG");
+                common.WriteDevice(":LIST:TRIG:SOUR IMM");
+                common.WriteDevice("*TRG");
 
                 //form a 8-bit number having each bit representing the error of different SCPI commands.
                 Int32 valu = 0, bit1 = 0, bit2 = 0, bit3 = 0, bit4 = 0, bit5 = 0, bit6 = 0, bit7 = 0, bit8 = 0;
@@ -508,7 +506,7 @@ namespace Agilent.Etms.Drivers
                 }
 
                 // Bits 0 to 7 follow Err1 to Err8 in order: start and stop frequency, start and
-                // stop power, repeat, points, dwell, then the last trigger write. For example, a
+                // stop power, repeat, points, dwell, then direction. For example, a
                 // failed dwell write alone returns 64.
                 valu = bit8 * (Int32)Math.Pow(2, 7) + bit7 * (Int32)Math.Pow(2, 6) + bit6 * (Int32)Math.Pow(2, 5) + bit5 * (Int32)Math.Pow(2, 4) +
                     bit4 * (Int32)Math.Pow(2, 3) + bit3 * (Int32)Math.Pow(2, 2) + bit2 * (Int32)Math.Pow(2, 1) + bit1 * (Int32)Math.Pow(2, 0);

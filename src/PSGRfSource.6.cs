@@ -99,13 +99,10 @@ namespace Agilent.Etms.Drivers
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Send Trigger to start Step sweep"));
                 // The trigger source is switched to immediate and *TRG is sent last, after all
                 // sweep settings and RF output are on, so the sweep starts with the final
-                // configuration; both results overwrite errSweepDir, so bit 7 reflects only the
-                // *TRG write.
-                errSweepDir = this.common.WriteDevice(":LIST:TRIG:SOUR IMM");
+                // configuration; like the writes above, their results are not tracked.
+                this.common.WriteDevice(":LIST:TRIG:SOUR IMM");
 
-                // Because errSweepDir is reassigned here, a failure of the ":LIST:DIR" write is
-                // lost unless *TRG also fails.
-                errSweepDir = this.common.WriteDevice("*TRG");
+                this.common.WriteDevice("*TRG");
 
                 int intRetCode = 0;
                 int bit0 = 0, bit1 = 0, bit2 = 0, bit3 = 0, bit4 = 0, bit5 = 0, bit6 = 0, bit7 = 0;

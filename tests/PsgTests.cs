@@ -495,7 +495,7 @@ namespace Drivers.Tests
         {
             var io = new FailingIO(Idn);
             var psg = new PSGRfSource(io);
-            io.FailOn = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", "*TRG", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
+            io.FailOn = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", ":LIST:DIR", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
                 ":RAD:ARB:TRIG:TYPE SING", ":RAD:DMOD:ARB:FILT:ALPHA", ":TRIGger:SEQuence:SLOPe" };
             Assert.Equal(2 + 32, psg.AmplitudeModulation.Configure(PsgRfSrcAMState.ON, PsgRfSrcAMSource.EXT, PsgRfSrcAMType.EXP, PsgRfSrcAMMode.NORM, 100, 10));
             Assert.Equal(8, psg.FrequenceModulation.Configure(PsgRfSrcFMState.On, PsgRfSrcFMSource.Internal, 100, 10));
