@@ -1,5 +1,6 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 
 namespace Agilent.Etms.Drivers
@@ -55,7 +56,7 @@ namespace Agilent.Etms.Drivers
             // If the reading cannot be converted, return an unreasonable value that will fail limit testing.
             try
             {
-                result = Convert.ToDouble(unique.FetchInternalMeasurement());
+                result = Convert.ToDouble(unique.FetchInternalMeasurement(), CultureInfo.InvariantCulture);
             }
             catch
             {

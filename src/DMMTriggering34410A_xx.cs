@@ -1,6 +1,7 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -235,7 +236,7 @@ namespace Agilent.Etms.Drivers
                 
                 try
                 {
-                    return Convert.ToDouble(result);
+                    return Convert.ToDouble(result, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -247,9 +248,7 @@ namespace Agilent.Etms.Drivers
                 Errors err = Errors.NoError;
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Setting the Sample Timer..."));
 
-                // value.ToString() also uses the current culture, so the decimal separator in the
-                // sent text depends on the locale.
-                err = common.WriteDevice("SAMPle:TIMer " + value.ToString());
+                err = common.WriteDevice("SAMPle:TIMer " + value.ToString(CultureInfo.InvariantCulture));
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage
                         ("An error occurred while attempting to Set the Sample Timer."));

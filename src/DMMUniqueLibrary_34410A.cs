@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -367,11 +368,11 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Minimal, common.createLogMessage("Setting Power Line Cycles"));
                 if (string.IsNullOrEmpty(functionMode))
                 {
-                    returnValue = common.WriteDevice(functionConfig + ":NPLC " + value.ToString());
+                    returnValue = common.WriteDevice(functionConfig + ":NPLC " + value.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    returnValue = common.WriteDevice(functionConfig + ":" + functionMode + ":NPLC " + value.ToString());
+                    returnValue = common.WriteDevice(functionConfig + ":" + functionMode + ":NPLC " + value.ToString(CultureInfo.InvariantCulture));
                 }
 
                 if (returnValue != Errors.NoError)
@@ -417,7 +418,7 @@ namespace Agilent.Etms.Drivers
 
             try
             {
-                returnDouble = Convert.ToDouble(value);
+                returnDouble = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -834,12 +835,12 @@ namespace Agilent.Etms.Drivers
                     foreach (string stringValue in value.Split(seperator))
                     {
                         dataChannel++;
-                        resultArray[dataChannel] = Convert.ToDouble(stringValue);
+                        resultArray[dataChannel] = Convert.ToDouble(stringValue, CultureInfo.InvariantCulture);
                     }
                 }
                 else
                 {
-                    resultArray[0] = Convert.ToDouble(value);
+                    resultArray[0] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 }
             }
             catch (InvalidCastException ice)
@@ -903,7 +904,7 @@ namespace Agilent.Etms.Drivers
             {
                 // An unparsable or empty reply, including after a failed read, gives 0, which
                 // cannot be told apart from a true zero reading.
-                returnDouble = Convert.ToDouble(value);
+                returnDouble = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -937,12 +938,12 @@ namespace Agilent.Etms.Drivers
                     foreach (string stringValue in value.Split(seperator))
                     {
                         dataChannel++;
-                        resultArray[dataChannel] = Convert.ToDouble(stringValue);
+                        resultArray[dataChannel] = Convert.ToDouble(stringValue, CultureInfo.InvariantCulture);
                     }
                 }
                 else
                 {
-                    resultArray[0] = Convert.ToDouble(value);
+                    resultArray[0] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 }
             }
             catch (InvalidCastException ice)
@@ -1119,7 +1120,7 @@ namespace Agilent.Etms.Drivers
 
             common.LogDebugInfo(LogVerbosityEnum.Minimal, common.createLogMessage("Setting Trigger Delay in units of Seconds"));
             // The write status of this command is not logged, unlike the other setters.
-            returnValue = common.WriteDevice("TRIGger:DELay " + delay.ToString());
+            returnValue = common.WriteDevice("TRIGger:DELay " + delay.ToString(CultureInfo.InvariantCulture));
         }
         //returns the delay setting in seconds of the multimeter.
         internal override double GetDelaySec()
@@ -1137,7 +1138,7 @@ namespace Agilent.Etms.Drivers
             // marker.
             try
             {
-                valueD = Convert.ToDouble(value);
+                valueD = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
             catch { }
 

@@ -2,6 +2,7 @@ namespace Agilent.Etms.Drivers
 {
 	using System;
 	using Agilent.Etms.Drivers.Interfaces;
+	using System.Globalization;
 
     /// <summary>
     /// Wraps SCPI-style command strings for one bench multimeter. Each method logs, then writes or
@@ -380,13 +381,11 @@ namespace Agilent.Etms.Drivers
                 {
                     // Functions without a mode use the "Conf:NPLCycles" form. For example,
                     // RESistance with value 10 sends "RESistance:NPLCycles 10".
-                    err = common.WriteDevice(Conf + ":NPLCycles " + value.ToString());
+                    err = common.WriteDevice(Conf + ":NPLCycles " + value.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    // value.ToString() uses the current culture. On a machine that uses a comma as
-                    // the decimal separator, 0.2 would be sent as "0,2".
-                    err = common.WriteDevice(Conf + ":" + Mode + ":NPLCycles " + value.ToString());
+                    err = common.WriteDevice(Conf + ":" + Mode + ":NPLCycles " + value.ToString(CultureInfo.InvariantCulture));
                 }
                 if (err != Errors.NoError)
                 {
@@ -440,7 +439,7 @@ namespace Agilent.Etms.Drivers
             }
             try
             {
-                tmpPLC = Convert.ToDouble(readStr);
+                tmpPLC = Convert.ToDouble(readStr, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -841,12 +840,12 @@ namespace Agilent.Etms.Drivers
                     foreach (String foo in result.Split(new Char[] { token }))
                     {
                         i++;
-                        resultArray[i] = Convert.ToDouble(foo);
+                        resultArray[i] = Convert.ToDouble(foo, CultureInfo.InvariantCulture);
                     }
                 }
                 else
                 {
-                    resultArray[0] = Convert.ToDouble(result);
+                    resultArray[0] = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                 }
             }
             catch (InvalidCastException e)
@@ -923,7 +922,7 @@ namespace Agilent.Etms.Drivers
             }
             try
             {
-                tmpVal = Convert.ToDouble(result);
+                tmpVal = Convert.ToDouble(result, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -964,12 +963,12 @@ namespace Agilent.Etms.Drivers
                     foreach (String foo in result.Split(new Char[] { token }))
                     {
                         i++;
-                        resultArray[i] = Convert.ToDouble(foo);
+                        resultArray[i] = Convert.ToDouble(foo, CultureInfo.InvariantCulture);
                     }
                 }
                 else
                 {
-                    resultArray[0] = Convert.ToDouble(result);
+                    resultArray[0] = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                 }
             }
             catch (InvalidCastException e)
@@ -1198,9 +1197,7 @@ namespace Agilent.Etms.Drivers
             }
 
             common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.INFORMATION, common.createLogMessage("Setting Trigger Delay in units of Seconds"));
-            // double.ToString uses the current culture, so the decimal separator depends on the
-            // machine.
-            err = common.WriteDevice("TRIGger:DELay " + delay.ToString());
+            err = common.WriteDevice("TRIGger:DELay " + delay.ToString(CultureInfo.InvariantCulture));
         }
 
 
@@ -1222,7 +1219,7 @@ namespace Agilent.Etms.Drivers
             }
             try
             {
-                tmpDelay = Convert.ToDouble(result);
+                tmpDelay = Convert.ToDouble(result, CultureInfo.InvariantCulture);
             }
             catch
             {

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
 using Stubs;
@@ -52,7 +54,7 @@ namespace Drivers.Tests
                 io.Replies["FUNCTION?"] = "VOLT";
                 DMMDcVoltage v = dmm.DC.Voltage;
                 v.Configure(DMMDcVoltageRange.Range10V, 0.001);
-                Assert.Contains("CONFigure:VOLTage:DC 10," + 0.001.ToString(), io.Sent);
+                Assert.Contains("CONFigure:VOLTage:DC 10,0.001", io.Sent);
                 v.Configure(DMMDcVoltageRange.MAX);
                 Assert.Equal("CONFigure:VOLTage:DC MAX", io.Sent[io.Sent.Count - 1]);
                 v.PowerLineCycles = 10;
@@ -105,7 +107,7 @@ namespace Drivers.Tests
                 c.Configure();
                 c.Configure(DMMDcCurrentRange.Range1A, 0.0001);
                 Assert.Equal("CONFigure:CURRent:DC", io.Sent[0 + 1]);
-                Assert.Equal("CONFigure:CURRent:DC 1," + 0.0001.ToString(), io.Sent[2]);
+                Assert.Equal("CONFigure:CURRent:DC 1,0.0001", io.Sent[2]);
                 c.PowerLineCycles = 100;
                 Assert.Equal("CURRent:DC:NPLCycles 100", io.Sent[io.Sent.Count - 1]);
                 c.AutoZeroState = DMMAutoZeroMode.ON;
@@ -124,7 +126,7 @@ namespace Drivers.Tests
                 dmm.AC.Voltage.Configure(DMMAcVoltageRange.Range750V);
                 Assert.Equal("CONFigure:VOLTage:AC 750", io.Sent[io.Sent.Count - 1]);
                 dmm.AC.Current.Configure(DMMAcCurrentRange.Range3A, 0.01);
-                Assert.Equal("CONFigure:CURRent:AC 3," + 0.01.ToString(), io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("CONFigure:CURRent:AC 3,0.01", io.Sent[io.Sent.Count - 1]);
                 io.Replies["FUNCTION?"] = "CURR:AC";
                 dmm.AC.Current.AutoRange = DMMAutoRange.ON;
                 Assert.Equal("CURRent:AC:RANGe:AUTO ON", io.Sent[io.Sent.Count - 1]);
@@ -152,13 +154,13 @@ namespace Drivers.Tests
                 dmm.Resistance.TwoWire.Configure(DMMResistanceRange.Range1kOhms);
                 Assert.Equal("CONFigure:RESistance 1000", io.Sent[io.Sent.Count - 1]);
                 dmm.Resistance.FourWire.Configure(DMMResistanceRange.MIN, 0.1);
-                Assert.Equal("CONFigure:FRESistance MIN," + 0.1.ToString(), io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("CONFigure:FRESistance MIN,0.1", io.Sent[io.Sent.Count - 1]);
                 io.Replies["FUNCTION?"] = "FRES";
                 dmm.Resistance.FourWire.AutoRange = DMMAutoRange.ON;
                 Assert.Equal("FRESistance:RANGe:AUTO ON", io.Sent[io.Sent.Count - 1]);
                 io.Replies["FUNCTION?"] = "RES";
                 dmm.Resistance.TwoWire.PowerLineCycles = 0.2;
-                Assert.Equal("RESistance:NPLCycles " + 0.2.ToString(), io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("RESistance:NPLCycles 0.2", io.Sent[io.Sent.Count - 1]);
                 dmm.Resistance.TwoWire.AutoZeroState = DMMAutoZeroMode.OFF;
                 Assert.Equal("ZERO:AUTO OFF", io.Sent[io.Sent.Count - 1]);
                 dmm.Resistance.TwoWire.AutoRange = DMMAutoRange.OFF;
@@ -192,6 +194,30 @@ namespace Drivers.Tests
                     dmm.MeasurementAcquisition.FetchMeasuredValue(ref value);
                     Assert.Equal(-99, value);
                 }
+            }
+        }
+
+        [Fact]
+        public void NumbersKeepTheirPointUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                SimulatedInstrument io;
+                using (DMM dmm = Make("34401A", out io))
+                {
+                    dmm.DC.Voltage.Configure(DMMDcVoltageRange.Range10V, 0.001);
+                    Assert.Equal("CONFigure:VOLTage:DC 10,0.001", io.Sent[io.Sent.Count - 1]);
+                    io.Replies["FETCH?"] = "+1.25E-01";
+                    double value = 0;
+                    dmm.MeasurementAcquisition.FetchMeasuredValue(ref value);
+                    Assert.Equal(0.125, value);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 
