@@ -252,7 +252,7 @@ namespace Agilent.Etms.Drivers
                     localError = common.ReadDevice(":PM:INT:FREQ?", ref data);
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -263,7 +263,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "Hz";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set PM Frequency in Hz"));
-                    localError = common.WriteDevice(":PM:INT:FREQ " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -280,7 +280,7 @@ namespace Agilent.Etms.Drivers
                     // in radians.
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -291,7 +291,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "Rad";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set PM deviation in Radians"));
-                    localError = common.WriteDevice(":PM:DEV " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PM:DEV " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -331,12 +331,12 @@ namespace Agilent.Etms.Drivers
                 double data1 = PMRateHz;
                 string unit = "Hz";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set PM Rate"));
-                Error_PMRate = common.WriteDevice(":PM:INT:FREQ " + data1.ToString() + unit);
+                Error_PMRate = common.WriteDevice(":PM:INT:FREQ " + data1.ToString(CultureInfo.InvariantCulture) + unit);
 
                 double data2 = PMDeviationRad;
                 string unit1 = "RAD";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Deviation of Phase Modulation"));
-                Error_PMDeviation = common.WriteDevice(":PM:DEV " + data2.ToString() + unit1);
+                Error_PMDeviation = common.WriteDevice(":PM:DEV " + data2.ToString(CultureInfo.InvariantCulture) + unit1);
 
                 int retValue = 0;
                 int r = 0;
@@ -444,7 +444,7 @@ namespace Agilent.Etms.Drivers
                     // seconds.
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -455,7 +455,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "SEC";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Pulse Delay in seconds"));
-                    localError = common.WriteDevice(":PULM:INT:DEL " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PULM:INT:DEL " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -518,7 +518,7 @@ namespace Agilent.Etms.Drivers
                     // Hz.
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -529,7 +529,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "HZ";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Pulse Rate in Hz"));
-                    localError = common.WriteDevice(":PULM:INT:FREQ " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PULM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -546,7 +546,7 @@ namespace Agilent.Etms.Drivers
                     // seconds.
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -557,7 +557,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "SEC";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Pulse Width in Seconds"));
-                    localError = common.WriteDevice(":PULM:INT:PWID " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PULM:INT:PWID " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -574,7 +574,7 @@ namespace Agilent.Etms.Drivers
                     // seconds.
                     if (localError == Errors.NoError)
                     {
-                        resultData = Convert.ToDouble(data);
+                        resultData = Convert.ToDouble(data, CultureInfo.InvariantCulture);
                         return resultData;
                     }
                     else
@@ -585,7 +585,7 @@ namespace Agilent.Etms.Drivers
                     Errors localError = Errors.NoError;
                     string unit = "SEC";
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Pulse Period in seconds"));
-                    localError = common.WriteDevice(":PULM:INT:PER " + value.ToString() + unit);
+                    localError = common.WriteDevice(":PULM:INT:PER " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 
@@ -617,17 +617,17 @@ namespace Agilent.Etms.Drivers
                 double data1 = PulsePeriodSec;
                 string unit = "s";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Period"));
-                Error_Period = common.WriteDevice(":PULM:INT:PER " + data1.ToString() + unit);
+                Error_Period = common.WriteDevice(":PULM:INT:PER " + data1.ToString(CultureInfo.InvariantCulture) + unit);
 
                 double data2 = PulseDelaySec;
                 unit = "s";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Delay"));
-                Error_Delay = common.WriteDevice(":PULM:INT:DEL " + data2.ToString() + unit);
+                Error_Delay = common.WriteDevice(":PULM:INT:DEL " + data2.ToString(CultureInfo.InvariantCulture) + unit);
 
                 double data3 = PulseWidthSec;
                 unit = "s";
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Minimum, common.createLogMessage("Set Pulse Modulation Pulse Width"));
-                Error_Width = common.WriteDevice(":PULM:INT:PWID " + data3.ToString() + unit);
+                Error_Width = common.WriteDevice(":PULM:INT:PWID " + data3.ToString(CultureInfo.InvariantCulture) + unit);
 
                 int retValue = 0;
                 int r = 0;

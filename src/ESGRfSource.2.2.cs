@@ -1,6 +1,7 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -109,7 +110,7 @@ namespace Agilent.Etms.Drivers
                     // A failed read returns the error code converted to double in place of a rate.
                     if (errors == 0)
                     {
-                        val = Convert.ToDouble(result);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -120,7 +121,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = Errors.MC_ALL_OK;
                     String unit = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set FM Frequency in Hz"));
-                    errors = common.WriteDevice(":FM:INT:FREQ " + value.ToString() + unit);
+                    errors = common.WriteDevice(":FM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + unit);
   
                 }
             }
@@ -137,7 +138,7 @@ namespace Agilent.Etms.Drivers
                     errors = common.ReadDevice(":FM:DEV?", ref result); 
                     if (errors == 0)
                     {
-                        val = Convert.ToDouble(result);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -147,7 +148,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = Errors.MC_ALL_OK;
                      String unit = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set FM deviation in Hz"));
-                    errors = common.WriteDevice(":FM:DEV " + value.ToString() + unit);
+                    errors = common.WriteDevice(":FM:DEV " + value.ToString(CultureInfo.InvariantCulture) + unit);
                    
                 }
             }
@@ -197,12 +198,12 @@ namespace Agilent.Etms.Drivers
                     Double FMRate = FMRateHz;
                     String unit1 = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set Rate of Frequency Modulation"));
-                    errors2 = common.WriteDevice(":FM:INT:FREQ " + FMRate.ToString() + unit1);
+                    errors2 = common.WriteDevice(":FM:INT:FREQ " + FMRate.ToString(CultureInfo.InvariantCulture) + unit1);
                     
                     Double FMDev = FMDeviationHz;
                     String unit2 = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set Deviation of Frequency Modulation"));
-                    errors3 = common.WriteDevice(":FM:DEV " + FMDev.ToString() + unit2);
+                    errors3 = common.WriteDevice(":FM:DEV " + FMDev.ToString(CultureInfo.InvariantCulture) + unit2);
                                        
                 chkErr0 = 0;
                 chkErr1 = 0;

@@ -1,6 +1,7 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -32,7 +33,7 @@ namespace Agilent.Etms.Drivers
                         // any read error the getter returns the numeric value of the Errors code
                         // instead, so a caller cannot tell an error from a real reading without
                         // checking the code range.
-                        queryValue = System.Convert.ToDouble(readValue);
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
                         return (queryValue);
                     }
                     else
@@ -45,7 +46,7 @@ namespace Agilent.Etms.Drivers
                     
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set the origin offset for the internally generated Quadrature-phase signal in %."));
                     // set the desired origin offset
-                    error = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -63,7 +64,7 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:GAIN?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        queryValue = System.Convert.ToDouble(readValue);
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
                         return (queryValue);
                     }
                     else
@@ -76,7 +77,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set I/Q Gain Balance in DB."));
                     // set the desired gain balance
-                    error = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -94,7 +95,7 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:QSKEW?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        queryValue = System.Convert.ToDouble(readValue);
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
                         return (queryValue);
                     }
                     else
@@ -107,7 +108,7 @@ namespace Agilent.Etms.Drivers
                     
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set Quadrature Angle Adjustment in Deg."));
                     // set the desired Quadrature Angle
-                    error = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -127,7 +128,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is multiplied by 1e12 before being returned as picoseconds. For
                         // example, a reply of 0.000000000005 becomes 5.
-                        queryValue = System.Convert.ToDouble(readValue) * 1e12;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1e12;
                         return (queryValue);
                     }
                     else
@@ -140,7 +141,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set IQ Skew Rate in psec."));
                     // set the desired internal Skew Rate
-                    error = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -160,7 +161,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // Same scaling as the skew getter: the reply is multiplied by 1e12, so a
                         // reply of 0.00000000002 is returned as 20.
-                        queryValue = System.Convert.ToDouble(readValue) * 1e12;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1e12;
                         return (queryValue);
                     }
                     else
@@ -173,7 +174,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set IQ delay in psec."));
                     // set the desired IQ delay
-                    error = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -194,7 +195,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is multiplied by 1000 to return millivolts, so a reply of
                         // 0.025 is returned as 25.
-                        queryValue = System.Convert.ToDouble(readValue) * 1000;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1000;
                         return (queryValue);
                     }
                     else
@@ -208,7 +209,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set voltage to be applied to Ext I Input in mV."));
                     // set the desired external I offset
-                    error = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -228,7 +229,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is multiplied by 1000 to return millivolts; 0.010 is returned
                         // as 10.
-                        queryValue = System.Convert.ToDouble(readValue) * 1000;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1000;
                         return (queryValue);
                     }
                     else
@@ -242,7 +243,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set voltage to be applied to Ext Q Input in mV."));
                     // set the desired external Q offset
-                    error = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -262,7 +263,7 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        queryValue = System.Convert.ToDouble(readValue);
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
                         return (queryValue);
                     }
                     else
@@ -273,7 +274,7 @@ namespace Agilent.Etms.Drivers
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
                     // set the desired external Quadrature skew
-                    error = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
+                    error = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString(CultureInfo.InvariantCulture));
                     
                 }
             }
@@ -335,7 +336,7 @@ namespace Agilent.Etms.Drivers
                     error = common.ReadDevice(":DM:IQAD:EXT:COFF?", ref readValue);
                     if (error == Errors.NoError)
                     {
-                        queryValue = System.Convert.ToDouble(readValue);
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
                         return (queryValue);
                     }
                     else
@@ -348,7 +349,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set the Common mode offset voltage to be applied to the I and Q output connectors."));
                     // set the desired common mode offset
-                    error = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
             }
@@ -370,7 +371,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is multiplied by 1000 to return millivolts; a reply of 0.05
                         // is returned as 50.
-                        queryValue = System.Convert.ToDouble(readValue) * 1000;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1000;
                         return (queryValue);
                     }
                     else
@@ -383,7 +384,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set differential offset voltage to be applied to I and I-bar connectors."));
                     // set the desired differential I offset
-                    error = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
 
@@ -405,7 +406,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is multiplied by 1000 to return millivolts; a reply of 0.02
                         // is returned as 20.
-                        queryValue = System.Convert.ToDouble(readValue) * 1000;
+                        queryValue = System.Convert.ToDouble(readValue, CultureInfo.InvariantCulture) * 1000;
                         return (queryValue);
                     }
                     else
@@ -418,7 +419,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set differential offset voltage to be applied to Q and Q-bar connectors."));
                     // set the desired differential Q offset
-                    error = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString() + UnitString);
+                    error = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString(CultureInfo.InvariantCulture) + UnitString);
                     
                 }
 
@@ -561,11 +562,10 @@ namespace Agilent.Etms.Drivers
                 // attempted even if an earlier one fails.
                 common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set IQ Cal starting frequency"));
                 // The frequency is sent with an MHZ suffix, so StartFreq and EndFreq are taken in
-                // megahertz; 2400.5 is sent as ":CAL:IQ:START 2400.5MHZ" when the current culture
-                // uses a dot as the decimal separator.
-                error1 = (common.WriteDevice(":CAL:IQ:START " + StartFreq.ToString() + "MHZ"));
+                // megahertz; 2400.5 is sent as ":CAL:IQ:START 2400.5MHZ".
+                error1 = (common.WriteDevice(":CAL:IQ:START " + StartFreq.ToString(CultureInfo.InvariantCulture) + "MHZ"));
                 common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Set IQ Cal ending frequency"));
-                error2 = (common.WriteDevice(":CAL:IQ:STOP " + EndFreq.ToString() + "MHZ"));
+                error2 = (common.WriteDevice(":CAL:IQ:STOP " + EndFreq.ToString(CultureInfo.InvariantCulture) + "MHZ"));
                 common.LogDebugInfo(LogVerbosityEnum.Diagnostics2, common.createLogMessage("Initiate User configured IQ Calibration"));
                 // The USER calibration command is sent with a trailing space and no argument.
                 error3 = (common.WriteDevice(":CAL:IQ:USER "));

@@ -1,6 +1,7 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 namespace Agilent.Etms.Drivers
 {
     public partial class ESGRfSource : StandAloneVisaInstrumentBase, IESGRfSource
@@ -126,7 +127,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Get RF Source ALC Level"));
                     errors = common.ReadDevice(":SOURce:POWer:ALC:LEVel?", ref getValue);
 
-                    dblVal = Convert.ToDouble(getValue);
+                    dblVal = Convert.ToDouble(getValue, CultureInfo.InvariantCulture);
                     return dblVal ;
                 }
                 set
@@ -134,7 +135,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = Errors.MC_ALL_OK;
                     
                    common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set RF Source ALC Level"));
-                    errors = common.WriteDevice(":SOURce:POWer:ALC:LEVel " + value.ToString());
+                    errors = common.WriteDevice(":SOURce:POWer:ALC:LEVel " + value.ToString(CultureInfo.InvariantCulture));
 
                 
                 }

@@ -1,6 +1,7 @@
 using System;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 namespace Agilent.Etms.Drivers
 {
     public partial class ESGRfSource : StandAloneVisaInstrumentBase ,IESGRfSource
@@ -42,7 +43,7 @@ namespace Agilent.Etms.Drivers
                     
                     if (errors == 0)
                     {  
-                        val = Convert.ToDouble(result);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -53,9 +54,7 @@ namespace Agilent.Etms.Drivers
                     String unit = "DB";
                     
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set IQ Modulator Attenuation level in dB"));
-                    // value.ToString() follows the current culture as well; a comma decimal
-                    // separator would send text like "3,5DB".
-                    errors = common.WriteDevice(":RAD:ARB:IQ:MOD:ATT " + value.ToString() + unit);
+                    errors = common.WriteDevice(":RAD:ARB:IQ:MOD:ATT " + value.ToString(CultureInfo.InvariantCulture) + unit);
 
                 }
              }
@@ -74,7 +73,7 @@ namespace Agilent.Etms.Drivers
                     // the other getters test it directly.
                     if (errors == 0)
                     {
-                        val = Convert.ToDouble(result);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -85,7 +84,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = Errors.MC_ALL_OK;
                                   
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set Arb Run Time Scale Value in %"));
-                    errors = common.WriteDevice(":RAD:ARB:RSCALING " + value.ToString());
+                    errors = common.WriteDevice(":RAD:ARB:RSCALING " + value.ToString(CultureInfo.InvariantCulture));
 
                 }
             }
@@ -102,7 +101,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The instrument reports the rate in Hz and the property exposes MHz, so
                         // 100000000 becomes 100.0.
-                        val = Convert.ToDouble(result) / (1000 * 1000);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture) / (1000 * 1000);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -115,7 +114,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set Arb Sample clock rate in MHz."));
                     // The setter appends "MHz" instead of scaling, so a value of 100 is sent as
                     // "100MHz" and the getter returns the same 100.
-                    errors = common.WriteDevice(":RAD:ARB:SCL:RATE " + value.ToString() + unit); 
+                    errors = common.WriteDevice(":RAD:ARB:SCL:RATE " + value.ToString(CultureInfo.InvariantCulture) + unit); 
                 }
             }
             public override double BaseBandFreqOffsetMHz
@@ -131,7 +130,7 @@ namespace Agilent.Etms.Drivers
                     if (errors == 0)
                     {
                         // The offset also comes back in Hz; a reply of 2500000 is returned as 2.5.
-                        val = Convert.ToDouble(result) / (1000 * 1000);
+                        val = Convert.ToDouble(result, CultureInfo.InvariantCulture) / (1000 * 1000);
                         return val ;
                     }
                     else return Convert.ToDouble(errors);
@@ -142,7 +141,7 @@ namespace Agilent.Etms.Drivers
                      String unit = "MHz";
                     
                     common.LogDebugInfo(LogVerbosityEnum.LOG_VERBOSITY_FB_RESULTS, common.createLogMessage("Set baseband frequency offset value in MHz."));
-                    errors = common.WriteDevice(":RAD:ARB:BAS:FREQ:OFFSET " + value.ToString() + unit);
+                    errors = common.WriteDevice(":RAD:ARB:BAS:FREQ:OFFSET " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 
                 }
             }

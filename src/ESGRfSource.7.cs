@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Etms.MeasurementDrivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -57,7 +58,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Starting Frequency Point"));
 
                 // Configure starting frequency
-                startFreqErr = common.WriteDevice(":SOURce:FREQuency:STARt " + tmpStartFreqMHz.ToString() + tmpUnits);
+                startFreqErr = common.WriteDevice(":SOURce:FREQuency:STARt " + tmpStartFreqMHz.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 double tmpEndFreqMHz = EndFreqMHz;
                 tmpUnits = "MHZ";
@@ -65,7 +66,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Ending Frequency Point"));
 
                 // Configure ending frequency
-                endFreqErr = common.WriteDevice(":SOURce:FREQuency:STOP " + tmpEndFreqMHz.ToString() + tmpUnits);
+                endFreqErr = common.WriteDevice(":SOURce:FREQuency:STOP " + tmpEndFreqMHz.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 double tmpStartPwDBm = StartPowerDBm;
                 tmpUnits = "DBM";
@@ -73,7 +74,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Starting Power Point"));
 
                 // Configure starting power
-                startPwErr = common.WriteDevice(":SOURce:POWer:STARt " + tmpStartPwDBm.ToString() + tmpUnits);
+                startPwErr = common.WriteDevice(":SOURce:POWer:STARt " + tmpStartPwDBm.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 double tmpEndPwDBm = EndPowerDBm;
                 tmpUnits = "DBM";
@@ -81,7 +82,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Ending Power Point"));
 
                 // Configure ending power
-                endPwErr = common.WriteDevice(":SOURce:POWer:STOP " + tmpEndPwDBm.ToString() + tmpUnits);
+                endPwErr = common.WriteDevice(":SOURce:POWer:STOP " + tmpEndPwDBm.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 // Configure whether sweep should be continuous or single at the end of each sweep
                 string CONTMode = "ON";
@@ -112,7 +113,7 @@ namespace Agilent.Etms.Drivers
                 double tmpNumPoints = NumPoints;
 
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set number of points in Step Sweep"));
-                numPointsErr = common.WriteDevice(":SOURce:SWEep:POINts " + tmpNumPoints.ToString());
+                numPointsErr = common.WriteDevice(":SOURce:SWEep:POINts " + tmpNumPoints.ToString(CultureInfo.InvariantCulture));
 
                 double tmpDwellTime = DwellTimeSec;
                 tmpUnits = "s";
@@ -120,7 +121,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Dwell Time"));
                 // The value and unit are joined with no space. For example, 0.002 gives
                 // ":SOURce:SWEep:DWELl 0.002s".
-                dwellTimeErr = common.WriteDevice(":SOURce:SWEep:DWELl " + tmpDwellTime.ToString() + tmpUnits);
+                dwellTimeErr = common.WriteDevice(":SOURce:SWEep:DWELl " + tmpDwellTime.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 // Configure sweep direction to forward or reverse
                 CONTMode = "UP";
@@ -477,7 +478,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Trigger Time Period"));
                 // The period is sent in seconds with no space before the unit. For example, 0.01
                 // gives ":TRIG:TIM 0.01s".
-                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString() + tmpUnits);
+                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 // Pack all the errors of the functions into an integer to return
                 int retVal = 0;
@@ -525,7 +526,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Trigger Time Period"));
                 // Same period command as the point trigger version. For example, 0.5 gives
                 // ":TRIG:TIM 0.5s".
-                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString() + tmpUnits);
+                iError2 = common.WriteDevice(":TRIG:TIM " + tmpVal.ToString(CultureInfo.InvariantCulture) + tmpUnits);
 
                 // Pack all the errors of the functions into an integer to return
                 int retVal = 0;
@@ -894,7 +895,7 @@ namespace Agilent.Etms.Drivers
                         // Values are joined into one command, each with its unit appended. For
                         // example, 1000 and 1500.5 give ":SOURce:LIST:FREQuency
                         // 1000MHZ,1500.5MHZ".
-                        finalCommand = finalCommand + tmpVal + tmpUnits;
+                        finalCommand = finalCommand + tmpVal.ToString(CultureInfo.InvariantCulture) + tmpUnits;
                         // A comma is added only between entries, so the command never ends with
                         // one.
                         if (i < (legitListCount - 1))
@@ -920,7 +921,7 @@ namespace Agilent.Etms.Drivers
                         // -10DBM,0DBM".
                         tmpUnits = "DBM";
                         tmpPw = PowerListDBm[i];
-                        finalCommand = finalCommand + tmpPw + tmpUnits;
+                        finalCommand = finalCommand + tmpPw.ToString(CultureInfo.InvariantCulture) + tmpUnits;
                         if (i < (legitListCount - 1))
                         {
                             finalCommand = finalCommand + ",";
@@ -944,7 +945,7 @@ namespace Agilent.Etms.Drivers
                     for (int i = 0; i <= legitListCount - 1; i++)
                     {
                         tmpDwell = DwellTimeListSec[i];
-                        finalCommand = finalCommand + tmpDwell + tmpUnits;
+                        finalCommand = finalCommand + tmpDwell.ToString(CultureInfo.InvariantCulture) + tmpUnits;
                         if (i < (legitListCount - 1))
                         {
                             finalCommand = finalCommand + ",";

@@ -375,8 +375,7 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set linear depth of AM in %"));
                     // value is formatted with the invariant culture, so a period is always sent as
-                    // the decimal separator. Other numeric writes in this file follow the current
-                    // culture.
+                    // the decimal separator.
                     err = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
@@ -395,9 +394,9 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice( ":AM:DEPTH:EXP?", ref response);
                     if (err == Errors.NO_ERROR)
                     {
-                        // Parsed the same way as the linear depth, with the same culture
-                        // dependence and the same error-code return on failure.
-                        qData = Convert.ToDouble(response);
+                        // Parsed the same way as the linear depth, with the same error-code return
+                        // on failure.
+                        qData = Convert.ToDouble(response, CultureInfo.InvariantCulture);
                         return qData;
                     }
                     else
@@ -411,7 +410,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.NO_ERROR;
 
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set exponential depth of AM in dBm"));
-                    err = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString());
+                    err = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString(CultureInfo.InvariantCulture));
                 }
              }
 
@@ -431,7 +430,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice( ":AM:INT:FREQ?", ref response);
                     if (err == Errors.NO_ERROR)
                     {
-                        qData = Convert.ToDouble(response);
+                        qData = Convert.ToDouble(response, CultureInfo.InvariantCulture);
                         return qData;
                     }
                     else
@@ -448,7 +447,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set AM Frequency in Hz"));
                     // The unit is joined with no space, for example 400 becomes ":AM:INT:FREQ
                     // 400Hz".
-                    err = common.WriteDevice( ":AM:INT:FREQ " + value.ToString() + sSndUnit);
+                    err = common.WriteDevice( ":AM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + sSndUnit);
                 }
             }
 
@@ -577,7 +576,7 @@ namespace Agilent.Etms.Drivers
                     double sdoubData = AMFrequencyHz;
                     string sUnit = "Hz";
 	                common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set AM Frequency"));
-	                retFrequency = common.WriteDevice( ":AM:INT:FREQ " + sdoubData.ToString() + sUnit);
+	                retFrequency = common.WriteDevice( ":AM:INT:FREQ " + sdoubData.ToString(CultureInfo.InvariantCulture) + sUnit);
 	
                     sdoubData = AMDepth;
                     // The depth goes to the linear or exponential command that matches AMType, so
@@ -587,11 +586,11 @@ namespace Agilent.Etms.Drivers
                     {
                         case EsgRfSrcAMType.AMT_LIN:
 	                        common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set Linear Depth of AM modulation"));
-	                        retDepth = common.WriteDevice( ":AM:DEPTH:LIN " + sdoubData.ToString());
+	                        retDepth = common.WriteDevice( ":AM:DEPTH:LIN " + sdoubData.ToString(CultureInfo.InvariantCulture));
                             break;
                         case EsgRfSrcAMType.AMT_EXP:
 	                        common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set Exponential Depth of AM modulation"));
-	                        retDepth = common.WriteDevice( ":AM:DEPTH:EXP " + sdoubData.ToString());
+	                        retDepth = common.WriteDevice( ":AM:DEPTH:EXP " + sdoubData.ToString(CultureInfo.InvariantCulture));
                             break;
                     }
 
@@ -663,7 +662,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice( ":DM:IQAD:IOFF?", ref response);
                     if (err == Errors.NO_ERROR)
                     {
-                        qData = Convert.ToDouble(response);
+                        qData = Convert.ToDouble(response, CultureInfo.InvariantCulture);
                         return qData;
                     }
                     else
@@ -680,7 +679,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set the origin offset for the internally generated In-phase signal in %."));
 
                     // The percent sign is joined with no space, for example 2.5 is sent as "2.5%".
-                    err = common.WriteDevice(":DM:IQAD:IOFF " + value.ToString() + sSndUnit);
+                    err = common.WriteDevice(":DM:IQAD:IOFF " + value.ToString(CultureInfo.InvariantCulture) + sSndUnit);
                 }
             }
 

@@ -6,6 +6,7 @@ using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Etms.MeasurementDrivers.Interfaces;
+using System.Globalization;
 
 
 namespace Agilent.Etms.Drivers
@@ -131,7 +132,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The instrument reports the rate in symbols per second, so dividing by
                         // 1e6 gives Msps. For example, a reply of "24300" becomes 0.0243.
-                        SymbolRateInMsps = Convert.ToDouble(result) / 1000000;
+                        SymbolRateInMsps = Convert.ToDouble(result, CultureInfo.InvariantCulture) / 1000000;
                         return SymbolRateInMsps;
                     }
 
@@ -147,9 +148,8 @@ namespace Agilent.Etms.Drivers
 
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set transmission symbol rate in MSPS"));
                     // The unit suffix is appended straight onto the number with no space, so a
-                    // value of 1.5 sends "1.5MSPS". value.ToString() uses the current culture,
-                    // which can change how the number is written.
-                    err = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString() + CHparam);
+                    // value of 1.5 sends "1.5MSPS".
+                    err = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString(CultureInfo.InvariantCulture) + CHparam);
                 }
             }
 
@@ -172,7 +172,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The instrument reports Hz, and dividing by 1e6 gives MHz. For example, a
                         // reply of "100000000" becomes 100.
-                        ArbClockRateInMHz = Convert.ToDouble(result) / 1000000;
+                        ArbClockRateInMHz = Convert.ToDouble(result, CultureInfo.InvariantCulture) / 1000000;
                         return ArbClockRateInMHz;
                     }
 
@@ -188,7 +188,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set Arb clock rate in MHz."));
                     // This sends, for example, "…:SCLOCK:RATE 50MHz". The setter's error result is
                     // stored but never reported to the caller.
-                    err = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString() + CHparam);
+                    err = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString(CultureInfo.InvariantCulture) + CHparam);
                 }
             }
 
@@ -211,7 +211,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set Alpha of Root Nyquist filter"));
                 // The filter type is selected first, so that the alpha value is applied to the
                 // root Nyquist filter.
-                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
 
                 // Errors from commands are concatenated and returned as one value.
                 int returnVal = 0;
@@ -248,9 +248,8 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set Alpha of Nyquist filter"));
                 // Alpha is written after the filter type, so it applies to the Nyquist filter that
-                // was just selected. Alpha.ToString() follows the current culture's decimal
-                // separator.
-                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+                // was just selected.
+                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
 
                 // Errors from commands are concatenated and returned as one value.
                 int returnVal = 0;
@@ -286,7 +285,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set BbT of Gaussian filter"));
                 // BbT is written after the Gaussian filter is chosen, so that it applies to that
                 // filter.
-                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString());
+                err2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString(CultureInfo.InvariantCulture));
 
                 // Errors from commands are concatenated and returned as one value.
                 int returnVal = 0;
@@ -455,7 +454,7 @@ namespace Agilent.Etms.Drivers
 
                     if (err == Errors.NO_ERRORS)
                     {
-                        delay = Convert.ToDouble(result);
+                        delay = Convert.ToDouble(result, CultureInfo.InvariantCulture);
                         return delay;
                     }
 
@@ -471,7 +470,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.NORMAL, common.createLogMessage("Set Arb's external trigger delay in Sec."));
                     // This sends, for example, "0.001SEC". The setter's error result is not
                     // reported.
-                    err = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString() + CHparam);
+                    err = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString(CultureInfo.InvariantCulture) + CHparam);
                 }
             }
 

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -135,7 +136,7 @@ namespace Agilent.Etms.Drivers
 				errVal = common.WriteDevice("SOURce:LIST:TRIGger:SOURce TIM");
 				common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
 				// The period is written even if selecting the timer source failed.
-				errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
+				errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec.ToString(CultureInfo.InvariantCulture) + "s");
 
 				int ErrorCheck = 0;
 				int SourceErrorCheck = 0;
@@ -159,7 +160,7 @@ namespace Agilent.Etms.Drivers
 				common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
                 // The period is sent in seconds with an "s" suffix, so 0.5 becomes ":TRIG:TIM
                 // 0.5s".
-                errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
+                errVal1 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec.ToString(CultureInfo.InvariantCulture) + "s");
 
 				int ErrorCheck = 0;
 				int SourceErrorCheck = 0;

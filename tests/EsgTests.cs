@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
 using Stubs;
@@ -336,6 +338,27 @@ namespace Drivers.Tests
             sys.OperationComplete = true;
             Assert.Equal("*OPC", io.Sent[io.Sent.Count - 1]);
             esg.Dispose();
+        }
+
+        [Fact]
+        public void NumbersKeepTheirPointUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var esg = Esg(out var io);
+                esg.SourceSystem.SetFrequencyMHz(1000.5);
+                esg.AmplitudeModulation.AMDepthLinearPercent = 12.5;
+                Assert.Equal(new[] { ":SOURce:FREQuency:CW 1000.5MHz", ":AM:DEPTH:LIN 12.5" }, io.Sent);
+                io.Replies["AM:DEPTH:LIN?"] = "1.25E+01";
+                Assert.Equal(12.5, esg.AmplitudeModulation.AMDepthLinearPercent);
+                esg.Dispose();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
