@@ -3,6 +3,7 @@ namespace Agilent.Etms.Drivers
 	using System;
 	using Agilent.Etms.Drivers.Interfaces;
 	using Agilent.Apa.MfgTools.MfgUtils;
+	using System.Globalization;
 
 	public partial class MXGRfSource : StandAloneVisaInstrumentBase, IMXGRfSource
 	{
@@ -21,7 +22,7 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:QOFF?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						val=Convert.ToDouble(queryValue);
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture);
 						return (val);
 					}
 					else
@@ -37,9 +38,8 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "%";
                     common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set the origin offset for the internally generated Quadrature-phase signal in %."));
-					// value.ToString() uses the current culture, and the unit suffix is appended
-					// with no space. For example, 1.5 becomes "1.5%".
-					returnval = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString() + psstring);
+					// The unit suffix is appended with no space. For example, 1.5 becomes "1.5%".
+					returnval = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 
 				}
 			}
@@ -55,7 +55,7 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:GAIN?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						val=Convert.ToDouble(queryValue);
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture);
 						return (val);
 					}
 					else
@@ -68,7 +68,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "DB";
                     common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set I/Q Gain Balance in DB."));
-					returnval = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 
 				}
 			}
@@ -84,7 +84,7 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:QSKEW?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						val=Convert.ToDouble(queryValue);
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture);
 						return (val);
 					}
 					else
@@ -97,7 +97,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "DEG";
                     common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set Quadrature Angle Adjustment in Deg."));
-					returnval = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 
 				}
 			}
@@ -116,7 +116,7 @@ namespace Agilent.Etms.Drivers
 					{
 						// The reply is scaled by 1E12 before it is returned. A reply of 1.5E-12
 						// gives 1.5.
-						val=Convert.ToDouble(queryValue)*1E12;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1E12;
 						return (val);
 					}
 					else
@@ -129,7 +129,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "PSEC";
                     common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set IQ Skew Rate in psec."));
-					returnval = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 
 				}
 			}
@@ -148,7 +148,7 @@ namespace Agilent.Etms.Drivers
 					{
 						// The reply is scaled by 1E12 in the same way as the skew getter. A reply
 						// of 2E-12 gives 2.
-						val=Convert.ToDouble(queryValue)*1E12;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1E12;
 						return (val);
 					}
 					else
@@ -161,7 +161,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "PSEC";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set IQ delay in psec."));
-					returnval = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -177,7 +177,7 @@ namespace Agilent.Etms.Drivers
 					if(returnVal == Errors.no_error)
 					{
 						// The reply is multiplied by 1000. A reply of 0.0025 gives 2.5.
-						val=Convert.ToDouble(queryValue)*1000;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1000;
 						return (val);
 					}
 					else
@@ -190,7 +190,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "MV";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set voltage to be applied to Ext I Input in mV."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -206,7 +206,7 @@ namespace Agilent.Etms.Drivers
 					if(returnVal == Errors.no_error)
 					{
 						// The reply is multiplied by 1000. A reply of -0.004 gives -4.
-						val=Convert.ToDouble(queryValue)*1000;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1000;
 						return (val);
 					}
 					else
@@ -219,7 +219,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "MV";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set voltage to be applied to Ext Q Input in mV."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -234,7 +234,7 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						val=Convert.ToDouble(queryValue);
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture);
 						return (val);
 					}
 					else
@@ -246,7 +246,7 @@ namespace Agilent.Etms.Drivers
 				{
 					Errors returnval = Errors.no_error;
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
+					returnval = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString(CultureInfo.InvariantCulture));
 				}
 			}
 
@@ -297,7 +297,7 @@ namespace Agilent.Etms.Drivers
 					returnVal = common.ReadDevice(":DM:IQAD:EXT:COFF?", ref queryValue);
 					if(returnVal == Errors.no_error)
 					{
-						val=Convert.ToDouble(queryValue);
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture);
 						return (val);
 					}
 					else
@@ -310,7 +310,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "V";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set the Common mode offset voltage to be applied to the I and Q output connectors."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -326,7 +326,7 @@ namespace Agilent.Etms.Drivers
 					if(returnVal == Errors.no_error)
 					{
 						// The reply is multiplied by 1000. A reply of 0.02 gives 20.
-						val=Convert.ToDouble(queryValue)*1000;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1000;
 						return (val);
 					}
 					else
@@ -339,7 +339,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "MV";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set differential offset voltage to be applied to I and I-bar connectors."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -355,7 +355,7 @@ namespace Agilent.Etms.Drivers
 					if(returnVal == Errors.no_error)
 					{
 						// The reply is multiplied by 1000, the same as the I-channel getter.
-						val=Convert.ToDouble(queryValue)*1000;
+						val=Convert.ToDouble(queryValue, CultureInfo.InvariantCulture)*1000;
 						return (val);
 					}
 					else
@@ -368,7 +368,7 @@ namespace Agilent.Etms.Drivers
 					Errors returnval = Errors.no_error;
 					string psstring = "MV";
 					common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set differential offset voltage to be applied to Q and Q-bar connectors."));
-					returnval = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString() + psstring);
+					returnval = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString(CultureInfo.InvariantCulture) + psstring);
 				}
 			}
 
@@ -477,9 +477,9 @@ namespace Agilent.Etms.Drivers
 				common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set IQ Cal starting frequency"));
 				// All three writes are always sent in this order, even if an earlier one fails.
 				// Start and stop must reach the instrument before the user cal is triggered.
-				returnval = common.WriteDevice(":CAL:IQ:START " + StartFreq.ToString() + "MHZ");
+				returnval = common.WriteDevice(":CAL:IQ:START " + StartFreq.ToString(CultureInfo.InvariantCulture) + "MHZ");
 				common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Set IQ Cal ending frequency"));
-				returnval1 = common.WriteDevice(":CAL:IQ:STOP " + EndFreq.ToString() + "MHZ");
+				returnval1 = common.WriteDevice(":CAL:IQ:STOP " + EndFreq.ToString(CultureInfo.InvariantCulture) + "MHZ");
 				common.LogDebugInfo(LogVerbosityEnum.Detailed_message, common.createLogMessage("Initiate User configured IQ Calibration"));
 				returnval2 = common.WriteDevice(":CAL:IQ:USER ");
 				int retVal = 0;

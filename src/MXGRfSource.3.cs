@@ -2,6 +2,7 @@ using System;
 using Agilent.Etms;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 namespace Agilent.Etms.Drivers
 {
     public partial class MXGRfSource :
@@ -61,7 +62,7 @@ namespace Agilent.Etms.Drivers
                     Status = common.ReadDevice(":RAD:ARB:TRIG:EXT:DEL?", ref DeviceOutput);
                     if (Status == Errors.NoError)
                     {
-                        DelayInSec = Convert.ToDouble(DeviceOutput);
+                        DelayInSec = Convert.ToDouble(DeviceOutput, CultureInfo.InvariantCulture);
                         return DelayInSec;
                     }
                     else
@@ -77,7 +78,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Arb's external trigger delay in Sec."));
                     // The unit follows the number directly. For example, 0.001 becomes
                     // ":RAD:ARB:TRIG:EXT:DEL 0.001SEC".
-                    Status = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString() + unitValue);
+                    Status = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString(CultureInfo.InvariantCulture) + unitValue);
                 }
             }
             #endregion
@@ -522,7 +523,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The instrument reply is in symbols per second and is scaled to Msps. For
                         // example, a reply of 2500000 returns 2.5.
-                        symbolRate = (Convert.ToDouble(DeviceOutput)) / 1e6;
+                        symbolRate = (Convert.ToDouble(DeviceOutput, CultureInfo.InvariantCulture)) / 1e6;
                         return symbolRate;
                     }
                     else
@@ -539,7 +540,7 @@ namespace Agilent.Etms.Drivers
 
                     // The unit is appended with no space. For example, 2.5 becomes
                     // ":RAD:DMOD:ARB:SRATE 2.5MSPS".
-                    Status = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString() + unitValue);
+                    Status = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString(CultureInfo.InvariantCulture) + unitValue);
                 }
             }
             #endregion
@@ -558,7 +559,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply is in Hz and is scaled to MHz. For example, a reply of
                         // 100000000 returns 100.
-                        ClockRate = (Convert.ToDouble(DeviceOutput)) / 1e6;
+                        ClockRate = (Convert.ToDouble(DeviceOutput, CultureInfo.InvariantCulture)) / 1e6;
                         return ClockRate;
                     }
                     else
@@ -574,7 +575,7 @@ namespace Agilent.Etms.Drivers
 
                     // The value is sent with an MHz suffix, so it must already be in MHz. For
                     // example, 100 becomes "...RATE 100MHz".
-                    Status = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString() + unitValue);
+                    Status = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString(CultureInfo.InvariantCulture) + unitValue);
                 }
             }
             #endregion
@@ -592,7 +593,7 @@ namespace Agilent.Etms.Drivers
                 // whether or not the type write succeeded.
                 FilterTypeStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT " + "RNYQ");
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Alpha of Root Nyquist filter"));
-                FilterAlphaStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+                FilterAlphaStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
                 int bitNumber = 0;
                 int tempRetVal1 = 0;
                 int tempRetVal2 = 0;
@@ -611,7 +612,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set filter type to Nyquist"));
                 FilterTypeStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT " + "NYQ");
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Alpha of Nyquist filter"));
-                FilterAlphaStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+                FilterAlphaStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
                 int bitNumber = 0;
                 int tempRetVal1 = 0;
                 int tempRetVal2 = 0;
@@ -637,7 +638,7 @@ namespace Agilent.Etms.Drivers
                 // attempted, and each is reported in its own bit.
                 FilterTypeStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT " + "GAUS");
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set BbT of Gaussian filter"));
-                FilterBbTStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString());
+                FilterBbTStatus = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString(CultureInfo.InvariantCulture));
                 int bitNumber = 0;
                 int tempRetVal1 = 0;
                 int tempRetVal2 = 0;

@@ -5,6 +5,7 @@ namespace Agilent.Etms.Drivers {
     using System.Windows.Forms;
     using Agilent.Apa.MfgTools.MfgUtils;
     using Agilent.Etms.Drivers.Interfaces;
+    using System.Globalization;
     
     public partial class MXGRfSource : StandAloneVisaInstrumentBase, Agilent.Etms.Drivers.Interfaces.IMXGRfSource {
         
@@ -34,7 +35,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Query IQ Modulator Attenuation Level"));
                     error = common.ReadDevice(":RAD:ARB:IQ:MOD:ATT?", ref respond);
                     if (error == 0) {
-                        retvalue = Convert.ToDouble(respond);
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture);
                         return retvalue;
                     }
                     else {
@@ -50,7 +51,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set IQ Modulator Attenuation level in dB"));
                     // The setter's error result is stored but never reported, so a failed write
                     // goes unnoticed by the caller.
-                    error = common.WriteDevice((":RAD:ARB:IQ:MOD:ATT " + (value.ToString() + myUnits)));
+                    error = common.WriteDevice((":RAD:ARB:IQ:MOD:ATT " + (value.ToString(CultureInfo.InvariantCulture) + myUnits)));
                 }
             }
             
@@ -65,7 +66,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Query Arb Run Time Scaling factor in %"));
                     error = common.ReadDevice(":RAD:ARB:RSCALING?", ref respond);
                     if (error == 0) {
-                        retvalue = Convert.ToDouble(respond);
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture);
                         return retvalue;
                     }
                     else {
@@ -78,7 +79,7 @@ namespace Agilent.Etms.Drivers {
                     // No unit suffix is sent with this value, so the instrument reads it in its
                     // default unit for scaling.
                     error = common.WriteDevice((":RAD:ARB:RSCALING " 
-                                    + (value.ToString() + "")));
+                                    + (value.ToString(CultureInfo.InvariantCulture) + "")));
                 }
             }
             
@@ -95,7 +96,7 @@ namespace Agilent.Etms.Drivers {
                     if (error == 0) {
                         // The instrument reports the rate in Hz, so it is divided by one million.
                         // A reply of 125000000 returns 125 MHz.
-                        retvalue = Convert.ToDouble(respond)/1000000;
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture)/1000000;
                         return retvalue;
                     }
                     else {
@@ -108,7 +109,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Arb Sample clock rate in MHz."));
                     // The value is sent with an explicit MHz suffix, so no Hz conversion is needed
                     // on the set side. Writing 125 sends "125MHz".
-                    error = common.WriteDevice((":RAD:ARB:SCL:RATE " + (value.ToString() + myUnits)));
+                    error = common.WriteDevice((":RAD:ARB:SCL:RATE " + (value.ToString(CultureInfo.InvariantCulture) + myUnits)));
                 }
             }
             
@@ -125,7 +126,7 @@ namespace Agilent.Etms.Drivers {
                     if (error == 0) {
                         // The offset is read back in Hz and scaled to MHz. A reply of 2500000
                         // returns 2.5.
-                        retvalue = Convert.ToDouble(respond)/1000000;
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture)/1000000;
                         return retvalue;
                     }
                     else {
@@ -138,7 +139,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set baseband frequency offset value in MHz."));
                     // The MHz suffix on the command keeps the unit in step with the getter's
                     // division by one million.
-                    error = common.WriteDevice((":RAD:ARB:BAS:FREQ:OFFSET " + (value.ToString() + myUnits)));
+                    error = common.WriteDevice((":RAD:ARB:BAS:FREQ:OFFSET " + (value.ToString(CultureInfo.InvariantCulture) + myUnits)));
                 }
             }
             
@@ -307,7 +308,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Query FM Rate in Hz."));
                     error = common.ReadDevice(":FM:INT:FREQ?", ref respond);
                     if (error == 0) {
-                        retvalue = Convert.ToDouble(respond);
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture);
                         return retvalue;
                     }
                     else {
@@ -318,7 +319,7 @@ namespace Agilent.Etms.Drivers {
                     Errors error = 0;
                     string myUnits = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set FM Frequency in Hz"));
-                    error = common.WriteDevice((":FM:INT:FREQ " + (value.ToString() + myUnits)));
+                    error = common.WriteDevice((":FM:INT:FREQ " + (value.ToString(CultureInfo.InvariantCulture) + myUnits)));
                 }
             }
             
@@ -333,7 +334,7 @@ namespace Agilent.Etms.Drivers {
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Query deviation of FM in Hz."));
                     error = common.ReadDevice(":FM:DEV?", ref respond);
                     if (error == 0) {
-                        retvalue = Convert.ToDouble(respond);
+                        retvalue = Convert.ToDouble(respond, CultureInfo.InvariantCulture);
                         return retvalue;
                     }
                     else {
@@ -344,7 +345,7 @@ namespace Agilent.Etms.Drivers {
                     Errors error = 0;
                     string myUnits = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set FM deviation in Hz"));
-                    error = common.WriteDevice((":FM:DEV " + (value.ToString() + myUnits)));
+                    error = common.WriteDevice((":FM:DEV " + (value.ToString(CultureInfo.InvariantCulture) + myUnits)));
                 }
             }
             
@@ -383,12 +384,12 @@ namespace Agilent.Etms.Drivers {
                 string unit = "Hz";
                 common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Rate of Frequency Modulation"));
                 error1 = common.WriteDevice((":FM:INT:FREQ " 
-                                + (FrequencyValue.ToString() + unit)));
+                                + (FrequencyValue.ToString(CultureInfo.InvariantCulture) + unit)));
                 double deviation = FMDeviationHz;
                 string deviationUnit = "Hz";
                 common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Deviation of Frequency Modulation"));
                 error2 = common.WriteDevice((":FM:DEV " 
-                                + (deviation.ToString() + deviationUnit)));
+                                + (deviation.ToString(CultureInfo.InvariantCulture) + deviationUnit)));
                 int retperEquipmentSetupItem = 0;
                 int bit1 = 0;
                 int bit2 = 0;
@@ -544,7 +545,7 @@ namespace Agilent.Etms.Drivers {
                     error = common.ReadDevice(":SOURce:POWer:ALC:LEVel?", ref respond);
                     // The read error is not checked either. An empty or non-numeric reply throws
                     // instead of returning an error code.
-                    returnValue = Convert.ToDouble(respond);
+                    returnValue = Convert.ToDouble(respond, CultureInfo.InvariantCulture);
                     return returnValue;
                 }
                 set {
@@ -553,7 +554,7 @@ namespace Agilent.Etms.Drivers {
                     // The level is sent without a unit, so the instrument's default power unit
                     // applies.
                     error = common.WriteDevice((":SOURce:POWer:ALC:LEVel " 
-                                    + (value.ToString() + "")));
+                                    + (value.ToString(CultureInfo.InvariantCulture) + "")));
                 }
             }
             

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 /// <summary>
 ///MXG Signal Source Driver
 ///</summary>
@@ -79,7 +80,7 @@ namespace Agilent.Etms.Drivers
                 // The number is appended with its unit and no space between them. For example,
                 // 1500 gives ":SOURce:FREQuency:CW 1500MHz". The write result is kept only in the
                 // local variable and is not reported.
-                err = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString() + unit);
+                err = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString(CultureInfo.InvariantCulture) + unit);
             }
             /// <summary>
             /// Get current TXD set frequency
@@ -104,7 +105,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set RF Source power level"));
                 // The level is sent as the number followed by "DBM". For example, -10 gives
                 // "-10DBM".
-                err = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString() + "DBM");
+                err = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString(CultureInfo.InvariantCulture) + "DBM");
             }
             /// <summary>
             /// Get current TXD set power level
@@ -361,7 +362,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PM:INT:FREQ?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -377,7 +378,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.ERR_NONE;
                     string unit = "Hz";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set PM Frequency in Hz"));
-                    err = common.WriteDevice(":PM:INT:FREQ " + value.ToString() + unit);
+                    err = common.WriteDevice(":PM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
             #endregion
@@ -398,7 +399,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PM:DEV?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -413,7 +414,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.ERR_NONE;
                     string unit = "Rad";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set PM deviation in Radians"));
-                    err = common.WriteDevice(":PM:DEV " + value.ToString()+unit);
+                    err = common.WriteDevice(":PM:DEV " + value.ToString(CultureInfo.InvariantCulture)+unit);
                 }                
             }
 
@@ -486,13 +487,13 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set PM Rate"));
                 // The rate is sent in Hz as the number followed directly by "Hz". For example, 400
                 // gives "400Hz".
-                err4 = common.WriteDevice(":PM:INT:FREQ " + Rate.ToString() + Unit);
+                err4 = common.WriteDevice(":PM:INT:FREQ " + Rate.ToString(CultureInfo.InvariantCulture) + Unit);
 
                 double Deviation = PMDeviationRad;
                 string DevUnits = "RAD";
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Deviation of Phase Modulation"));
                 // The deviation is sent as the number followed directly by "RAD".
-                err5 = common.WriteDevice(":PM:DEV " + Deviation.ToString() + DevUnits);
+                err5 = common.WriteDevice(":PM:DEV " + Deviation.ToString(CultureInfo.InvariantCulture) + DevUnits);
 
 
                 int result = 0;
@@ -634,7 +635,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PULM:INT:DEL?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -650,7 +651,7 @@ namespace Agilent.Etms.Drivers
                     string unit = "SEC";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Pulse Delay in seconds"));
                     // The delay is sent as the number followed directly by "SEC".
-                    err = common.WriteDevice(":PULM:INT:DEL " + value.ToString() + unit );
+                    err = common.WriteDevice(":PULM:INT:DEL " + value.ToString(CultureInfo.InvariantCulture) + unit );
                 }                
             }
             #endregion
@@ -732,7 +733,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PULM:INT:FREQ?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -748,7 +749,7 @@ namespace Agilent.Etms.Drivers
                     string unit = "HZ";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Pulse Rate in Hz"));
                     // The rate is sent as the number followed directly by "HZ".
-                    err = common.WriteDevice(":PULM:INT:FREQ " + value.ToString() + unit );
+                    err = common.WriteDevice(":PULM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + unit );
                 }
             }
             #endregion
@@ -769,7 +770,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PULM:INT:PWID?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -784,7 +785,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.ERR_NONE;
                     string unit = "SEC";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Pulse Width in Seconds"));
-                    err = common.WriteDevice(":PULM:INT:PWID " + value.ToString() + unit );
+                    err = common.WriteDevice(":PULM:INT:PWID " + value.ToString(CultureInfo.InvariantCulture) + unit );
                 }
             }
             #endregion
@@ -805,7 +806,7 @@ namespace Agilent.Etms.Drivers
                     err = common.ReadDevice(":PULM:INT:PER?", ref ret_val);
                     if (err == Errors.ERR_NONE)
                     {
-                        return_value = Convert.ToDouble(ret_val);
+                        return_value = Convert.ToDouble(ret_val, CultureInfo.InvariantCulture);
                         return return_value;
                     }
                     else
@@ -820,7 +821,7 @@ namespace Agilent.Etms.Drivers
                     Errors err = Errors.ERR_NONE;
                     string unit = "SEC";
                     common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Pulse Period in seconds"));
-                    err = common.WriteDevice(":PULM:INT:PER " + value.ToString() + unit );
+                    err = common.WriteDevice(":PULM:INT:PER " + value.ToString(CultureInfo.InvariantCulture) + unit );
                 }
             }
             #endregion
@@ -871,19 +872,19 @@ namespace Agilent.Etms.Drivers
                 // Period, then delay, then width are written in this fixed order. Each value is
                 // sent in seconds as the number followed directly by "s", for example 0.001 gives
                 // "0.001s".
-                err3 = common.WriteDevice(":PULM:INT:PER " + Pulseperiod.ToString() + unit );
+                err3 = common.WriteDevice(":PULM:INT:PER " + Pulseperiod.ToString(CultureInfo.InvariantCulture) + unit );
 
                 double PulseDelay = PulseDelaySec;
                 unit = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Delay"));
-                err4 = common.WriteDevice(":PULM:INT:DEL " + PulseDelay.ToString() + unit );
+                err4 = common.WriteDevice(":PULM:INT:DEL " + PulseDelay.ToString(CultureInfo.InvariantCulture) + unit );
 
                 double PulseWidth = PulseWidthSec;
                 unit = "s";
 
                 //set pulse width;
                 common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Pulse Modulation Pulse Width"));
-                err5 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString() + unit);
+                err5 = common.WriteDevice(":PULM:INT:PWID " + PulseWidth.ToString(CultureInfo.InvariantCulture) + unit);
 
                 int result = 0;
                 int Bit1 = 0; int Bit2 = 0; int Bit3 = 0; int Bit4 = 0;

@@ -47,8 +47,7 @@ namespace Agilent.Etms.Drivers
                 string PulsePeriod_Str = "s";
 
                 common.LogDebugInfo(MfgUtils.LogVerbosityEnum.DEBUG_LEVEL_DETAILED, common.createLogMessage("Set Pulse Modulation Period"));
-                // The value is written with double.ToString() and a literal "s" suffix, so the
-                // number text follows the invariant culture's decimal separator.
+                // The value is written with the invariant culture and a literal "s" suffix.
                 Error3 = common.WriteDevice(":PULM:INT:PER " + PulsePeriod.ToString(CultureInfo.InvariantCulture) + PulsePeriod_Str);
 
                 double PulseWidth = PulseWidthSec;
@@ -510,7 +509,7 @@ namespace Agilent.Etms.Drivers
 
                     if (sErrorObj1 == Errors.NO_ERROR)
                     {
-                        returnVal = (Convert.ToDouble(strQueryResponse) / 1000000.0);
+                        returnVal = (Convert.ToDouble(strQueryResponse, CultureInfo.InvariantCulture) / 1000000.0);
 
                         return returnVal;
                     }
@@ -565,7 +564,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // Power comes back in dBm with no scaling, unlike the frequency getters,
                         // which divide down to MHz.
-                        returnVal = (Convert.ToDouble(strQueryResponse));
+                        returnVal = (Convert.ToDouble(strQueryResponse, CultureInfo.InvariantCulture));
 
                         return returnVal;
                     }
@@ -618,7 +617,7 @@ namespace Agilent.Etms.Drivers
 
                     if (sErrorObj1 == Errors.NO_ERROR)
                     {
-                        returnVal = (Convert.ToDouble(strQueryResponse));
+                        returnVal = (Convert.ToDouble(strQueryResponse, CultureInfo.InvariantCulture));
 
                         return returnVal;
                     }
@@ -668,7 +667,7 @@ namespace Agilent.Etms.Drivers
 
                     if (sErrorObj1 == Errors.NO_ERROR)
                     {
-                        returnVal = (Convert.ToDouble(strQueryResponse));
+                        returnVal = (Convert.ToDouble(strQueryResponse, CultureInfo.InvariantCulture));
 
                         return returnVal;
                     }

@@ -4,6 +4,7 @@ using System.Resources;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -137,10 +138,9 @@ namespace Agilent.Etms.Drivers
                 localError = common.WriteDevice("SOURce:LIST:TRIGger:SOURce TIM");
 
                 common.LogDebugInfo(LogVerbosityEnum.Full, common.createLogMessage("Set Trigger Time Period"));
-                // The period is appended with the default double-to-string conversion plus an "s"
-                // unit suffix, so 0.5 is sent as ":TRIG:TIM 0.5s" under a culture whose decimal
-                // separator is a period.
-                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
+                // The period is appended with an "s" unit suffix, so 0.5 is sent as
+                // ":TRIG:TIM 0.5s".
+                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec.ToString(CultureInfo.InvariantCulture) + "s");
 
                 int total = 0;
                 int tempError1 = 0;
@@ -170,10 +170,9 @@ namespace Agilent.Etms.Drivers
                 localError = common.WriteDevice(":TRIG:SOUR TIM");
 
                 common.LogDebugInfo(LogVerbosityEnum.Full, common.createLogMessage("Set Trigger Time Period"));
-                // The period is appended with the default double-to-string conversion plus an "s"
-                // unit suffix, so 0.5 is sent as ":TRIG:TIM 0.5s" under a culture whose decimal
-                // separator is a period.
-                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec + "s");
+                // The period is appended with an "s" unit suffix, so 0.5 is sent as
+                // ":TRIG:TIM 0.5s".
+                localError2 = common.WriteDevice(":TRIG:TIM " + TriggerTimerPeriodSec.ToString(CultureInfo.InvariantCulture) + "s");
 
                 int total = 0;
                 int tempError1 = 0;

@@ -3,6 +3,7 @@ using Agilent.Etms.Drivers.Interfaces;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -274,7 +275,7 @@ namespace Agilent.Etms.Drivers
 					// As with linear depth, a failed read returns the Errors code converted to
 					// double.
 					if (Ret == Errors.NoError) {
-						ResultExp = Convert.ToDouble(RetValue);
+						ResultExp = Convert.ToDouble(RetValue, CultureInfo.InvariantCulture);
 						return ResultExp;
 					}
 					else {
@@ -286,7 +287,7 @@ namespace Agilent.Etms.Drivers
 					Errors Ret = Errors.NoError;
 
 					common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set exponential depth of AM in dBm"));
-					Ret = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString());
+					Ret = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString(CultureInfo.InvariantCulture));
 				}
 			}
 
@@ -302,7 +303,7 @@ namespace Agilent.Etms.Drivers
 
 					// A failed read returns the Errors code converted to double, not a rate.
 					if (Ret == Errors.NoError) {
-						ResultRate = Convert.ToDouble(RetValue);
+						ResultRate = Convert.ToDouble(RetValue, CultureInfo.InvariantCulture);
 						return ResultRate;
 					}
 					else {
@@ -317,7 +318,7 @@ namespace Agilent.Etms.Drivers
 					common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set AM Frequency in Hz"));
 					// The unit is added directly after the number with no space, for example 400
 					// becomes "400Hz".
-					Ret = common.WriteDevice(":AM:INT:FREQ " + value.ToString() + Units);
+					Ret = common.WriteDevice(":AM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + Units);
 				}
 			}
 			
@@ -419,7 +420,7 @@ namespace Agilent.Etms.Drivers
 			
 				common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set AM Frequency"));
 				// The rate is sent with an Hz suffix, the same format the AMRateHz setter uses.
-				retFreq = common.WriteDevice(":AM:INT:FREQ "+AMFrequencyHz.ToString() + Units);
+				retFreq = common.WriteDevice(":AM:INT:FREQ "+AMFrequencyHz.ToString(CultureInfo.InvariantCulture) + Units);
 
 				double Depth;
 
@@ -432,12 +433,12 @@ namespace Agilent.Etms.Drivers
 					case MxgRfSrcAMType.Linear :
 
 						common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Linear Depth of AM modulation"));
-						retDepth = common.WriteDevice(":AM:DEPTH:LIN "+Depth.ToString());
+						retDepth = common.WriteDevice(":AM:DEPTH:LIN "+Depth.ToString(CultureInfo.InvariantCulture));
 						break;
 					case MxgRfSrcAMType.Logarithmic :
 
 						common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set Exponential Depth of AM modulation"));
-						retDepth = common.WriteDevice(":AM:DEPTH:EXP "+Depth.ToString());
+						retDepth = common.WriteDevice(":AM:DEPTH:EXP "+Depth.ToString(CultureInfo.InvariantCulture));
 						break;
 				}
 
@@ -492,7 +493,7 @@ namespace Agilent.Etms.Drivers
 
 					// A failed read returns the Errors code converted to double, not an offset.
 					if (Ret == Errors.NoError) {
-						iValue = Convert.ToDouble(RetValue);
+						iValue = Convert.ToDouble(RetValue, CultureInfo.InvariantCulture);
 						return (iValue);
 					}
 					else return (Convert.ToDouble(Ret));
@@ -506,7 +507,7 @@ namespace Agilent.Etms.Drivers
 					common.LogDebugInfo(LogVerbosityEnum.Normal, common.createLogMessage("Set the origin offset for the internally generated In-phase signal in %."));
 					// The percent sign is added directly after the number, for example 2.5 becomes
 					// "2.5%".
-					Ret = common.WriteDevice(":DM:IQAD:IOFF " +value.ToString()+Units);
+					Ret = common.WriteDevice(":DM:IQAD:IOFF " +value.ToString(CultureInfo.InvariantCulture)+Units);
 				}
 			}
 

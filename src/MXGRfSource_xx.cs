@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -271,9 +272,7 @@ namespace Agilent.Etms.Drivers
                 for (i = 0; i <= listsize - 1; i++)
                 {
                     freqVal = FreqListMHz[i];
-                    // double.ToString uses the current culture. In a locale with a comma decimal
-                    // separator, 1.5 becomes "1,5MHZ", which would split into two list entries.
-                    val = val + freqVal.ToString() + unit;
+                    val = val + freqVal.ToString(CultureInfo.InvariantCulture) + unit;
                     if (i < listsize - 1)
                     {
                         val = val + ",";
@@ -294,7 +293,7 @@ namespace Agilent.Etms.Drivers
                     // value gets the DBM suffix with no space, for example "-10DBM".
                     unit = "DBM";
                     pwrVal = PowerListDBm[i];
-                    val = val + pwrVal.ToString() + unit;
+                    val = val + pwrVal.ToString(CultureInfo.InvariantCulture) + unit;
                     if (i < listsize - 1)
                     {
                         val = val + ",";
@@ -313,7 +312,7 @@ namespace Agilent.Etms.Drivers
                 for (i = 0; i <= listsize - 1; i++)
                 {
                     dwellVal = DwellTimeListSec[i];
-                    val = val + dwellVal.ToString() + unit;
+                    val = val + dwellVal.ToString(CultureInfo.InvariantCulture) + unit;
                     if (i < listsize - 1)
                     {
                         val = val + ",";
@@ -405,19 +404,19 @@ namespace Agilent.Etms.Drivers
                 string unit = "MHZ";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Starting Frequency Point"));
-                Err1 = common.WriteDevice(":SOURce:FREQuency:STARt " + val1.ToString() + unit);
+                Err1 = common.WriteDevice(":SOURce:FREQuency:STARt " + val1.ToString(CultureInfo.InvariantCulture) + unit);
                 unit = "MHZ";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Ending Frequency Point"));
-                Err2 = common.WriteDevice(":SOURce:FREQuency:STOP " + val2.ToString() + unit);
+                Err2 = common.WriteDevice(":SOURce:FREQuency:STOP " + val2.ToString(CultureInfo.InvariantCulture) + unit);
                 unit = "DBM";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Starting Power Point"));
-                Err3 = common.WriteDevice(":SOURce:POWer:STARt " + val3.ToString() + unit);
+                Err3 = common.WriteDevice(":SOURce:POWer:STARt " + val3.ToString(CultureInfo.InvariantCulture) + unit);
                 unit = "DBM";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Ending Power Point"));
-                Err4 = common.WriteDevice(":SOURce:POWer:STOP " + val4.ToString() + unit);
+                Err4 = common.WriteDevice(":SOURce:POWer:STOP " + val4.ToString(CultureInfo.InvariantCulture) + unit);
                 string cmd_str = "ON";
                 switch (SweepRepeat)
                 {
@@ -433,13 +432,13 @@ namespace Agilent.Etms.Drivers
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set number of points in Step Sweep"));
                 //Set the number of Steps
-                Err6 = common.WriteDevice(":SOURce:SWEep:POINts " + val5.ToString());
+                Err6 = common.WriteDevice(":SOURce:SWEep:POINts " + val5.ToString(CultureInfo.InvariantCulture));
                 val6 = DwellTimeSec;
                 unit = "s";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Dwell Time"));
                 //Set the dwell time to be used while sweeping through specified frequencies
-                Err7 = common.WriteDevice(":SOURce:SWEep:DWELl " + val6.ToString() + unit);
+                Err7 = common.WriteDevice(":SOURce:SWEep:DWELl " + val6.ToString(CultureInfo.InvariantCulture) + unit);
                 cmd_str = "UP";
                 switch (SweepDirection)
                 {
@@ -652,9 +651,8 @@ namespace Agilent.Etms.Drivers
                 string unit = "s";
 
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
-                // The period is sent in seconds through a culture-dependent ToString, for example
-                // 0.01 becomes "0.01s" under an invariant-style culture.
-                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString() + unit);
+                // The period is sent in seconds, for example 0.01 becomes "0.01s".
+                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString(CultureInfo.InvariantCulture) + unit);
                 Int32 valu = 0, bit1 = 0, bit2 = 0;
                 if (Err1 != Errors.NoError)
                 {
@@ -682,7 +680,7 @@ namespace Agilent.Etms.Drivers
                 double val = TriggerTimerPeriodSec;
                 string unit = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Low, common.createLogMessage("Set Trigger Time Period"));
-                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString() + unit);
+                Err2 = common.WriteDevice(":TRIG:TIM " + val.ToString(CultureInfo.InvariantCulture) + unit);
                 Int32 valu = 0, bit1 = 0, bit2 = 0;
                 if (Err1 != Errors.NoError)
                 {
