@@ -4,6 +4,7 @@ namespace Agilent.Etms.Drivers
     using Agilent.Etms.Drivers.Interfaces;
     using Agilent.Etms.MeasurementDrivers.Interfaces;
     using Agilent.Apa.MfgTools.MfgUtils;   
+    using System.Globalization;
 
     public partial class PSGRfSource : StandAloneVisaInstrumentBase, IPSGRfSource
     {
@@ -30,7 +31,7 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:QOFF?", ref outValue);
                     if (status == 0)
                     {
-                        theValue = Convert.ToDouble(outValue);
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
                         return theValue;
                     }
                     else
@@ -43,7 +44,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set the origin offset for the internally generated Quadrature-phase signal in %."));
                     // The value and its unit suffix are joined with no space, so 1.5 is sent as
                     // "1.5%". The write status is stored but never checked or returned.
-                    errors = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:QOFF " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -63,7 +64,7 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:GAIN?", ref outValue);
                     if (status == 0)
                     {
-                        theValue = Convert.ToDouble(outValue);
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
                         return theValue;
                     }
                     else
@@ -76,7 +77,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set I/Q Gain Balance in DB."));
                     // Sent as, for example, "0.25DB". A write failure is not reported to the
                     // caller.
-                    errors = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:GAIN " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -96,7 +97,7 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:QSKEW?", ref outValue);
                     if (status == 0)
                     {
-                        theValue = Convert.ToDouble(outValue);
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
                         return theValue;
                     }
                     else
@@ -108,7 +109,7 @@ namespace Agilent.Etms.Drivers
                     String inValue = "DEG";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set Quadrature Angle Adjustment in Deg."));
                     // The unit is sent as DEG, so a value of 2 becomes "2DEG".
-                    errors = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:QSKEW " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -130,7 +131,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // The reply in seconds is multiplied by 1e12 to give picoseconds, the
                         // setter's PSEC units. A reply of 2E-12 gives 2.0.
-                        theValue = Convert.ToDouble(outValue) * 1e12;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1e12;
                         return theValue;
                     }
                     else
@@ -142,7 +143,7 @@ namespace Agilent.Etms.Drivers
                     String inValue = "PSEC";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set IQ Skew Rate in psec."));
                     // The value goes out with PSEC units, so a value of 10 becomes "10PSEC".
-                    errors = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:SKEW " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
             
@@ -163,7 +164,7 @@ namespace Agilent.Etms.Drivers
                     if (status == 0)
                     {
                         // Same 1e12 scaling as the skew getter. A reply of 5E-13 comes back as 0.5.
-                        theValue = Convert.ToDouble(outValue) * 1e12;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1e12;
                         return theValue;
                     }
                     else
@@ -174,7 +175,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = 0;
                     String inValue = "PSEC";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set IQ delay in psec."));
-                    errors = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:DELAY " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -195,7 +196,7 @@ namespace Agilent.Etms.Drivers
                     if (status == 0)
                     {
                         // Multiplies by 1000 to give mV, so a reply of 0.025 comes back as 25.
-                        theValue = Convert.ToDouble(outValue) * 1000;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1000;
                         return theValue;
                     }
                     else
@@ -207,7 +208,7 @@ namespace Agilent.Etms.Drivers
                     String inValue = "MV";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set voltage to be applied to Ext I Input in mV."));
                     // Sent in mV, so a value of 25 becomes "25MV".
-                    errors = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:EXT:IOFFSET " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -228,7 +229,7 @@ namespace Agilent.Etms.Drivers
                     if (status == 0)
                     {
                         // Multiplies by 1000 to give mV, so a reply of -0.010 comes back as -10.
-                        theValue = Convert.ToDouble(outValue) * 1000;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1000;
                         return theValue;
                     }
                     else
@@ -239,7 +240,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = 0;
                     String inValue = "MV";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set voltage to be applied to Ext Q Input in mV."));
-                    errors = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:EXT:QOFFSET " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -259,7 +260,7 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:EXT:QSKEW?", ref outValue);
                     if (status == 0)
                     {
-                        theValue = Convert.ToDouble(outValue);
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
                         return theValue;
                     }
                     else
@@ -271,7 +272,7 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set Ext Quadrature Angle Adjustment (no units)."));
                     // No unit suffix is added, so the instrument applies its default unit for
                     // QSKEW.
-                    errors = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString());
+                    errors = common.WriteDevice(":DM:IQAD:EXT:QSKEW " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
@@ -337,7 +338,7 @@ namespace Agilent.Etms.Drivers
                     status = common.ReadDevice(":DM:IQAD:EXT:COFF?", ref outValue);
                     if (status == 0)
                     {
-                        theValue = Convert.ToDouble(outValue);
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture);
                         return theValue;
                     }
                     else
@@ -349,7 +350,7 @@ namespace Agilent.Etms.Drivers
                     String inValue = "V";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set the Common mode offset voltage to be applied to the I and Q output connectors."));
                     // Sent in volts, so a value of 0.5 becomes "0.5V".
-                    errors = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:EXT:COFF " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -371,7 +372,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // Multiplies by 1000 to give mV, as the external I/Q offset getters do. A
                         // reply of 0.005 comes back as 5.
-                        theValue = Convert.ToDouble(outValue) * 1000;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1000;
                         return theValue;
                     }
                     else
@@ -382,7 +383,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = 0;
                     String inValue = "MV";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set differential offset voltage to be applied to I and I-bar connectors."));
-                    errors = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:EXT:DIOFFSET " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -404,7 +405,7 @@ namespace Agilent.Etms.Drivers
                     {
                         // Same factor of 1000 as the I-Ibar getter, so a reply of 0.002 comes back
                         // as 2.
-                        theValue = Convert.ToDouble(outValue) * 1000;
+                        theValue = Convert.ToDouble(outValue, CultureInfo.InvariantCulture) * 1000;
                         return theValue;
                     }
                     else
@@ -415,7 +416,7 @@ namespace Agilent.Etms.Drivers
                     Errors errors = 0;
                     String inValue = "MV";
                     common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set differential offset voltage to be applied to Q and Q-bar connectors."));
-                    errors = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString() + inValue);
+                    errors = common.WriteDevice(":DM:IQAD:EXT:DQOFFSET " + value.ToString(CultureInfo.InvariantCulture) + inValue);
                 }
             }
 
@@ -560,12 +561,10 @@ namespace Agilent.Etms.Drivers
                 Int32 status1Err = 0, status2Err = 0, status3Err = 0;
 
                 common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set IQ Cal starting frequency"));
-                // StartFreqMHz.ToString() uses the current culture, so the number is sent with
-                // whatever decimal separator that culture uses.
-                status1 = common.WriteDevice(":CAL:IQ:START " + StartFreqMHz.ToString() + "MHZ");
+                status1 = common.WriteDevice(":CAL:IQ:START " + StartFreqMHz.ToString(CultureInfo.InvariantCulture) + "MHZ");
 
                 common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Set IQ Cal ending frequency"));
-                status2 = common.WriteDevice(":CAL:IQ:STOP " + EndFreqMHz.ToString() + "MHZ");
+                status2 = common.WriteDevice(":CAL:IQ:STOP " + EndFreqMHz.ToString(CultureInfo.InvariantCulture) + "MHZ");
 
                 common.LogDebugInfo(LogVerbosityEnum.MethodInterface, common.createLogMessage("Initiate User configured IQ Calibration"));
                 // The USER calibration needs the START and STOP range set first, which is why this

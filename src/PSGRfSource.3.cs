@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -43,7 +44,7 @@ namespace Agilent.Etms.Drivers
           err = common.ReadDevice(":RAD:ARB:TRIG:EXT:DEL?", ref s);
           if (err == Errors.NoError)
           {
-            ret = Convert.ToDouble(s);
+            ret = Convert.ToDouble(s, CultureInfo.InvariantCulture);
             return ret;
           }
           else
@@ -58,8 +59,8 @@ namespace Agilent.Etms.Drivers
           Errors err = Errors.NoError;
           string s = "SEC";
           common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Arb's external trigger delay in Sec."));
-          // The delay is sent with a SEC suffix and formatted with the current culture.
-          err = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString() + s);
+          // The delay is sent with a SEC suffix.
+          err = common.WriteDevice(":RAD:ARB:TRIG:EXT:DEL " + value.ToString(CultureInfo.InvariantCulture) + s);
         }//end set
 
       }
@@ -454,7 +455,7 @@ namespace Agilent.Etms.Drivers
           {
             // The instrument reports the rate in symbols per second; dividing by 1e6 gives MSPS,
             // so a reply of 24300 becomes 0.0243.
-            ret = Convert.ToDouble(s) / 1e6;
+            ret = Convert.ToDouble(s, CultureInfo.InvariantCulture) / 1e6;
             return ret;
           }
           else
@@ -472,9 +473,8 @@ namespace Agilent.Etms.Drivers
 
           common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set transmission symbol rate in MSPS"));
           // The value is sent with an MSPS suffix, so it must already be in mega-symbols per
-          // second. It is formatted with the current culture, so a comma decimal separator would
-          // change the text sent.
-          err = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString() + s);
+          // second.
+          err = common.WriteDevice(":RAD:DMOD:ARB:SRATE " + value.ToString(CultureInfo.InvariantCulture) + s);
         }//end set
       }//end SymbolRateMsps
 
@@ -491,7 +491,7 @@ namespace Agilent.Etms.Drivers
           {
             // The instrument reports the clock rate in Hz; dividing by 1e6 gives MHz, so a reply
             // of 100000000 becomes 100.
-            ret = Convert.ToDouble(s) / 1e6;
+            ret = Convert.ToDouble(s, CultureInfo.InvariantCulture) / 1e6;
             return ret;
           }
           else
@@ -506,9 +506,8 @@ namespace Agilent.Etms.Drivers
           Errors err = Errors.NoError;
           string s = "MHz";
           common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Arb clock rate in MHz."));
-          // The value is sent with an MHz suffix; the same current-culture formatting applies as
-          // for the symbol rate.
-          err = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString() + s);
+          // The value is sent with an MHz suffix.
+          err = common.WriteDevice(":RAD:DMOD:ARB:SCLOCK:RATE " + value.ToString(CultureInfo.InvariantCulture) + s);
         }//end set
       }//end ArbClockRateMHz
 
@@ -529,9 +528,7 @@ namespace Agilent.Etms.Drivers
         writeErr1 = common.WriteDevice(":RAD:DMOD:ARB:FILT RNYQ");
 
         common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Alpha of Root Nyquist filter"));
-        // Alpha is formatted with the current culture, so a comma decimal separator would change
-        // the text sent.
-        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
 
         int totalError = 0;
         int error1 = 0;
@@ -558,7 +555,7 @@ namespace Agilent.Etms.Drivers
         writeErr1 = common.WriteDevice(":RAD:DMOD:ARB:FILT NYQ");
 
         common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set Alpha of Nyquist filter"));
-        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString());
+        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:ALPHA " + Alpha.ToString(CultureInfo.InvariantCulture));
 
         int totalError = 0;
         int error1 = 0;
@@ -585,7 +582,7 @@ namespace Agilent.Etms.Drivers
         common.LogDebugInfo(LogVerbosityEnum.Debug, common.createLogMessage("Set BbT of Gaussian filter"));
         // BbT is written after GAUS is selected; the same two-bit result is returned as for the
         // Nyquist filters.
-        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString());
+        writeErr2 = common.WriteDevice(":RAD:DMOD:ARB:FILT:BbT " + BbT.ToString(CultureInfo.InvariantCulture));
 
         int totalError = 0;
         int error1 = 0;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 
 namespace Agilent.Etms.Drivers
@@ -64,7 +65,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM,common.createLogMessage("Set RF Source Frequency"));
                 // Sends the value with the MHz suffix attached directly, so 2400.5 becomes
                 // "2400.5MHz".
-                err = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString() + FreqUnits);
+                err = common.WriteDevice(":SOURce:FREQuency:CW " + frequency.ToString(CultureInfo.InvariantCulture) + FreqUnits);
             }
 
             public override  string GetFrequency()
@@ -85,7 +86,7 @@ namespace Agilent.Etms.Drivers
 
                common.LogDebugInfo(LogVerbosityEnum.MEDIUM,common.createLogMessage("Set RF Source power level"));
                 // Appends the DBM suffix, so -10 becomes "-10DBM".
-                err = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString() + "DBM");
+                err = common.WriteDevice(":SOURce:POWer:LEVel:IMMediate:AMPLitude " + power.ToString(CultureInfo.InvariantCulture) + "DBM");
 
             }
 
@@ -341,7 +342,7 @@ namespace Agilent.Etms.Drivers
                                         
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PMR = Convert.ToDouble(value);
+                        PMR = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PMR;
                     }
                     else
@@ -358,7 +359,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "Hz";                                      
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set PM Frequency in Hz"));
-                    err = common.WriteDevice(":PM:INT:FREQ " + value.ToString() + Units);
+                    err = common.WriteDevice(":PM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
             }
@@ -376,7 +377,7 @@ namespace Agilent.Etms.Drivers
 
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PMD = Convert.ToDouble(value);
+                        PMD = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PMD;
                     }
                     else
@@ -392,7 +393,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "Rad";                    
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set PM deviation in Radians"));
-                    err = common.WriteDevice(":PM:DEV " + value.ToString() + Units);
+                    err = common.WriteDevice(":PM:DEV " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
 
@@ -454,12 +455,12 @@ namespace Agilent.Etms.Drivers
                 double sg_rate = PMRateHz;
                 string Units1 = "Hz";
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set PM Rate"));
-                err4 = common.WriteDevice(":PM:INT:FREQ " + sg_rate.ToString() + Units1);
+                err4 = common.WriteDevice(":PM:INT:FREQ " + sg_rate.ToString(CultureInfo.InvariantCulture) + Units1);
 
                 double sg_dev = PMDeviationRad;
                 string Units2 = "RAD";
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Deviation of Phase Modulation"));
-                err5 = common.WriteDevice(":PM:DEV " + sg_dev.ToString() + Units2);
+                err5 = common.WriteDevice(":PM:DEV " + sg_dev.ToString(CultureInfo.InvariantCulture) + Units2);
 
                 Int32 bit;
                 Int32 b1, b2, b3, b4;
@@ -616,7 +617,7 @@ namespace Agilent.Etms.Drivers
 
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PD = Convert.ToDouble(value);
+                        PD = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PD;
                     }
                     else
@@ -632,7 +633,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "SEC";
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Pulse Delay in seconds"));
-                    err = common.WriteDevice(":PULM:INT:DEL " + value.ToString() + Units);
+                    err = common.WriteDevice(":PULM:INT:DEL " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
                 
@@ -722,7 +723,7 @@ namespace Agilent.Etms.Drivers
 
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PR = Convert.ToDouble(value);
+                        PR = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PR;
                     }
                     else
@@ -738,7 +739,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "HZ";
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Pulse Rate in Hz"));
-                    err = common.WriteDevice(":PULM:INT:FREQ " + value.ToString() + Units);
+                    err = common.WriteDevice(":PULM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
             }
@@ -756,7 +757,7 @@ namespace Agilent.Etms.Drivers
 
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PW = Convert.ToDouble(value);
+                        PW = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PW;
                     }
                     else
@@ -772,7 +773,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "SEC";
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Pulse Width in Seconds"));
-                    err = common.WriteDevice(":PULM:INT:PWID " + value.ToString() + Units);
+                    err = common.WriteDevice(":PULM:INT:PWID " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
             }
@@ -790,7 +791,7 @@ namespace Agilent.Etms.Drivers
 
                     if ((int)err == (int)Errors.AGInstrumentErrorNoError)
                     {
-                        PP = Convert.ToDouble(value);
+                        PP = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                         return PP;
                     }
                     else
@@ -806,7 +807,7 @@ namespace Agilent.Etms.Drivers
                     string Units = "SEC";
                     
                     common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Pulse Period in seconds"));
-                    err = common.WriteDevice(":PULM:INT:PER " + value.ToString() + Units);
+                    err = common.WriteDevice(":PULM:INT:PER " + value.ToString(CultureInfo.InvariantCulture) + Units);
 
                 }
             }
@@ -844,17 +845,17 @@ namespace Agilent.Etms.Drivers
                 string Units1 = "s";
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Period"));
                 // The period is written before the delay and the width.
-                err3 = common.WriteDevice(":PULM:INT:PER " + period.ToString() + Units1);
+                err3 = common.WriteDevice(":PULM:INT:PER " + period.ToString(CultureInfo.InvariantCulture) + Units1);
 
                 double delay = PulseDelaySec;
                 string Units2 = "s";
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Delay"));
-                err4 = common.WriteDevice(":PULM:INT:DEL " + delay.ToString() + Units2);
+                err4 = common.WriteDevice(":PULM:INT:DEL " + delay.ToString(CultureInfo.InvariantCulture) + Units2);
 
                 double width = PulseWidthSec;
                 string Units3 = "s";
                 common.LogDebugInfo(LogVerbosityEnum.MEDIUM, common.createLogMessage("Set Pulse Modulation Pulse Width"));
-                err5 = common.WriteDevice(":PULM:INT:PWID " + width.ToString() + Units3);
+                err5 = common.WriteDevice(":PULM:INT:PWID " + width.ToString(CultureInfo.InvariantCulture) + Units3);
 
                 Int32 bit;
                 Int32 b1, b2, b3, b4;

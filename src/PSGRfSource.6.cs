@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MfgUtils = Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -29,27 +30,25 @@ namespace Agilent.Etms.Drivers
                 double dblStartFreq = StartFreqMHz;
                 string strUnit = "MHZ";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Starting Frequency Point"));
-                // ToString uses the current culture, so on a system with a comma decimal separator
-                // a value such as 2.5 is sent as "2,5MHZ".
-                errStartFreq = this.common.WriteDevice(":SOURce:FREQuency:STARt " + dblStartFreq.ToString() + strUnit);
+                errStartFreq = this.common.WriteDevice(":SOURce:FREQuency:STARt " + dblStartFreq.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 // Set the Ending frequency
                 double dblEndFreq = EndFreqMHz;
                 strUnit = "MHZ";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Ending Frequency Point"));
-                errEndFreq = this.common.WriteDevice(":SOURce:FREQuency:STOP " + dblEndFreq.ToString() + strUnit);
+                errEndFreq = this.common.WriteDevice(":SOURce:FREQuency:STOP " + dblEndFreq.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 // Set the Starting Power
                 double dblStartPow = StartPowerDBm;
                 strUnit = "DBM";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Starting Power Point"));
-                errStartPower = this.common.WriteDevice(":SOURce:POWer:STARt " + dblStartPow.ToString() + strUnit);
+                errStartPower = this.common.WriteDevice(":SOURce:POWer:STARt " + dblStartPow.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 // Set the Ending Power
                 double dblEndPow = EndPowerDBm;
                 strUnit = "DBM";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Ending Power Point"));
-                errEndPower = this.common.WriteDevice(":SOURce:POWer:STOP " + dblEndPow.ToString() + strUnit);
+                errEndPower = this.common.WriteDevice(":SOURce:POWer:STOP " + dblEndPow.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 // Set whether the Frequency and Power sweep should be Single or Continuous
 
@@ -65,13 +64,13 @@ namespace Agilent.Etms.Drivers
                 // Set number of points in Step Sweep
                 double dblNumPts = NumPoints;
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set number of points in Step Sweep"));
-                errNumPts = this.common.WriteDevice(":SOURce:SWEep:POINts " + dblNumPts.ToString());
+                errNumPts = this.common.WriteDevice(":SOURce:SWEep:POINts " + dblNumPts.ToString(CultureInfo.InvariantCulture));
 
                 // Set Dwell Time (in Sec)
                 double dblDwellTime = DwellTimeSec;
                 strUnit = "s";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Dwell Time"));
-                errDwellTime = this.common.WriteDevice(":SOURce:SWEep:DWELl " + dblDwellTime.ToString() + strUnit);
+                errDwellTime = this.common.WriteDevice(":SOURce:SWEep:DWELl " + dblDwellTime.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 // Set the step sweep direction
                 strSweepRepeat = "UP";
@@ -330,7 +329,7 @@ namespace Agilent.Etms.Drivers
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Trigger Time Period"));
                 // The same timer period command is used by ConfigureSweepTriggerTimed, so the last
                 // call sets the period for both.
-                errPointTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString() + strUnit);
+                errPointTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 int intRetCode = 0;
                 int bit0 = 0, bit1 = 0;
@@ -358,7 +357,7 @@ namespace Agilent.Etms.Drivers
                 double dblTrigTimerPeriod = TriggerTimerPeriodSec;
                 string strUnit = "s";
                 this.common.LogDebugInfo(MfgUtils.LogVerbosityEnum.Informational, this.common.createLogMessage("Set Trigger Time Period"));
-                errSweepTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString() + strUnit);
+                errSweepTrigTimerPeriod = this.common.WriteDevice(":TRIG:TIM " + dblTrigTimerPeriod.ToString(CultureInfo.InvariantCulture) + strUnit);
 
                 int intRetCode = 0;
                 int bit0 = 0, bit1 = 0;
@@ -635,7 +634,7 @@ namespace Agilent.Etms.Drivers
                 for (int i = 0; i <= intCount - 1; i++)
                 {
                     dblFreq = FreqListMHz[i];
-                    strSendFreqList = strSendFreqList + dblFreq.ToString() + strUnit;
+                    strSendFreqList = strSendFreqList + dblFreq.ToString(CultureInfo.InvariantCulture) + strUnit;
                     if (i < intCount - 1)
                     {
                         strSendFreqList += ",";
@@ -656,7 +655,7 @@ namespace Agilent.Etms.Drivers
                 {
                     strUnit = "DBM";
                     dblPower = PowerListDBm[i];
-                    strSendFreqList = strSendFreqList + dblPower.ToString() + strUnit;
+                    strSendFreqList = strSendFreqList + dblPower.ToString(CultureInfo.InvariantCulture) + strUnit;
                     if (i < intCount - 1)
                     {
                         strSendFreqList += ",";
@@ -676,7 +675,7 @@ namespace Agilent.Etms.Drivers
                 for (int i = 0; i <= intCount - 1; i++)
                 {
                     dblDwellTime = DwellTimeListSec[i];
-                    strSendFreqList = strSendFreqList + dblDwellTime.ToString() + strUnit;
+                    strSendFreqList = strSendFreqList + dblDwellTime.ToString(CultureInfo.InvariantCulture) + strUnit;
                     if (i < intCount - 1)
                     {
                         strSendFreqList += ",";

@@ -1,6 +1,7 @@
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 using System;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -174,9 +175,8 @@ namespace Agilent.Etms.Drivers
                 Double TheTime = (Double)TriggerTimerPeriod;
                 String TheUnits = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Trigger Time Period"));
-                // The period goes out in seconds with the "s" suffix, using the current culture's
-                // ToString; 0.5 becomes ":TRIG:TIM 0.5s" under an invariant or English culture.
-                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString() + TheUnits);
+                // The period goes out in seconds with the "s" suffix; 0.5 becomes ":TRIG:TIM 0.5s".
+                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString(CultureInfo.InvariantCulture) + TheUnits);
 
                 // The result is always 0, even when either write fails.
                 RegValue = 0;
@@ -204,7 +204,7 @@ namespace Agilent.Etms.Drivers
                 Double TheTime = (Double)TriggerTimerPeriodSec;
                 String Units = "s";
                 common.LogDebugInfo(LogVerbosityEnum.Informational, common.createLogMessage("Set Trigger Time Period"));
-                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString() + Units);
+                lasterror2 = common.WriteDevice(":TRIG:TIM " + TheTime.ToString(CultureInfo.InvariantCulture) + Units);
 
                 // The returned value packs two failure flags: bit 0 is set when selecting the
                 // timer source failed, bit 1 when setting the period failed. Both writes failing

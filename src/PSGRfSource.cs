@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -357,7 +358,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":AM:DEPTH:LIN?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
-                        count = System.Convert.ToDouble(readStr);
+                        count = System.Convert.ToDouble(readStr, CultureInfo.InvariantCulture);
                         return count;
                     }
                     else
@@ -369,9 +370,7 @@ namespace Agilent.Etms.Drivers
                 {
                     Errors retVal = Errors.NoError;
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set linear depth of AM in %"));
-                    // value.ToString() also uses the current culture. Under a culture that writes
-                    // decimals with a comma, the command text changes to match.
-                    retVal = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString());
+                    retVal = common.WriteDevice(":AM:DEPTH:LIN " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
@@ -391,7 +390,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":AM:DEPTH:EXP?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
-                        count = System.Convert.ToDouble(readStr);
+                        count = System.Convert.ToDouble(readStr, CultureInfo.InvariantCulture);
                         return count;
                     }
                     else
@@ -405,7 +404,7 @@ namespace Agilent.Etms.Drivers
                 {
                     Errors retVal = Errors.NoError;
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set exponential depth of AM in dBm"));
-                    retVal = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString());
+                    retVal = common.WriteDevice(":AM:DEPTH:EXP " + value.ToString(CultureInfo.InvariantCulture));
                 }
             }
 
@@ -425,7 +424,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":AM:INT:FREQ?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
-                        count = System.Convert.ToDouble(readStr);
+                        count = System.Convert.ToDouble(readStr, CultureInfo.InvariantCulture);
                         return count;
                     }
                     else
@@ -440,7 +439,7 @@ namespace Agilent.Etms.Drivers
                     string AMRateWrite = "Hz";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set AM Frequency in Hz"));
                     // The rate is sent with an explicit Hz unit appended to the number.
-                    retVal = common.WriteDevice(":AM:INT:FREQ " + value.ToString() + AMRateWrite);
+                    retVal = common.WriteDevice(":AM:INT:FREQ " + value.ToString(CultureInfo.InvariantCulture) + AMRateWrite);
                 }
             }
 
@@ -616,7 +615,7 @@ namespace Agilent.Etms.Drivers
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set AM Frequency"));
                 // The rate is always sent with a Hz suffix, whatever source was chosen. Its result
                 // goes into bit 4 of the returned mask.
-                retVal5 = common.WriteDevice(":AM:INT:FREQ " + AMRateWrite.ToString() + AMRateWriteUnit);
+                retVal5 = common.WriteDevice(":AM:INT:FREQ " + AMRateWrite.ToString(CultureInfo.InvariantCulture) + AMRateWriteUnit);
 
 
                 //Set Amplitude Modulation Depth
@@ -624,12 +623,12 @@ namespace Agilent.Etms.Drivers
                 {
                     case PsgRfSrcAMType.EXP:
                         common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set Exponential Depth of AM modulation"));
-                        retVal6 = common.WriteDevice(":AM:DEPTH:EXP " + AMDepthWrite.ToString());
+                        retVal6 = common.WriteDevice(":AM:DEPTH:EXP " + AMDepthWrite.ToString(CultureInfo.InvariantCulture));
                         break;
 
                     case PsgRfSrcAMType.LIN:
                         common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set Linear Depth of AM modulation"));
-                        retVal6 = common.WriteDevice(":AM:DEPTH:LIN " + AMDepthWrite.ToString());
+                        retVal6 = common.WriteDevice(":AM:DEPTH:LIN " + AMDepthWrite.ToString(CultureInfo.InvariantCulture));
                         break;
                 }
 
@@ -689,7 +688,7 @@ namespace Agilent.Etms.Drivers
                     retVal = common.ReadDevice(":DM:IQAD:IOFF?", ref readStr);
                     if (retVal == Errors.NoError)
                     {
-                        count = System.Convert.ToDouble(readStr);
+                        count = System.Convert.ToDouble(readStr, CultureInfo.InvariantCulture);
                         return count;
                     }
                     else
@@ -704,7 +703,7 @@ namespace Agilent.Etms.Drivers
                     string unit = "%";
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Debug, common.createLogMessage("Set the origin offset for the internally generated In-phase signal in %."));
                     // The value is sent with a % unit appended to the number.
-                    retVal = common.WriteDevice(":DM:IQAD:IOFF " + value.ToString() + unit);
+                    retVal = common.WriteDevice(":DM:IQAD:IOFF " + value.ToString(CultureInfo.InvariantCulture) + unit);
                 }
             }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Etms.MeasurementDrivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -54,17 +55,17 @@ namespace Agilent.Etms.Drivers
                 double WriteValuePulsePeriodSec = PulsePeriodSec;
                 string WriteUnitPulsePeriodSec = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Pulse Modulation Period"));
-                // The number is formatted with the current culture and suffixed with "s". For
+                // The number is formatted with the invariant culture and suffixed with "s". For
                 // example, 0.001 becomes ":PULM:INT:PER 0.001s".
                 WriteBufferError3 = common.WriteDevice(":PULM:INT:PER " + 
-                                                       WriteValuePulsePeriodSec.ToString() + 
+                                                       WriteValuePulsePeriodSec.ToString(CultureInfo.InvariantCulture) + 
                                                        WriteUnitPulsePeriodSec);
 
                 double WriteValuePulseWidthSec = PulseWidthSec;
                 string WriteUnitPulseWidthSec = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Pulse Modulation Pulse Width"));
                 WriteBufferError4 = common.WriteDevice(":PULM:INT:PWID " + 
-                                                       WriteValuePulseWidthSec.ToString() + 
+                                                       WriteValuePulseWidthSec.ToString(CultureInfo.InvariantCulture) + 
                                                        WriteUnitPulseWidthSec);
                 int returnVal = 0;
                 int returnValDecimal1 = 0;
@@ -125,7 +126,7 @@ namespace Agilent.Etms.Drivers
                 // The rate is suffixed with "Hz". For example, 1000 is sent as ":PULM:INT:FREQ
                 // 1000Hz".
                 WriteBufferError3 = common.WriteDevice(":PULM:INT:FREQ " + 
-                                                       WriteValuePulseRateHz.ToString() + 
+                                                       WriteValuePulseRateHz.ToString(CultureInfo.InvariantCulture) + 
                                                        WriteUnitPulseRateHz);
 
                 
@@ -190,21 +191,21 @@ namespace Agilent.Etms.Drivers
                 // The delay is written before the period and width, and the order of the bits in
                 // the return value follows the order of these writes.
                 WriteBufferError3 = common.WriteDevice(":PULM:INT:DEL " + 
-                                                       WriteValuePulseDelaySec.ToString() + 
+                                                       WriteValuePulseDelaySec.ToString(CultureInfo.InvariantCulture) + 
                                                        WriteUnitPulseDelaySec);
 
                 double WriteValuePulsePeriodSec = PulsePeriodSec;
                 string WriteUnitPulsePeriodSec = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Pulse Modulation Pulse Period"));
                 WriteBufferError4 = common.WriteDevice(":PULM:INT:PER " +
-                                                        WriteValuePulsePeriodSec.ToString() +                                                        
+                                                        WriteValuePulsePeriodSec.ToString(CultureInfo.InvariantCulture) +                                                        
                                                         WriteUnitPulsePeriodSec);
 
                 double WriteValuePulseWidthSec = PulseWidthSec;
                 string WriteUnitPulseWidthSec = "s";
                 common.LogDebugInfo(LogVerbosityEnum.HIGH, common.createLogMessage("Set Pulse Modulation Pulse Width"));
                 WriteBufferError5 = common.WriteDevice(":PULM:INT:PWID " +
-                                                       WriteValuePulseWidthSec.ToString() +
+                                                       WriteValuePulseWidthSec.ToString(CultureInfo.InvariantCulture) +
                                                         WriteUnitPulseWidthSec);
                 
                 int returnVal = 0;
@@ -459,7 +460,7 @@ namespace Agilent.Etms.Drivers
 
                     if (ReadBufferError1 == Errors.NO_ERRORS)
                     {
-                        returnVal = Convert.ToDouble(returnBuffer) / 1000000; //convert Hz to MHz
+                        returnVal = Convert.ToDouble(returnBuffer, CultureInfo.InvariantCulture) / 1000000; //convert Hz to MHz
                     return returnVal;
                 }
                     else return Convert.ToDouble(ReadBufferError1);
@@ -480,10 +481,8 @@ namespace Agilent.Etms.Drivers
                     // the start value also changes the mode.
                     WriteBufferError1 = common.WriteDevice(":SOURce:FREQuency:MODE LIST");
                     // The value is sent with a MHZ suffix, matching the MHz the getter returns.
-                    // value.ToString() uses the current culture, so a comma decimal separator
-                    // would reach the instrument as is.
                     WriteBufferError2 = common.WriteDevice(":SOURce:FREQuency:STARt " + 
-                                                                value.ToString()+writeUnitFreqLimitMode);
+                                                                value.ToString(CultureInfo.InvariantCulture)+writeUnitFreqLimitMode);
                     int returnVal = 0;
                     int returnValDecimal1 = 0;
                     int returnValDecimal2 = 0;
@@ -517,7 +516,7 @@ namespace Agilent.Etms.Drivers
 
                     if (ReadBufferError1 == Errors.NO_ERRORS)
                     {
-                        returnVal = Convert.ToDouble(returnBuffer) / 1000000; //convert Hz to MHz
+                        returnVal = Convert.ToDouble(returnBuffer, CultureInfo.InvariantCulture) / 1000000; //convert Hz to MHz
                         return returnVal;
                     }
                     else return Convert.ToDouble(ReadBufferError1);
@@ -537,7 +536,7 @@ namespace Agilent.Etms.Drivers
                     // in the start setter.
                     WriteBufferError1 = common.WriteDevice(":SOURce:FREQuency:MODE LIST");
                     WriteBufferError2 = common.WriteDevice(":SOURce:FREQuency:STOP " + 
-                                                            value.ToString() + 
+                                                            value.ToString(CultureInfo.InvariantCulture) + 
                                                             writeUnitFreqLimitMode);
 
                     int returnVal = 0;
@@ -572,7 +571,7 @@ namespace Agilent.Etms.Drivers
 
                     if (ReadBufferError1 == Errors.NO_ERRORS)
                     {
-                        returnVal = Convert.ToDouble(returnBuffer);
+                        returnVal = Convert.ToDouble(returnBuffer, CultureInfo.InvariantCulture);
                         return returnVal;
                     }
                     else return Convert.ToDouble(ReadBufferError1);
@@ -592,7 +591,7 @@ namespace Agilent.Etms.Drivers
                     // the value in DBM.
                     WriteBufferError1 = common.WriteDevice(":SOURce:POWer:MODE LIST");
                     WriteBufferError2 = common.WriteDevice(":SOURce:POWer:STARt " + 
-                                                                value.ToString()+writeUnitPowerValue);
+                                                                value.ToString(CultureInfo.InvariantCulture)+writeUnitPowerValue);
                     int returnVal = 0;
                     int returnValDecimal1 = 0;
                     int returnValDecimal2 = 0;
@@ -623,7 +622,7 @@ namespace Agilent.Etms.Drivers
                     ReadBufferError1 = common.ReadDevice(":SOURce:POWer:STOP?", ref returnBuffer);
                     if (ReadBufferError1 == Errors.NO_ERRORS)
                     {
-                        returnVal = Convert.ToDouble(returnBuffer);
+                        returnVal = Convert.ToDouble(returnBuffer, CultureInfo.InvariantCulture);
                         return returnVal;
                     }
                     else return Convert.ToDouble(ReadBufferError1);
@@ -642,7 +641,7 @@ namespace Agilent.Etms.Drivers
                     // The power mode is set to LIST again before the stop power is written.
                     WriteBufferError1 = common.WriteDevice(":SOURce:POWer:MODE LIST");
                     WriteBufferError2 = common.WriteDevice(":SOURce:POWer:STOP " + 
-                                                            value.ToString() + 
+                                                            value.ToString(CultureInfo.InvariantCulture) + 
                                                             writeUnitPowerValue);
 
                     int returnVal = 0;
@@ -675,7 +674,7 @@ namespace Agilent.Etms.Drivers
                     ReadBufferError1 = common.ReadDevice(":SOURce:SWEep:DWELl?", ref returnBuffer);
                     if (ReadBufferError1 == Errors.NO_ERRORS)
                     {
-                        returnVal = Convert.ToDouble(returnBuffer);
+                        returnVal = Convert.ToDouble(returnBuffer, CultureInfo.InvariantCulture);
                         return returnVal;
                     }
                     else return Convert.ToDouble(ReadBufferError1);
@@ -690,7 +689,7 @@ namespace Agilent.Etms.Drivers
                     // The value is suffixed with "SEC". For example, 0.01 is sent as
                     // ":SOURce:SWEep:DWELl 0.01SEC".
                     WriteBufferError1 = common.WriteDevice(":SOURce:SWEep:DWELl " + 
-                                                            value.ToString()+writeDwellSec);
+                                                            value.ToString(CultureInfo.InvariantCulture)+writeDwellSec);
                 }
             }
 
