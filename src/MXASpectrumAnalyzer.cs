@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
 using System.Windows.Forms;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -1360,7 +1361,7 @@ namespace Agilent.Etms.Drivers
 					// An unparseable reply leaves the -9.9E+99 sentinel as the result.
 					try
 					{
-						returnValue = Convert.ToDouble(readValue);
+						returnValue = Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
 					}
 					catch
 					{
@@ -1375,7 +1376,7 @@ namespace Agilent.Etms.Drivers
 					string units		= "s";
 
 					common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Sweep EGate Delay..."));
-					status = common.WriteDevice(String.Format(":SENSe:SWEep:EGATe:DELay {0} {1}", value, units));
+					status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:EGATe:DELay {0} {1}", value, units));
 					if (status != Errors.NO_ERROR)
 					{
 						common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Sweep EGate Delay."));
@@ -1401,7 +1402,7 @@ namespace Agilent.Etms.Drivers
 					// An unparseable reply leaves the -9.9E+99 sentinel as the result.
 					try
 					{
-						returnValue = Convert.ToDouble(readValue);
+						returnValue = Convert.ToDouble(readValue, CultureInfo.InvariantCulture);
 					}
 					catch
 					{
@@ -1416,7 +1417,7 @@ namespace Agilent.Etms.Drivers
 					string units		= "s";
 
 					common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Sweep EGate Length..."));
-					status = common.WriteDevice(String.Format(":SENSe:SWEep:EGATe:LENGth {0} {1}", value, units));
+					status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:EGATe:LENGth {0} {1}", value, units));
 					if (status != Errors.NO_ERROR)
 					{
 						common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Sweep EGate Length setting."));
@@ -2418,7 +2419,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2440,7 +2441,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2454,10 +2455,9 @@ namespace Agilent.Etms.Drivers
 				string units  = " MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Start Frequency..."));
-				// The value is formatted with the current culture and " MHz" is appended. Example:
-				// 100.5 becomes "SENSe:FREQuency:STARt 100.5 MHz" under an invariant-style
-				// culture.
-				status = common.WriteDevice(String.Format("SENSe:FREQuency:STARt {0}{1}", value, units));
+				// The value is formatted with the invariant culture and " MHz" is appended. Example:
+				// 100.5 becomes "SENSe:FREQuency:STARt 100.5 MHz".
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, "SENSe:FREQuency:STARt {0}{1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Start Frequency."));
@@ -2470,7 +2470,7 @@ namespace Agilent.Etms.Drivers
 				string units  = " MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Stop Frequency..."));
-				status = common.WriteDevice(String.Format("SENSe:FREQuency:STOP {0}{1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, "SENSe:FREQuency:STOP {0}{1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Stop Frequency."));
@@ -2511,7 +2511,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2533,7 +2533,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2547,7 +2547,7 @@ namespace Agilent.Etms.Drivers
 				string units  = " MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Center Frequency..."));
-				status = common.WriteDevice(String.Format(":SENSe:FREQuency:CENTer {0}{1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:FREQuency:CENTer {0}{1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Center Frequency."));
@@ -2560,7 +2560,7 @@ namespace Agilent.Etms.Drivers
 				string units  = " MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Frequency Span..."));
-				status = common.WriteDevice(String.Format(":SENSe:FREQuency:SPAN {0}{1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:FREQuency:SPAN {0}{1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Frequency Span."));
@@ -2636,7 +2636,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture);
 				}
 				catch
 				{
@@ -2650,7 +2650,7 @@ namespace Agilent.Etms.Drivers
 				string units   = "DB";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Scale per Division..."));
-				status = common.WriteDevice(String.Format("DISPlay:WINDow:TRACe:Y:SCALe:PDIVision {0} {1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, "DISPlay:WINDow:TRACe:Y:SCALe:PDIVision {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the scale per division."));
@@ -2671,7 +2671,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture);
 				}
 				catch
 				{
@@ -2687,7 +2687,7 @@ namespace Agilent.Etms.Drivers
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Sweep Time ..."));
 				// The value is written with a "ms" unit, so the number passed in is read by the
 				// instrument as milliseconds. Example: 20 becomes "… 20 ms".
-				status =common.WriteDevice(String.Format(":SENSe:SWEep:TIME {0} {1}", value, units));
+				status =common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:TIME {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Sweep Time."));
@@ -2743,7 +2743,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2758,7 +2758,7 @@ namespace Agilent.Etms.Drivers
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Resolution Bandwidth..."));
 				// The value is sent with an MHZ suffix. Example: 0.1 requests 100 kHz.
-				status = common.WriteDevice(String.Format(":SENSe:BANDwidth:RESolution {0} {1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:RESolution {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Resolution Bandwidth."));
@@ -2819,7 +2819,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture);
 				}
 				catch
 				{
@@ -2833,7 +2833,7 @@ namespace Agilent.Etms.Drivers
 				string units	= "dBm";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Reference Level..."));
-				status = common.WriteDevice(String.Format(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel {0} {1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Reference Level."));
@@ -2880,7 +2880,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData) / 1e6;
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture) / 1e6;
 				}
 				catch
 				{
@@ -2909,7 +2909,7 @@ namespace Agilent.Etms.Drivers
 				string units	= "MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Video Bandwidth..."));
-				status = common.WriteDevice(String.Format(":SENSe:BANDwidth:VIDeo {0} {1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:VIDeo {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Video Bandwidth."));
@@ -2930,7 +2930,7 @@ namespace Agilent.Etms.Drivers
 
 				try
 				{
-					return Convert.ToDouble(readData);
+					return Convert.ToDouble(readData, CultureInfo.InvariantCulture);
 				}
 				catch
 				{
@@ -2944,7 +2944,7 @@ namespace Agilent.Etms.Drivers
 				Errors status = Errors.NO_ERROR;
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Video Bandwidth Ratio..."));
-				status = common.WriteDevice(String.Format(":SENSe:BANDwidth:VIDeo:RATio {0}", value));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:VIDeo:RATio {0}", value));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Video Bandwidth Ratio."));
@@ -3582,8 +3582,8 @@ namespace Agilent.Etms.Drivers
 				}
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Marker Function Band " + tempFunction + " Edge..."));
 				tempMarker = ConvertMarkerEnum(marker).ToString();
-				// The band-edge value is sent without a unit, formatted with the current culture.
-				status = common.WriteDevice(String.Format("CALCulate:MARKer{0}:FUNCtion:BAND:{1} {2}", tempMarker, tempFunction, value));
+				// The band-edge value is sent without a unit.
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, "CALCulate:MARKer{0}:FUNCtion:BAND:{1} {2}", tempMarker, tempFunction, value));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while atttempting to set the Marker Function Band " + tempFunction + " Edge."));
@@ -3672,7 +3672,7 @@ namespace Agilent.Etms.Drivers
 				tempMarker = ConvertMarkerEnum(marker).ToString();
 
 				// The marker X position is sent with an MHZ unit. Example: 2400 requests 2.4 GHz.
-				status = common.WriteDevice(String.Format(":CALCulate:MARKer{0}:X {1} {2}", tempMarker, value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer{0}:X {1} {2}", tempMarker, value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Marker frequency."));
@@ -3931,7 +3931,7 @@ namespace Agilent.Etms.Drivers
 				string units = "dB";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Peak Excursion Amplitude(dBm)"));
-				status = common.WriteDevice(String.Format(":CALCulate:MARKer:PEAK:EXCursion {0} {1}", amplitude, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer:PEAK:EXCursion {0} {1}", amplitude, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Peak Excursion Amplitude(dBm)"));
@@ -3959,7 +3959,7 @@ namespace Agilent.Etms.Drivers
 				string units = "dBm";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Peak Threshold Amplitude(dBm)"));
-				status = common.WriteDevice(String.Format(":CALCulate:MARKer:PEAK:THReshold {0} {1}", amplitude, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer:PEAK:THReshold {0} {1}", amplitude, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Peak Threshold Amplitude(dBm)"));
@@ -4160,7 +4160,7 @@ namespace Agilent.Etms.Drivers
 				string units	= "MHz";
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Center Frequency Step Size..."));
-				status = common.WriteDevice(String.Format(":SENSe:FREQuency:CENTer:STEP:INCRement {0} {1}", value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":SENSe:FREQuency:CENTer:STEP:INCRement {0} {1}", value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Center Frequency Step Size."));
@@ -4358,7 +4358,7 @@ namespace Agilent.Etms.Drivers
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Swept Trigger " + sourceString + " Delay..."));
 				// The delay is sent with a "ms" unit, so the number is taken as milliseconds.
-				status = common.WriteDevice(String.Format(":TRIGger:SEQuence:{0}:DELay {1} {2}", sourceString, value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:DELay {1} {2}", sourceString, value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the swept trigger " + sourceString + " Delay."));
@@ -4393,7 +4393,7 @@ namespace Agilent.Etms.Drivers
 				string returnString = ConvertSweptTriggerLevelSourceEnum(source);
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Swept Trigger" + returnString + " Level..."));
-				status = common.WriteDevice(String.Format(":TRIGger:SEQuence:{0}:LEVel {1} {2}", returnString, value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:LEVel {1} {2}", returnString, value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Swept Trigger " + returnString + " Level."));
@@ -4407,7 +4407,7 @@ namespace Agilent.Etms.Drivers
 				string returnString = ConvertSweptTriggerLevelSourceEnum(source);
 
 				common.LogDebugInfo(LogVerbosityEnum.MED2, common.createLogMessage("Setting the Swept Trigger" + returnString + " Level..."));
-				status = common.WriteDevice(String.Format(":TRIGger:SEQuence:{0}:LEVel {1} {2}", returnString, value, units));
+				status = common.WriteDevice(String.Format(CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:LEVel {1} {2}", returnString, value, units));
 				if (status != Errors.NO_ERROR)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.MINIMUM, common.createLogMessage("An error occurred while attempting to set the Swept Trigger " + returnString + " Level."));

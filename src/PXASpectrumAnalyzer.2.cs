@@ -1,6 +1,7 @@
 using System;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -728,7 +729,7 @@ namespace Agilent.Etms.Drivers
 
             /// <summary>
             /// The reply in Hz is divided by 1e6 to give MHz.
-            /// Parsing uses the current culture. A failed parse returns defaultValue.
+            /// A failed parse returns defaultValue.
             /// </summary>
             internal double GetStartFrequencyMHz()
             {
@@ -744,7 +745,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(readString) / 1e6;
+                    return Convert.ToDouble(readString, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -753,8 +754,8 @@ namespace Agilent.Etms.Drivers
             }
 
             /// <summary>
-            /// Parsed the same way as the start frequency: current culture, Hz divided by 1e6, and
-            /// defaultValue on failure.
+            /// Parsed the same way as the start frequency: Hz divided by 1e6, and defaultValue on
+            /// failure.
             /// </summary>
             internal double GetStopFrequencyMHz()
             {
@@ -770,7 +771,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(readString) / 1e6;
+                    return Convert.ToDouble(readString, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -780,15 +781,14 @@ namespace Agilent.Etms.Drivers
 
             /// <summary>
             /// The value is tagged with " MHz", so the instrument reads it in megahertz. For
-            /// example, 100.5 sends "SENSe:FREQuency:STARt 100.5 MHz". string.Format uses the
-            /// current culture, so the decimal separator follows the thread culture.
+            /// example, 100.5 sends "SENSe:FREQuency:STARt 100.5 MHz".
             /// </summary>
             internal void SetStartFrequencyMHz(double value)
             {
                 Errors error = new Errors();
                 string mhz = " MHz";
                 common.LogDebugInfo(LogVerbosityEnum.Medium, common.createLogMessage("Setting the Start Frequency..."));
-                error = common.WriteDevice(string.Format("SENSe:FREQuency:STARt {0}{1}", value, mhz));
+                error = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, "SENSe:FREQuency:STARt {0}{1}", value, mhz));
                 if (error != Errors.noErr)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Start Frequency."));
@@ -804,7 +804,7 @@ namespace Agilent.Etms.Drivers
                 Errors error = new Errors();
                 string mhz = " MHz";
                 common.LogDebugInfo(LogVerbosityEnum.Medium, common.createLogMessage("Setting the Stop Frequency..."));
-                error = common.WriteDevice(string.Format("SENSe:FREQuency:STOP {0}{1}", value, mhz));
+                error = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, "SENSe:FREQuency:STOP {0}{1}", value, mhz));
                 if (error != Errors.noErr)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Stop Frequency."));

@@ -4,6 +4,7 @@ namespace Agilent.Etms.Drivers
 	using Agilent.Apa.MfgTools.MfgUtils;
 	using Agilent.Etms.Drivers.Interfaces;
 	using Agilent.Etms.MeasurementDrivers.Interfaces;
+	using System.Globalization;
 
 	public partial class PXASpectrumAnalyzer : StandAloneVisaInstrumentBase, IPXASpectrumAnalyzer
 	{
@@ -27,7 +28,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying the Center Frequency Setting..."));
                 errorCode = this.common.ReadDevice(":SENSe:FREQuency:CENTer?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query the Center Frequency Setting.")); }
-                try { return Convert.ToDouble(strReadTarget) / 1e6; }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -38,7 +39,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying the Frequency Span Setting..."));
                 errorCode = this.common.ReadDevice(":SENSe:FREQuency:SPAN?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query the Frequency Span Setting.")); }
-                try { return Convert.ToDouble(strReadTarget) / 1e6; }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -47,9 +48,7 @@ namespace Agilent.Etms.Drivers
 				Errors errorCode = Errors.NoError;
 				String strUnits = " MHz";
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Center Frequency..."));
-                // string.Format renders the double with the current culture, so the decimal
-                // separator sent to the instrument follows the machine's regional settings.
-                errorCode = this.common.WriteDevice(string.Format(":SENSe:FREQuency:CENTer {0}{1}", value, strUnits));
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:FREQuency:CENTer {0}{1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Center Frequency.")); }
 			}
 
@@ -58,7 +57,7 @@ namespace Agilent.Etms.Drivers
 				Errors errorCode = Errors.NoError;
 				String strUnits = " MHz";
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Frequency Span..."));
-                errorCode = this.common.WriteDevice(string.Format(":SENSe:FREQuency:SPAN {0}{1}", value, strUnits));
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:FREQuency:SPAN {0}{1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Frequency Span.")); }
 			}
 			// End Frequency ******************************************************************
@@ -123,7 +122,7 @@ namespace Agilent.Etms.Drivers
                 // This query and its setter have no leading colon, unlike the other commands here.
                 errorCode = this.common.ReadDevice("DISPlay:WINDow:TRACe:Y:SCALe:PDIVision?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query for the Scale per divisions.")); }
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture); }
                 catch { return defaultValue; }
 			}
 
@@ -134,7 +133,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Scale per Division..."));
 				// Here the unit goes in the format string after a space, so strUnits has no
 				// leading space.
-				errorCode = this.common.WriteDevice(string.Format("DISPlay:WINDow:TRACe:Y:SCALe:PDIVision {0} {1}", value, strUnits));
+				errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, "DISPlay:WINDow:TRACe:Y:SCALe:PDIVision {0} {1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the scale per division.")); }
 			}
 			// End Y-Axis ********************************************************************
@@ -147,7 +146,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying for the current Sweep Time per Sec..."));
                 errorCode = this.common.ReadDevice(":SENSe:SWEep:TIME?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error condition occurred while attempting to get the Sweep Time.")); }
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture); }
                 catch { return defaultValue; }
 			}
 
@@ -157,7 +156,7 @@ namespace Agilent.Etms.Drivers
 				String strUnits = "s";
 				common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, common.createLogMessage("Setting the Sweep Time ..."));
 				// The value and the "s" unit are separated by a space in the format string.
-				errorCode = common.WriteDevice(string.Format(":SENSe:SWEep:TIME {0} {1}", value, strUnits));
+				errorCode = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:TIME {0} {1}", value, strUnits));
 				if (errorCode != Errors.NoError)
 				{
 					common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to set the Sweep Time."));
@@ -195,7 +194,7 @@ namespace Agilent.Etms.Drivers
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Querying for the current Resolution Bandwidth..."));
                 errorCode = this.common.ReadDevice(":SENSe:BANDwidth:RESolution?", ref strReadTarget);
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query for the current Resolution Bandwidth.")); }
-                try { return Convert.ToDouble(strReadTarget) / 1e6; }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture) / 1e6; }
                 catch { return defaultValue; }
 			}
 
@@ -205,7 +204,7 @@ namespace Agilent.Etms.Drivers
 				String strUnits = "MHZ";
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Resolution Bandwidth..."));
                 // The unit is written in upper case as "MHZ", after a space.
-                errorCode = this.common.WriteDevice(string.Format(":SENSe:BANDwidth:RESolution {0} {1}", value, strUnits));
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:RESolution {0} {1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Resolution Bandwidth.")); }
 			}
 
@@ -253,7 +252,7 @@ namespace Agilent.Etms.Drivers
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("An error occurred while attempting to query the current Reference Level.")); }
                 // Parse failure returns the shared defaultValue. A failed read is logged only at
                 // DebugVerbose level here, not at Error.
-                try { return Convert.ToDouble(strReadTarget); }
+                try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture); }
                 catch { return defaultValue; }
 			}
 
@@ -263,7 +262,7 @@ namespace Agilent.Etms.Drivers
 				String strUnits = "dBm";
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Reference Level..."));
                 // The reference level is sent with a "dBm" unit after a space.
-                errorCode = this.common.WriteDevice(string.Format(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel {0} {1}", value, strUnits));
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel {0} {1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Reference Level.")); }
 			}
 
@@ -300,7 +299,7 @@ namespace Agilent.Etms.Drivers
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("An error occurred while attempting to query the current Video Bandwidth.")); }
 				// On parse failure this returns -99, not the shared defaultValue, so callers must
 				// check for -99 here.
-				try { return Convert.ToDouble(strReadTarget) / 1e6; }
+				try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture) / 1e6; }
 				catch { return -99;}
 			}
 
@@ -320,7 +319,7 @@ namespace Agilent.Etms.Drivers
 				String strUnits = "MHz";
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Video Bandwidth..."));
                 // The unit "MHz" follows the value after a space in the format string.
-                errorCode = this.common.WriteDevice(string.Format(":SENSe:BANDwidth:VIDeo {0} {1}", value, strUnits));
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:VIDeo {0} {1}", value, strUnits));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Video Bandwidth.")); }
 			}
 
@@ -333,7 +332,7 @@ namespace Agilent.Etms.Drivers
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to query the Video Bandwidth Ratio.")); }
 				// On parse failure this returns -99, not defaultValue, matching
 				// GetVideoBandwidthMHz.
-				try { return Convert.ToDouble(strReadTarget); }
+				try { return Convert.ToDouble(strReadTarget, CultureInfo.InvariantCulture); }
 				catch { return -99; }
 			}
 
@@ -341,8 +340,8 @@ namespace Agilent.Etms.Drivers
 			{
 				Errors errorCode = Errors.NoError;
 				this.common.LogDebugInfo(LogVerbosityEnum.DebugVerbose, this.common.createLogMessage("Setting the Video Bandwidth Ratio..."));
-                // The ratio is sent with no unit, formatted with the current culture.
-                errorCode = this.common.WriteDevice(string.Format(":SENSe:BANDwidth:VIDeo:RATio {0}", value));
+                // The ratio is sent with no unit.
+                errorCode = this.common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:BANDwidth:VIDeo:RATio {0}", value));
 				if (errorCode != Errors.NoError) { this.common.LogDebugInfo(LogVerbosityEnum.Error, this.common.createLogMessage("An error occurred while attempting to set the Video Bandwidth Ratio.")); }
 			}
 			// End Video Bandwidth ***********************************************************

@@ -3,6 +3,7 @@ using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Etms.MeasurementDrivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -887,8 +888,7 @@ namespace Agilent.Etms.Drivers
 
 			/// <summary>
 			/// Sends "CALCulate:MARKer{n}:FUNCtion:BAND:LEFT|RIGHT {value}" with no unit suffix, so
-			/// the instrument applies its default unit to the value. The value is formatted with
-			/// the current culture.
+			/// the instrument applies its default unit to the value.
 			/// </summary>
 			internal void SetMarkerFunctionBandEdge(PxaSaMarkers marker, PxaSaBandEdge edge, double value)
 			{
@@ -935,7 +935,7 @@ namespace Agilent.Etms.Drivers
 				strMarker = ConvertMarkerEnum(marker).ToString();
 
 				// Write SCPI
-				errReturn = common.WriteDevice(string.Format("CALCulate:MARKer{0}:FUNCtion:BAND:{1} {2}", strMarker, strTemp, value));
+				errReturn = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, "CALCulate:MARKer{0}:FUNCtion:BAND:{1} {2}", strMarker, strTemp, value));
 
 				// If Error Occurs
 				if (errReturn != Errors.NoError)
@@ -1110,7 +1110,7 @@ namespace Agilent.Etms.Drivers
 				strTemp = ConvertMarkerEnum(marker).ToString();
 
 				// Write 
-				errReturn = common.WriteDevice(string.Format(":CALCulate:MARKer{0}:X {1} {2}", strTemp, value, strUnits));
+				errReturn = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer{0}:X {1} {2}", strTemp, value, strUnits));
 
 				// If Error Occurs
 				if (errReturn != Errors.NoError)

@@ -4,6 +4,7 @@ namespace Agilent.Etms.Drivers
 	using Agilent.Etms.Drivers.Interfaces;
 	using Agilent.Etms.MeasurementDrivers.Interfaces;
 	using Agilent.Apa.MfgTools.MfgUtils;
+	using System.Globalization;
 
 	/// <summary>
 	/// InstrumentDriver for "PXA Spectrum Analyzer" instruments
@@ -26,7 +27,7 @@ namespace Agilent.Etms.Drivers
 			        	string units = "MHz";            	
 			        	
 			        	this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting the Center Frequency Step Size..." ) );
-			        	error = this.common.WriteDevice( String.Format( ":SENSe:FREQuency:CENTer:STEP:INCRement {0} {1}", value, units ) );
+			        	error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":SENSe:FREQuency:CENTer:STEP:INCRement {0} {1}", value, units ) );
 			        	if( error != Errors.ETMS_SUCCESS )
 			        	{
 			        		this.common.LogDebugInfo( LogVerbosityEnum.LOG_LOW, this.common.createLogMessage( "An error occurred while attempting to set the Center Frequency Step Size." ) );
@@ -277,7 +278,7 @@ namespace Agilent.Etms.Drivers
 							string units = "ms";
 							
 							this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting the Swept Trigger " + Polarity + " Delay..." ) );
-							error = this.common.WriteDevice( String.Format( ":TRIGger:SEQuence:{0}:DELay {1} {2}", Polarity, value, units ) );
+							error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:DELay {1} {2}", Polarity, value, units ) );
 							if( error != Errors.ETMS_SUCCESS )
 							{
 								this.common.LogDebugInfo( LogVerbosityEnum.LOG_LOW, this.common.createLogMessage( "An error occurred while attempting to set the swept trigger " + Polarity + " Delay." ) );
@@ -323,7 +324,7 @@ namespace Agilent.Etms.Drivers
 							string srcName = ConvertSweptTriggerLevelSourceEnum( source );
 							
 							this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting the Swept Trigger" + srcName + " Level..." ) );
-							error = this.common.WriteDevice( String.Format( ":TRIGger:SEQuence:{0}:LEVel {1} {2}", srcName, value, units ) );
+							error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:LEVel {1} {2}", srcName, value, units ) );
 							if( error != Errors.ETMS_SUCCESS )
 							{
 								this.common.LogDebugInfo( LogVerbosityEnum.LOG_LOW, this.common.createLogMessage( "An error occurred while attempting to set the Swept Trigger " + srcName + " Level." ) );
@@ -341,7 +342,7 @@ namespace Agilent.Etms.Drivers
 							string srcName = ConvertSweptTriggerLevelSourceEnum( source );
 							
 							this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting the Swept Trigger" + srcName + " Level..." ) );
-							error = this.common.WriteDevice( String.Format( ":TRIGger:SEQuence:{0}:LEVel {1} {2}", srcName, value, units ) );
+							error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":TRIGger:SEQuence:{0}:LEVel {1} {2}", srcName, value, units ) );
 							if( error != Errors.ETMS_SUCCESS )
 							{
 								this.common.LogDebugInfo( LogVerbosityEnum.LOG_LOW, this.common.createLogMessage( "An error occurred while attempting to set the Swept Trigger " + srcName + " Level." ) );
@@ -631,7 +632,7 @@ namespace Agilent.Etms.Drivers
 					// get the version info
 					deviceIDN = idnParts[3];
 					string[] verParts = deviceIDN.Split( '.' );
-					ver = Convert.ToDouble( verParts[1]);
+					ver = Convert.ToDouble( verParts[1], CultureInfo.InvariantCulture);
 					// Revision 14 and later raise the channel bandwidth cap from 8e6 Hz to 1.4e8
 					// Hz (140 MHz). Earlier revisions keep the 8e6 default set above.
 					if(ver>=14.0)maxChannelBW = 1.4e+8;
@@ -648,7 +649,7 @@ namespace Agilent.Etms.Drivers
 						frequency = maxChannelBW;
 					}
 					typeStr = this.SelectAnalogModulationType( modType );
-					error = this.common.WriteDevice( String.Format( ":SENSe:{0}:BANDwidth:CHANnel {1}", typeStr, frequency ) );
+					error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":SENSe:{0}:BANDwidth:CHANnel {1}", typeStr, frequency ) );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to set the Demod Channel Bandwidth." ) );
 				}
 
@@ -674,7 +675,7 @@ namespace Agilent.Etms.Drivers
 						frequency = maxDemodResBW;
 					}
 					typeStr = this.SelectAnalogModulationType( modType );
-					error = this.common.WriteDevice( String.Format( ":SENSe:{0}:BANDwidth:RESolution {1}", typeStr, frequency ) );
+					error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":SENSe:{0}:BANDwidth:RESolution {1}", typeStr, frequency ) );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to set the Demod Channel Bandwidth." ) );
 				}
 
@@ -704,7 +705,7 @@ namespace Agilent.Etms.Drivers
 					this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting Y Axis Reference Level" ) );
 					string typeStr = this.SelectAnalogModulationType( modType );
 					string window = this.SelectWindowType( windowType );
-					error = this.common.WriteDevice( String.Format( ":DISPlay:{0}:WINDow{1}:TRACe:Y:SCALe:RLEVel {2}", typeStr, window, level ) );
+					error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":DISPlay:{0}:WINDow{1}:TRACe:Y:SCALe:RLEVel {2}", typeStr, window, level ) );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to set the Y Axis Reference Level." ) );
 				}
 
@@ -719,7 +720,7 @@ namespace Agilent.Etms.Drivers
 					this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting Scale/Div" ) );
 					string typeStr = this.SelectAnalogModulationType( modType );
 					string window = this.SelectWindowType( windowType );
-					error = this.common.WriteDevice( String.Format( ":DISPlay:{0}:WINDow{1}:TRACe:Y:SCALe:PDIVision {2}", typeStr, window, scale ) );
+					error = this.common.WriteDevice( String.Format( CultureInfo.InvariantCulture, ":DISPlay:{0}:WINDow{1}:TRACe:Y:SCALe:PDIVision {2}", typeStr, window, scale ) );
 					if( error != Errors.ETMS_SUCCESS ) this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "An error occurred while attempting to set the Scale/Div." ) );
 				}
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
 using System.Windows.Forms;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -312,7 +313,7 @@ namespace Agilent.Etms.Drivers
                     common.createLogMessage("Setting the Peak Excursion Amplitude(dBm)"));
 
                 //Write
-                err = common.WriteDevice(string.Format(":CALCulate:MARKer:PEAK:EXCursion {0} {1}"
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer:PEAK:EXCursion {0} {1}"
                     , amplitude, amplitudeUnit));
 
                 if (err != Errors.NoError)
@@ -362,7 +363,7 @@ namespace Agilent.Etms.Drivers
                     common.createLogMessage("Setting the Peak Threshold Amplitude(dBm)"));
 
                 // The threshold is sent in dBm.
-                err = common.WriteDevice(string.Format(":CALCulate:MARKer:PEAK:THReshold {0} {1}"
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":CALCulate:MARKer:PEAK:THReshold {0} {1}"
                     , amplitude, amplitudeUnit));
 
                 if (err != Errors.NoError)
@@ -592,7 +593,7 @@ namespace Agilent.Etms.Drivers
                 //the upper limit
                 if (sweepTime_ms > upperLimit) sweepTime_ms = upperLimit;
 
-                err = common.WriteDevice(string.Format(":SENSe:{0}:DWSWeep:TIME {1} ms", selMOD, sweepTime_ms));
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:{0}:DWSWeep:TIME {1} ms", selMOD, sweepTime_ms));
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to set the Demod Sweep time."));
             }
             /// <summary>
@@ -612,7 +613,7 @@ namespace Agilent.Etms.Drivers
                 // nothing here stops start from being greater than stop.
                 if (frequency < lowerLimit) frequency = lowerLimit;
                 if (frequency > upperLimit) frequency = upperLimit;
-                err = common.WriteDevice(string.Format(":SENSe:{0}:AFSPectrum:FREQuency:STARt {1}", selMOD, frequency));
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:{0}:AFSPectrum:FREQuency:STARt {1}", selMOD, frequency));
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to set the Demod AFSpectrum start frequency."));
             }
             /// <summary>
@@ -631,7 +632,7 @@ namespace Agilent.Etms.Drivers
                 // checked against the current start frequency.
                 if (frequency < lowerLimit) frequency = lowerLimit;
                 if (frequency > upperLimit) frequency = upperLimit;
-                err = common.WriteDevice(string.Format(":SENSe:{0}:AFSPectrum:FREQuency:STOP {1}", selMOD, frequency));
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:{0}:AFSPectrum:FREQuency:STOP {1}", selMOD, frequency));
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to set the Demod AFSpectrum stop frequency."));
             }
             /// <summary>
@@ -671,12 +672,12 @@ namespace Agilent.Etms.Drivers
                 // parsing below escapes before that check runs.
                 err = common.ReadDevice(string.Format("READ:{0}?", selMOD), ref csvString);
                 string[] modMetrics = csvString.Split(',');
-                carrierPower_dBm = Convert.ToDouble(modMetrics[1]);
-                modulationRate_Hz = Convert.ToDouble(modMetrics[3]);
-                sinad_dB = Convert.ToDouble(modMetrics[4]);
-                distortion = Convert.ToDouble(modMetrics[5]);
-                thd = Convert.ToDouble(modMetrics[6]);
-                modulationValue = Convert.ToDouble(modMetrics[9]);
+                carrierPower_dBm = Convert.ToDouble(modMetrics[1], CultureInfo.InvariantCulture);
+                modulationRate_Hz = Convert.ToDouble(modMetrics[3], CultureInfo.InvariantCulture);
+                sinad_dB = Convert.ToDouble(modMetrics[4], CultureInfo.InvariantCulture);
+                distortion = Convert.ToDouble(modMetrics[5], CultureInfo.InvariantCulture);
+                thd = Convert.ToDouble(modMetrics[6], CultureInfo.InvariantCulture);
+                modulationValue = Convert.ToDouble(modMetrics[9], CultureInfo.InvariantCulture);
 
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to measure demod."));
             }
@@ -704,15 +705,15 @@ namespace Agilent.Etms.Drivers
                 // is also read as the RMS value. A reply with fewer than 11 fields therefore
                 // throws IndexOutOfRangeException.
                 string[] modMetrics = csvString.Split(',');
-                carrierPower_dBm = Convert.ToDouble(modMetrics[1]);
-                modulationRate_Hz = Convert.ToDouble(modMetrics[3]);
-                sinad_dB = Convert.ToDouble(modMetrics[4]);
-                distortion = Convert.ToDouble(modMetrics[5]);
-                thd = Convert.ToDouble(modMetrics[6]);
+                carrierPower_dBm = Convert.ToDouble(modMetrics[1], CultureInfo.InvariantCulture);
+                modulationRate_Hz = Convert.ToDouble(modMetrics[3], CultureInfo.InvariantCulture);
+                sinad_dB = Convert.ToDouble(modMetrics[4], CultureInfo.InvariantCulture);
+                distortion = Convert.ToDouble(modMetrics[5], CultureInfo.InvariantCulture);
+                thd = Convert.ToDouble(modMetrics[6], CultureInfo.InvariantCulture);
                 // Field 9 is parsed into a local that is not returned. Because it is still parsed,
                 // a non-numeric field 9 still throws FormatException.
-                rate = Convert.ToDouble(modMetrics[9]);
-                modulationValueRMS = Convert.ToDouble(modMetrics[10]);
+                rate = Convert.ToDouble(modMetrics[9], CultureInfo.InvariantCulture);
+                modulationValueRMS = Convert.ToDouble(modMetrics[10], CultureInfo.InvariantCulture);
 
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to measure demod."));
             }
@@ -731,7 +732,7 @@ namespace Agilent.Etms.Drivers
                 // Spans below 10 Hz are raised to 10 Hz. For example, 5 is sent as 10. There is no
                 // upper clamp, so large spans are passed through to the instrument unchanged.
                 if (frequency < lowerLimit) frequency = lowerLimit;
-                err = common.WriteDevice(string.Format(":SENSe:{0}:FREQuency:SPAN {1}", selMOD, frequency));
+                err = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:{0}:FREQuency:SPAN {1}", selMOD, frequency));
                 if (err != Errors.NoError) common.LogDebugInfo(LogVerbosityEnum.medium, common.createLogMessage("An error occurred while attempting to set the Demod frequency span."));
             }
 

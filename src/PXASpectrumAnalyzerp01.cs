@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -492,7 +493,7 @@ namespace Agilent.Etms.Drivers
                         
                             try
                             {
-                                return Convert.ToDouble(resp);
+                                return Convert.ToDouble(resp, CultureInfo.InvariantCulture);
                             }
                             catch
                             {
@@ -504,11 +505,11 @@ namespace Agilent.Etms.Drivers
                             Errors error = Errors.NoError;
                             string Units = "s";
                             common.LogDebugInfo(LogVerbosityEnum.vbNormal, common.createLogMessage("Setting the Sweep EGate Delay..."));
-                            // The value is formatted with the current culture and sent with an
+                            // The value is sent with an
                             // explicit "s" suffix. This makes the unit seconds no matter what
                             // default unit the instrument uses. For example, 0.001 is sent as
                             // ":SENSe:SWEep:EGATe:DELay 0.001 s".
-                            error = common.WriteDevice(string.Format(":SENSe:SWEep:EGATe:DELay {0} {1}", value, Units));
+                            error = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:EGATe:DELay {0} {1}", value, Units));
 
                             if (error != Errors.NoError)
                                 common.LogDebugInfo(LogVerbosityEnum.vbError, common.createLogMessage("An error occurred while attempting to set the Sweep EGate Delay."));
@@ -536,7 +537,7 @@ namespace Agilent.Etms.Drivers
 
                             try
                             {
-                                return Convert.ToDouble(resp);
+                                return Convert.ToDouble(resp, CultureInfo.InvariantCulture);
                             }
                             catch
                             {
@@ -548,9 +549,8 @@ namespace Agilent.Etms.Drivers
                             Errors error = Errors.NoError;
                             string Units = "s";
                             common.LogDebugInfo(LogVerbosityEnum.vbNormal, common.createLogMessage("Setting the Sweep EGate Length..."));
-                            // The length is always sent in seconds through the "s" suffix,
-                            // formatted with the current culture.
-                            error = common.WriteDevice(string.Format(":SENSe:SWEep:EGATe:LENGth {0} {1}", value, Units));
+                            // The length is always sent in seconds through the "s" suffix.
+                            error = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, ":SENSe:SWEep:EGATe:LENGth {0} {1}", value, Units));
 
                             if (error != Errors.NoError)
                                 common.LogDebugInfo(LogVerbosityEnum.vbError, common.createLogMessage("An error occurred while attempting to set the Sweep EGate Length setting."));

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -1669,7 +1670,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1687,9 +1688,9 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the START FREQUENCY..."));
 
-                // The double is turned into text with the current culture, then " MHz" is added.
+                // The double is turned into text with the invariant culture, then " MHz" is added.
                 // For example, 100.5 gives ":FREQuency:STARt 100.5 MHz".
-                driverError = common.WriteDevice(":FREQuency:STARt " + value + units);
+                driverError = common.WriteDevice(":FREQuency:STARt " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the Start Frequency."));
@@ -1715,7 +1716,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1732,7 +1733,7 @@ namespace Agilent.Etms.Drivers
                 string units = " MHz";
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the STOP FREQUENCY..."));
-                driverError = common.WriteDevice(":FREQuency:STOP " + value + units);
+                driverError = common.WriteDevice(":FREQuency:STOP " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the Stop Frequency."));
@@ -1759,7 +1760,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1776,7 +1777,7 @@ namespace Agilent.Etms.Drivers
                 string units = " MHz";
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the CENTER FREQUENCY..."));
-                driverError = common.WriteDevice(":FREQuency:CENTer " + value + units);
+                driverError = common.WriteDevice(":FREQuency:CENTer " + value.ToString(CultureInfo.InvariantCulture) + units);
 
                 if (driverError != Errors.NoError)
                 {
@@ -1803,7 +1804,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1820,7 +1821,7 @@ namespace Agilent.Etms.Drivers
                 string units = " MHz";
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the CENTER FREQUENCY STEP SIZE..."));
-                driverError = common.WriteDevice(":FREQuency:CENTer:STEP " + value + units);
+                driverError = common.WriteDevice(":FREQuency:CENTer:STEP " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR occurred while attempting to set the Center Frequency Step Size."));
@@ -1845,7 +1846,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1862,7 +1863,7 @@ namespace Agilent.Etms.Drivers
                 string units = " MHz";
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the FREQUENCY SPAN..."));
-                driverError = common.WriteDevice(":FREQuency:SPAN " + value + units);
+                driverError = common.WriteDevice(":FREQuency:SPAN " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR occurred while attempting to set the Frequency Span."));
@@ -1887,7 +1888,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -1906,7 +1907,7 @@ namespace Agilent.Etms.Drivers
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the REFERENCE LEVEL..."));
 
                 // No space comes before the unit, so -10 gives "...RLEVel -10dBm".
-                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel " + value + units);
+                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the Reference Level."));
@@ -1931,7 +1932,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -1949,7 +1950,7 @@ namespace Agilent.Etms.Drivers
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the REFERENCE LEVEL OFFSET value..."));
 
                 // Sent without a unit, so the instrument applies its default unit to the number.
-                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel:OFFSet " + value);
+                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:SCALe:RLEVel:OFFSet " + value.ToString(CultureInfo.InvariantCulture));
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the Reference Level Offset."));
@@ -1974,7 +1975,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -1990,7 +1991,7 @@ namespace Agilent.Etms.Drivers
                 Errors driverError = Errors.NoError;
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Resolution Bandwidth..."));
-                driverError = common.WriteDevice(":SENSe:BANDwidth:RESolution " + value + " MHz");
+                driverError = common.WriteDevice(":SENSe:BANDwidth:RESolution " + value.ToString(CultureInfo.InvariantCulture) + " MHz");
 
                 if (driverError != Errors.NoError)
                 {
@@ -2359,7 +2360,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -2375,7 +2376,7 @@ namespace Agilent.Etms.Drivers
                 Errors driverError = Errors.NoError;
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Scale per Division..."));
-                driverError = common.WriteDevice("DISPlay:WINDow:TRACe:Y:SCALe:PDIVision " + value);
+                driverError = common.WriteDevice("DISPlay:WINDow:TRACe:Y:SCALe:PDIVision " + value.ToString(CultureInfo.InvariantCulture));
 
                 if (driverError != Errors.NoError)
                 {
@@ -2707,7 +2708,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) / 1e6;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) / 1e6;
                 }
                 catch
                 {
@@ -2726,7 +2727,7 @@ namespace Agilent.Etms.Drivers
                 string units = " MHz";
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Video Bandwidth..."));
-                driverError = common.WriteDevice(":SENSe:BANDwidth:VIDeo " + value + units);
+                driverError = common.WriteDevice(":SENSe:BANDwidth:VIDeo " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to set the Video Bandwidth."));
@@ -2750,7 +2751,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -2767,7 +2768,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Video Bandwidth Ratio..."));
 
-                driverError = common.WriteDevice(":SENSe:BANDwidth:VIDeo:RATio " + value);
+                driverError = common.WriteDevice(":SENSe:BANDwidth:VIDeo:RATio " + value.ToString(CultureInfo.InvariantCulture));
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to set the Video Bandwidth Ratio."));
@@ -2793,7 +2794,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) * 1000;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) * 1000;
                 }
                 catch
                 {
@@ -2810,7 +2811,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the Sweep Time ..."));
 
-                driverError = common.WriteDevice(":SENSe:SWEep:TIME " + value + " ms");
+                driverError = common.WriteDevice(":SENSe:SWEep:TIME " + value.ToString(CultureInfo.InvariantCulture) + " ms");
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to set the Sweep Time."));
@@ -3119,9 +3120,9 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the marker to a specified frequency (MHz)..."));
                 response = ConvertMarkerEnum(marker).ToString();
-                // The frequency is given in MHz, using the culture-formatted double followed by "
-                // MHZ".
-                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":X " + frequency + units);
+                // The frequency is given in MHz, using the invariant-formatted double followed by
+                // " MHZ".
+                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":X " + frequency.ToString(CultureInfo.InvariantCulture) + units);
 
                 if (driverError != Errors.NoError)
                 {
@@ -3343,7 +3344,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting peak excursion relative amplitude(dB)"));
                 response = ConvertMarkerEnum(marker).ToString();
-                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":PEAK:EXCursion " + amplitude + units);
+                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":PEAK:EXCursion " + amplitude.ToString(CultureInfo.InvariantCulture) + units);
 
                 if (driverError != Errors.NoError)
                 {
@@ -3362,7 +3363,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the peak threshold amplitude(dBm)"));
                 response = ConvertMarkerEnum(marker).ToString();
-                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":PEAK:THReshold " + amplitude + units);
+                driverError = common.WriteDevice(":CALCulate:MARKer" + response + ":PEAK:THReshold " + amplitude.ToString(CultureInfo.InvariantCulture) + units);
 
                 if (driverError != Errors.NoError)
                 {
@@ -3484,7 +3485,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response) * 1000;
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture) * 1000;
                 }
                 catch
                 {
@@ -3515,7 +3516,7 @@ namespace Agilent.Etms.Drivers
                 }
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the trigger time delay..."));
-                driverError = common.WriteDevice(":TRIGger:SEQuence:DELay " + value + units);
+                driverError = common.WriteDevice(":TRIGger:SEQuence:DELay " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the trigger time delay."));
@@ -3640,7 +3641,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToDouble(response);
+                    return Convert.ToDouble(response, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -3658,7 +3659,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Now setting the video trigger level..."));
 
-                driverError = common.WriteDevice(":TRIGger:SEQuence:VIDeo:LEVel " + value + units);
+                driverError = common.WriteDevice(":TRIGger:SEQuence:VIDeo:LEVel " + value.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to set the video trigger level."));
@@ -3947,7 +3948,7 @@ namespace Agilent.Etms.Drivers
                 Errors driverError = Errors.NoError;
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Setting the display line  amplitude value..."));
-                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:DLINE " + amplitude + unit);
+                driverError = common.WriteDevice(":DISPlay:WINDow:TRACe:Y:DLINE " + amplitude.ToString(CultureInfo.InvariantCulture) + unit);
 
                 if (driverError != Errors.NoError)
                 {
@@ -4119,7 +4120,7 @@ namespace Agilent.Etms.Drivers
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Adjusting the preselector filter frequency..."));
 
                 // The frequency is sent with " MHz".
-                driverError = common.WriteDevice(":SENSe:POWer:RF:PADJust " + frequency + units);
+                driverError = common.WriteDevice(":SENSe:POWer:RF:PADJust " + frequency.ToString(CultureInfo.InvariantCulture) + units);
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An ERROR has occurred while attempting to adujst the preselector filter frequency"));
