@@ -3,6 +3,7 @@ using System.Text;
 using System.Collections.Generic;
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -268,15 +269,13 @@ namespace Agilent.Etms.Drivers
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator AM depth"));
                     }
 
-                    return Convert.ToDouble(sendString);
+                    return Convert.ToDouble(sendString, CultureInfo.InvariantCulture);
                 }
                 set
                 {
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator AM depth..."));
-                    // value.ToString() uses the current culture; on a system with a comma decimal
-                    // separator the instrument receives text such as "50,5".
-                    error = common.WriteDevice(":AM:DEPTH " + value.ToString());
+                    error = common.WriteDevice(":AM:DEPTH " + value.ToString(CultureInfo.InvariantCulture));
                     if (error != Errors.NoError)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator AM depth"));
@@ -301,13 +300,13 @@ namespace Agilent.Etms.Drivers
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator AM internal frequency"));
                     }
 
-                    return Convert.ToDouble(sendString) / 1000;
+                    return Convert.ToDouble(sendString, CultureInfo.InvariantCulture) / 1000;
                 }
                 set
                 {
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator AM internal frequency"));
-                    error = common.WriteDevice(":AM:INTernal:FREQuency " + value.ToString() + " KHZ");
+                    error = common.WriteDevice(":AM:INTernal:FREQuency " + value.ToString(CultureInfo.InvariantCulture) + " KHZ");
                     if (error != Errors.NoError)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator AM internal frequency"));
@@ -507,13 +506,13 @@ namespace Agilent.Etms.Drivers
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator Burst NCycle"));
                     }
 
-                    return Convert.ToDouble(sendString);
+                    return Convert.ToDouble(sendString, CultureInfo.InvariantCulture);
                 }
                 set
                 {
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator Burst NCycle"));
-                    error = common.WriteDevice("BURS:NCYC " + value.ToString());
+                    error = common.WriteDevice("BURS:NCYC " + value.ToString(CultureInfo.InvariantCulture));
                     if (error != Errors.NoError)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator Burst NCycle"));
@@ -556,16 +555,14 @@ namespace Agilent.Etms.Drivers
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator Output Frequency"));
                     }
 
-                    return Convert.ToDouble(sendString);
+                    return Convert.ToDouble(sendString, CultureInfo.InvariantCulture);
                 }
                 set
                 {
                     
                     Errors error = Errors.NoError;
                     common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator Output Frequency"));
-                    // The double is concatenated through its current-culture string form, with the
-                    // same decimal-separator risk as the other setters.
-                    error = common.WriteDevice( "FREQuency "  + value);
+                    error = common.WriteDevice( "FREQuency "  + value.ToString(CultureInfo.InvariantCulture));
                     if (error != Errors.NoError)
                     {
                         common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator Output Frequency"));
@@ -1167,14 +1164,14 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator Output Voltage"));
                 }
 
-                return Convert.ToDouble(sendString);
+                return Convert.ToDouble(sendString, CultureInfo.InvariantCulture);
             }
 
             internal void SetOutputVoltageOffset(double value)
             {
                 Errors error = Errors.NoError;
                 common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator Output Voltage"));
-                error = common.WriteDevice("VOLTage:OFFSet " + value);
+                error = common.WriteDevice("VOLTage:OFFSet " + value.ToString(CultureInfo.InvariantCulture));
                 if (error != Errors.NoError)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator Output Voltage"));
@@ -1196,14 +1193,14 @@ namespace Agilent.Etms.Drivers
                     common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while trying to query the the function generator Offset Voltage"));
                 }
 
-                return Convert.ToDouble(sendString);
+                return Convert.ToDouble(sendString, CultureInfo.InvariantCulture);
             }
 
             internal void SetOutputVoltage(double value)
             {
                 Errors error = Errors.NoError;
                 common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator Output Voltage"));
-                error = common.WriteDevice("VOLTage " + value);
+                error = common.WriteDevice("VOLTage " + value.ToString(CultureInfo.InvariantCulture));
                 if (error != Errors.NoError)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator Offset Voltage"));
@@ -1228,7 +1225,7 @@ namespace Agilent.Etms.Drivers
                         break;
                 }
                 common.LogDebugInfo(LogVerbosityEnum.levelLowLevel, common.createLogMessage("Setting the function generator Output Voltage"));
-                error = common.WriteDevice("VOLTage " + volt.ToString() + unitStr);
+                error = common.WriteDevice("VOLTage " + volt.ToString(CultureInfo.InvariantCulture) + unitStr);
                 if (error != Errors.NoError)
                 {
                     common.LogDebugInfo(LogVerbosityEnum.levelMethodFailure, common.createLogMessage("An error occurred while attempting to set the function generator Output Voltage"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 // IMPLEMENTATIONS OF IMultifunctionSwitchBox
 namespace Agilent.Etms.Drivers
 {
@@ -920,8 +921,7 @@ namespace Agilent.Etms.Drivers
                 // -2 becomes 0 and 150 becomes 100.
                 if (time < 0.0) time = 0.0;
                 if (time > 100.0) time = 100.0;
-                // The double is formatted with the current culture.
-                status = common.WriteDevice(string.Format("SYSTem:DELay:IMMediate {0}", time));
+                status = common.WriteDevice(string.Format(CultureInfo.InvariantCulture, "SYSTem:DELay:IMMediate {0}", time));
                 if (status != Interfaces.Errors.Success)
                 {
                     common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.Error, common.createLogMessage("An Error occurred while attempting to Set the Sequence Delay"));

@@ -5,6 +5,7 @@ using System.Text;
 
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -85,14 +86,14 @@ namespace Agilent.Etms.Drivers
             StringBuilder cmdBuilder = new StringBuilder("MEMory:TABLe:GAIN:MAGNitude ");
 
             common.LogDebugInfo(LogVerbosityEnum.Max, common.createLogMessage("Entering Cal Factors for the cal factor table " + cfTableName));
-            cmdBuilder.Append(GetReferenceCalFactor(cfactor));
+            cmdBuilder.Append(GetReferenceCalFactor(cfactor).ToString(CultureInfo.InvariantCulture));
             //add the cal factors - skip entries without a frequency point...
             for (int index = 0; index <= cfactor.Count - 1; index++)
             {
                 // Entries with zero or negative frequency add no factor here, though a negative
                 // one may already have supplied the reference.
                 if (cfactor[index].Frequency > 0)
-                    cmdBuilder.Append("," + cfactor[index].CalFactor.ToString());
+                    cmdBuilder.Append("," + cfactor[index].CalFactor.ToString(CultureInfo.InvariantCulture));
             }
 
             lastError = common.WriteDevice(cmdBuilder.ToString());
@@ -160,11 +161,11 @@ namespace Agilent.Etms.Drivers
                 {
                     // Each value is the number followed by its units text. For example, 200 and
                     // "MHz" give "200MHz".
-                    cmdBuilder.Append(cfFreq[index].Frequency.ToString() + cfFreq[index].FrequencyUnits);
+                    cmdBuilder.Append(cfFreq[index].Frequency.ToString(CultureInfo.InvariantCulture) + cfFreq[index].FrequencyUnits);
                 }
                 else
                 {
-                    cmdBuilder.Append("," + cfFreq[index].Frequency.ToString() + cfFreq[index].FrequencyUnits);
+                    cmdBuilder.Append("," + cfFreq[index].Frequency.ToString(CultureInfo.InvariantCulture) + cfFreq[index].FrequencyUnits);
                 }
             }
 

@@ -1,5 +1,6 @@
 using Agilent.Apa.MfgTools.MfgUtils;
 using Agilent.Etms.Drivers.Interfaces;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -175,20 +176,18 @@ namespace Agilent.Etms.Drivers
                 refCalClipped = System.Math.Max(1.0, refCalFactor); //low limit
                 refCalClipped = System.Math.Min(150.0, refCalClipped); //high limit
                 //Build formatted Index cal strings - start with reference cal factor
-                values = values + System.Math.Round(refCalClipped, 3).ToString() + ",";
+                values = values + System.Math.Round(refCalClipped, 3).ToString(CultureInfo.InvariantCulture) + ",";
                 // The loop stops one short of the last point so that it can be appended without a
                 // trailing comma. With 4 points it runs for i = 0..2, and index 3 is added
                 // afterwards.
                 for (freqCounter = 0; freqCounter <= calArrayUpperBound - 2; freqCounter++)
                 {
-                    // ToString() uses the current culture. Under a culture with a comma decimal
-                    // separator, a value such as 1.5 would come out as "1,5" and split the list.
-                    freqs = freqs + calArray[0, freqCounter].ToString() + "MHz,";
-                    values = values + System.Math.Round(calArray[1, freqCounter], 3).ToString() + ",";
+                    freqs = freqs + calArray[0, freqCounter].ToString(CultureInfo.InvariantCulture) + "MHz,";
+                    values = values + System.Math.Round(calArray[1, freqCounter], 3).ToString(CultureInfo.InvariantCulture) + ",";
                 }
                 //Append the last string to avoid trailing comma
-                freqs = freqs + calArray[0, calArrayUpperBound - 1].ToString() + "MHz";
-                values = values + System.Math.Round(calArray[1, calArrayUpperBound - 1], 3).ToString();
+                freqs = freqs + calArray[0, calArrayUpperBound - 1].ToString(CultureInfo.InvariantCulture) + "MHz";
+                values = values + System.Math.Round(calArray[1, calArrayUpperBound - 1], 3).ToString(CultureInfo.InvariantCulture);
 
                 common.LogDebugInfo(LogVerbosityEnum.LOG, common.createLogMessage("Selecting Power Meter Cal Table..."));
                 // The mapped tableNm returned by ExtractSensorCalTableName is used here, matching

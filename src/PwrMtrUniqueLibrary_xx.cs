@@ -4,6 +4,7 @@ using System.Globalization ;
 using System.Text ;
 using Agilent.Apa.MfgTools.MfgUtils ;
 using Agilent.Etms.Drivers.Interfaces ;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -1191,9 +1192,7 @@ namespace Agilent.Etms.Drivers
 				break ;
 			}
 
-			// double-to-string conversion uses the current culture, so in cultures that use a
-			// comma as the decimal separator the value is sent as "1,5Hz", not "1.5Hz".
-			command.Append ( " " + frequency) ;
+			command.Append ( " " + frequency.ToString(CultureInfo.InvariantCulture)) ;
 			command.Append ("Hz");
 
 			retCode = common.WriteDevice ( command.ToString ( ) ) ;
