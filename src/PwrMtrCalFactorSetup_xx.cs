@@ -5,6 +5,7 @@ using System.Text;
 
 using Agilent.Etms.Drivers.Interfaces;
 using Agilent.Apa.MfgTools.MfgUtils;
+using System.Globalization;
 
 namespace Agilent.Etms.Drivers
 {
@@ -85,20 +86,23 @@ namespace Agilent.Etms.Drivers
             StringBuilder cmdBuilder = new StringBuilder("MEMory:TABLe:GAIN:MAGNitude ");
 
             common.LogDebugInfo(LogVerbosityEnum.Max, common.createLogMessage("Entering Cal Factors for the cal factor table " + cfTableName));
-            cmdBuilder.Append(GetReferenceCalFactor(cfactor));
+            cmdBuilder.Append(GetReferenceCalFactor(cfactor).ToString(CultureInfo.InvariantCulture));
             //add the cal factors - skip entries without a frequency point...
             for (int index = 0; index <= cfactor.Count - 1; index++)
             {
                 // Entries with zero or negative frequency add no factor here, though a negative
                 // one may already have supplied the reference.
                 if (cfactor[index].Frequency > 0)
-                    cmdBuilder.Append("," + cfactor[index].CalFactor.ToString());
+                    cmdBuilder.Append("," + cfactor[index].CalFactor.ToString(CultureInfo.InvariantCulture));
             }
 
             lastError = common.WriteDevice(cmdBuilder.ToString());
 
             if (lastError != Errors.NoError)
+            {
                 common.LogDebugInfo(LogVerbosityEnum.Min, common.createLogMessage("An error occurred while attempting to enter cal factors in memory."));
+                throw new Exception("Unable to enter the cal factors for the Power Meter calibration Table name of [" + cfTableName + "].");
+            }
         }
 
         /// <summary>
@@ -157,18 +161,21 @@ namespace Agilent.Etms.Drivers
                 {
                     // Each value is the number followed by its units text. For example, 200 and
                     // "MHz" give "200MHz".
-                    cmdBuilder.Append(cfFreq[index].Frequency.ToString() + cfFreq[index].FrequencyUnits);
+                    cmdBuilder.Append(cfFreq[index].Frequency.ToString(CultureInfo.InvariantCulture) + cfFreq[index].FrequencyUnits);
                 }
                 else
                 {
-                    cmdBuilder.Append("," + cfFreq[index].Frequency.ToString() + cfFreq[index].FrequencyUnits);
+                    cmdBuilder.Append("," + cfFreq[index].Frequency.ToString(CultureInfo.InvariantCulture) + cfFreq[index].FrequencyUnits);
                 }
             }
 
             lastError = common.WriteDevice(cmdBuilder.ToString());
 
             if (lastError != Errors.NoError)
+            {
                 common.LogDebugInfo(LogVerbosityEnum.Min, common.createLogMessage("An error occurred while attempting to enter cal factors Frequencies in memory."));
+                throw new Exception("Unable to enter the cal factor frequencies for the Power Meter calibration Table name of [" + cfTableName + "].");
+            }
         }
 
         #endregion
@@ -242,14 +249,14 @@ namespace Agilent.Etms.Drivers
                     {   //we've got cal factors to store only if its an available list within the class variable...
 
                         lastError = ActivateSensorCalTable(cfTableName);
-                        // Only ComError aborts. Any other error falls through and the table load
-                        // continues.
+                        // Any error aborts the table load.
                         switch (lastError)
                         {
                             case Errors.NoError:
                                 //do nothing...its fine..
                                 break;
                             case Errors.ComError: //the cal table must not exist yet...
+                            default:
                                 throw new Exception("Unable to Activate the Power Meter Sensor calibration Table name of [" + cfTableName + "].  Sensor calibration data will not be available in Power Meter's Memory!");
                         } //switch
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Agilent.Etms.Drivers;
 using Agilent.Etms.Drivers.Interfaces;
 using Stubs;
@@ -181,6 +183,9 @@ namespace Drivers.Tests
             fio.FailOn = new[] { ":SOURce:FREQuency:STARt", ":SOURce:SWEep:DWELl" };
             Assert.Equal(1 + 64, esg.StepSweep.ConfigureStepSweep(1, 2, 0, 0, EsgRfSrcSweepRepeat.SINGLE, 2, 1,
                 EsgRfSrcSweepDirection.FORWARD));
+            fio.FailOn = new[] { ":LIST:DIR" };
+            Assert.Equal(128, esg.StepSweep.ConfigureStepSweep(1, 2, 0, 0, EsgRfSrcSweepRepeat.SINGLE, 2, 1,
+                EsgRfSrcSweepDirection.FORWARD));
             esg.Dispose();
         }
 
@@ -330,7 +335,30 @@ namespace Drivers.Tests
             Assert.True(sys.OperationComplete);
             io.Replies["*OPC?"] = "0";
             Assert.False(sys.OperationComplete);
+            sys.OperationComplete = true;
+            Assert.Equal("*OPC", io.Sent[io.Sent.Count - 1]);
             esg.Dispose();
+        }
+
+        [Fact]
+        public void NumbersKeepTheirPointUnderACommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var esg = Esg(out var io);
+                esg.SourceSystem.SetFrequencyMHz(1000.5);
+                esg.AmplitudeModulation.AMDepthLinearPercent = 12.5;
+                Assert.Equal(new[] { ":SOURce:FREQuency:CW 1000.5MHz", ":AM:DEPTH:LIN 12.5" }, io.Sent);
+                io.Replies["AM:DEPTH:LIN?"] = "1.25E+01";
+                Assert.Equal(12.5, esg.AmplitudeModulation.AMDepthLinearPercent);
+                esg.Dispose();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -422,6 +450,8 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":RAD:DMOD:ARB:MOD:TYPE QAM16", ":RAD:DMOD:ARB:MOD:TYPE?", ":RAD:DMOD:ARB:MOD:TYPE QPSK",
                 ":RAD:DMOD:ARB:MOD:TYPE?", ":RAD:DMOD:ARB:SETUP TETR", ":RAD:DMOD:ARB:SETUP?", ":RAD:DMOD:ARB:SRATE 1.5MSPS",
                 ":RAD:DMOD:ARB:SCLOCK:RATE 50MHz", ":OUTP ON", ":RAD:DMOD:ARB OFF" }, io.Sent);
+            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS95OQPSK";
+            Assert.Equal(EsgRfSrcDigModType.IS950QPSK, arb.CustumDigModType);
             io.Replies["RAD:DMOD:ARB:SRATE?"] = "1500000";
             io.Replies["RAD:DMOD:ARB:SCLOCK:RATE?"] = "50000000";
             io.Replies["RAD:DMOD:ARB:SETUP?"] = "XYZ";

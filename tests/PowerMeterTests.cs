@@ -90,7 +90,7 @@ namespace Drivers.Tests
             io.Replies["FETCH1:SCALAR:POWER:AC?"] = "-12.5E+00";
             io.Replies["READ2:SCALAR:POWER:AC?"] = "3.25";
             io.Replies["MEASURE1:SCALAR:POWER:AC?"] = "-7";
-            io.Replies["MEASURE1?"] = "1.5";
+            io.Replies["READ1?"] = "1.5";
             Assert.Equal(-12.5, acq.FetchExpectedPower(PwrMtrChannel.Chan1));
             Assert.Equal(new[] { "TRIGger1:IMMediate", "FETCh1:SCALar:POWer:AC?" }, io.Sent);
             Assert.Equal(3.25, acq.ReadExpectedPower(PwrMtrChannel.Chan2));
@@ -102,10 +102,10 @@ namespace Drivers.Tests
             Assert.Equal(1.5, acq.MeasureExpectedPower(PwrMtrChannel.Chan1, PwrMtrMeasurementType.Ratio, 2, PwrMtrDisplayResolution.ThreeSignificantDigits));
             Assert.Equal(1.5, acq.MeasureExpectedPower(PwrMtrChannel.Chan1, PwrMtrMeasurementType.DiffRel, 2, PwrMtrDisplayResolution.ThreeSignificantDigits, PwrMtrSensorList.BA));
             Assert.Equal(new[] {
-                "CONFigure1:SCALar:POWer:AC:RELative", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:DIFFerence -10", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:RATio 2,ThreeSignificantDigits", "MEASure1?",
-                "CONFigure1:SCALar:POWer:AC:DIFFerence:RELative 2,ThreeSignificantDigits,(@2),(@1)", "MEASure1?" }, io.Sent);
+                "CONFigure1:SCALar:POWer:AC:RELative", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:DIFFerence -10", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:RATio 2,ThreeSignificantDigits", "READ1?",
+                "CONFigure1:SCALar:POWer:AC:DIFFerence:RELative 2,ThreeSignificantDigits,(@2),(@1)", "READ1?" }, io.Sent);
             Assert.Equal(2000, io.TimeOutmSec);
             pm.Dispose();
         }
@@ -284,6 +284,23 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void CalFactorLoadStopsWhenATableWriteFails()
+        {
+            var io = new FailingIO("Agilent,E4419B,SN1,A1");
+            var pm = new PowerSensorMeasurement(io).PowerMeter;
+            io.Sim.Replies["SERV:SENS1:TYPE?"] = "D";
+            var rows = new List<CalFactorDataItem> { new CalFactorDataItem { Frequency = 50, CalFactor = 99, FrequencyUnits = "MHz" } };
+            foreach (string failing in new[] { "MEMory:TABLe:FREQuency", "MEMory:TABLe:GAIN" })
+            {
+                io.FailOn = new[] { failing };
+                io.Sim.Sent.Clear();
+                Assert.Throws<Exception>(() => pm.CalFactorSetup.StoreCFactorDataInPowerMeter(PwrMtrChannel.Chan1, "CUSTOM_0", rows));
+                Assert.DoesNotContain(io.Sim.Sent, s => s.Contains(":CORRection:CSET"));
+            }
+            pm.Dispose();
+        }
+
+        [Fact]
         public void StatusRegistersAndEventEnable()
         {
             SimulatedInstrument io;
@@ -325,11 +342,13 @@ namespace Drivers.Tests
             Assert.True(sys.PerformGpibSelfTest());
             io.Replies["*TST?"] = "1";
             Assert.False(sys.PerformGpibSelfTest());
+            io.Replies["*TST?"] = "+2";
+            Assert.False(sys.PerformGpibSelfTest());
             Assert.Equal(2000, io.TimeOutmSec);
             Assert.True(sys.OperationComplete);
             sys.OperationComplete = true;
             sys.OperationComplete = false;
-            Assert.Equal(new[] { "*OPC?", "*OPC 1", "*OPC 0" }, io.Sent.Skip(3));
+            Assert.Equal(new[] { "*OPC?", "*OPC", "*OPC" }, io.Sent.Skip(4));
             io.Sent.Clear();
             sys.ClearSystemErrorQueue();
             Assert.Equal(new[] { "SYSTem:ERRor?" }, io.Sent);

@@ -258,7 +258,7 @@ namespace Drivers.Tests
                 sys.SetFrequencyMHz(2400.5); sys.SetPowerdBm(-10); sys.RFOnOff = PsgRfSrcOnOff.On;
                 sys.ModulationOnOff = PsgRfSrcOnOff.Off; sys.IQOnOff = PsgRfSrcOnOff.ON; sys.OperationComplete = true;
             }, ":SOURce:FREQuency:CW 2400.5MHz", ":SOURce:POWer:LEVel:IMMediate:AMPLitude -10DBM", ":OUTPut:STATe ON",
-               ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC 1");
+               ":OUTPut:MODulation:STATe OFF", ":SOURce:DM:STATe ON", "*OPC");
             io.Replies["SOURCE:FREQUENCY:CW?"] = "+2.40050000000E+09";
             io.Replies["OUTPUT:STATE?"] = "1";
             io.Replies["OUTPUT:MODULATION:STATE?"] = "0";
@@ -369,6 +369,8 @@ namespace Drivers.Tests
             Assert.Equal(new[] { 0, 0, 0 }, results);
             io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "qam64";
             Assert.Equal(PsgRfSrcDigModType.UnknownDigModType, arb.CustumDigModType);
+            io.Replies["RAD:DMOD:ARB:MOD:TYPE?"] = "IS95OQPSK";
+            Assert.Equal(PsgRfSrcDigModType.IS950Qpsk, arb.CustumDigModType);
             Sends(io, () => arb.CustumDigModType = PsgRfSrcDigModType.UnknownDigModType, ":RAD:DMOD:ARB:MOD:TYPE QPSK");
             psg.Dispose();
         }
@@ -493,7 +495,7 @@ namespace Drivers.Tests
         {
             var io = new FailingIO(Idn);
             var psg = new PSGRfSource(io);
-            io.FailOn = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", "*TRG", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
+            io.FailOn = new[] { ":AM:SOUR", ":AM:DEPTH:EXP", ":FM:DEV", ":PM:BWID", ":PULM:INT:DEL", ":LIST:DIR", ":INITiate:CONTinuous ", ":CAL:IQ:STOP",
                 ":RAD:ARB:TRIG:TYPE SING", ":RAD:DMOD:ARB:FILT:ALPHA", ":TRIGger:SEQuence:SLOPe" };
             Assert.Equal(2 + 32, psg.AmplitudeModulation.Configure(PsgRfSrcAMState.ON, PsgRfSrcAMSource.EXT, PsgRfSrcAMType.EXP, PsgRfSrcAMMode.NORM, 100, 10));
             Assert.Equal(8, psg.FrequenceModulation.Configure(PsgRfSrcFMState.On, PsgRfSrcFMSource.Internal, 100, 10));
