@@ -1365,7 +1365,6 @@ namespace Agilent.Etms.Drivers
 					}
 					catch
 					{
-						returnValue = returnValue;
 					}
 					
 					return returnValue; 
@@ -1406,7 +1405,6 @@ namespace Agilent.Etms.Drivers
 					}
 					catch
 					{
-						returnValue = returnValue;
 					}
 					
 					return returnValue;
