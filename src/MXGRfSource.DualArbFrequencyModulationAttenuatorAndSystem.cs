@@ -79,7 +79,7 @@ namespace Agilent.Etms.Drivers {
                     // No unit suffix is sent with this value, so the instrument reads it in its
                     // default unit for scaling.
                     error = common.WriteDevice((":RAD:ARB:RSCALING " 
-                                    + (value.ToString(CultureInfo.InvariantCulture) + "")));
+                                    + value.ToString(CultureInfo.InvariantCulture)));
                 }
             }
             
@@ -554,7 +554,7 @@ namespace Agilent.Etms.Drivers {
                     // The level is sent without a unit, so the instrument's default power unit
                     // applies.
                     error = common.WriteDevice((":SOURce:POWer:ALC:LEVel " 
-                                    + (value.ToString(CultureInfo.InvariantCulture) + "")));
+                                    + value.ToString(CultureInfo.InvariantCulture)));
                 }
             }
             
