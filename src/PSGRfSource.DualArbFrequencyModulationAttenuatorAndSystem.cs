@@ -45,7 +45,7 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
@@ -54,11 +54,11 @@ namespace Agilent.Etms.Drivers
 
                     // On a failed read, this getter returns the numeric value of the Errors code
                     // instead of a reading. Callers cannot tell the two apart by value alone.
-                    retVal = common.ReadDevice(":RAD:ARB:IQ:MOD:ATT?", ref errorCode);
+                    retVal = common.ReadDevice(":RAD:ARB:IQ:MOD:ATT?", ref reply);
                     if (retVal == Errors.NoError)
                     {
                         // Throws FormatException if the device reply is not numeric.
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -83,7 +83,7 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
@@ -92,10 +92,10 @@ namespace Agilent.Etms.Drivers
 
                     // On a failed read, this returns the numeric Errors code instead of a
                     // percentage.
-                    retVal = common.ReadDevice(":RAD:ARB:RSCALING?", ref errorCode);
+                    retVal = common.ReadDevice(":RAD:ARB:RSCALING?", ref reply);
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -119,19 +119,19 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Query source for current Arb Sample clock rate in MHz."));
 
-                    retVal = common.ReadDevice(":RAD:ARB:SCL:RATE?", ref errorCode);
+                    retVal = common.ReadDevice(":RAD:ARB:SCL:RATE?", ref reply);
                     if (retVal == Errors.NoError)
                     {
                         // The instrument reports the rate in Hz. Dividing by 1,000,000 gives MHz,
                         // for example a reply of 100000000 returns 100.
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture) / 1000000;
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture) / 1000000;
                         return dblValue;
                     }
                     else
@@ -157,19 +157,19 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Query source for its baseband frequency offset in MHz."));
 
-                    retVal = common.ReadDevice(":RAD:ARB:BAS:FREQ:OFFSET?", ref errorCode);
+                    retVal = common.ReadDevice(":RAD:ARB:BAS:FREQ:OFFSET?", ref reply);
                     if (retVal == Errors.NoError)
                     {
                         // The reply is in Hz and is converted to MHz, for example 2500000 becomes
                         // 2.5.
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture) / 1000000;
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture) / 1000000;
                         return dblValue;
                     }
                     else
@@ -364,19 +364,19 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
 
                     common.LogDebugInfo(LogVerbosityEnum.High, common.createLogMessage("Query FM Rate in Hz."));
 
-                    retVal = common.ReadDevice(":FM:INT:FREQ?", ref errorCode);
+                    retVal = common.ReadDevice(":FM:INT:FREQ?", ref reply);
                     // On a failed read, this returns the numeric Errors code instead of a rate in
                     // Hz.
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
@@ -400,7 +400,7 @@ namespace Agilent.Etms.Drivers
             {
                 get
                 {
-                    string errorCode = "";
+                    string reply = "";
                     Errors retVal = Errors.NoError;
                     double dblValue = 0;
 
@@ -409,10 +409,10 @@ namespace Agilent.Etms.Drivers
 
                     // Deviation is read back in Hz. On a failed read, the Errors code value is
                     // returned.
-                    retVal = common.ReadDevice(":FM:DEV?", ref errorCode);
+                    retVal = common.ReadDevice(":FM:DEV?", ref reply);
                     if (retVal == Errors.NoError)
                     {
-                        dblValue = Convert.ToDouble(errorCode, CultureInfo.InvariantCulture);
+                        dblValue = Convert.ToDouble(reply, CultureInfo.InvariantCulture);
                         return dblValue;
                     }
                     else
