@@ -837,10 +837,10 @@ namespace Agilent.Etms.Drivers
                 columns = common.numCols(result, token.ToString());
                 if (columns > 1)
                 {
-                    foreach (String foo in result.Split(new Char[] { token }))
+                    foreach (String field in result.Split(new Char[] { token }))
                     {
                         i++;
-                        resultArray[i] = Convert.ToDouble(foo, CultureInfo.InvariantCulture);
+                        resultArray[i] = Convert.ToDouble(field, CultureInfo.InvariantCulture);
                     }
                 }
                 else
@@ -960,10 +960,10 @@ namespace Agilent.Etms.Drivers
                 columns = common.numCols(result, token.ToString());
                 if (columns > 1)
                 {
-                    foreach (String foo in result.Split(new Char[] { token }))
+                    foreach (String field in result.Split(new Char[] { token }))
                     {
                         i++;
-                        resultArray[i] = Convert.ToDouble(foo, CultureInfo.InvariantCulture);
+                        resultArray[i] = Convert.ToDouble(field, CultureInfo.InvariantCulture);
                     }
                 }
                 else
