@@ -147,8 +147,8 @@ namespace Agilent.Etms.Drivers
             // Check the Status Byte Hardware Enable Setting, set to enable the Standard Event Group Summary Bit.
             StatusByteEnableRegister = 0x20;
             // Check the Standard Event Bit Hardware Enable Setting, Set to enable Execution Error, 
-            // Command Error, Query Error, Power On
-            StandardEventEnableRegister = 0xB4;
+            // Command Error, Query Error, Device Error, Power On
+            StandardEventEnableRegister = 0xBC;
             // Check Status Byte Register for Error condition using the Standard Event Bit.
             statusByteResult = StatusByte;
             // The event register is read only when the status byte names the standard event

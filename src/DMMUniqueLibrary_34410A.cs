@@ -646,14 +646,21 @@ namespace Agilent.Etms.Drivers
             tempString.Append("");
 
             common.LogDebugInfo(LogVerbosityEnum.Minimal, common.createLogMessage("Querying the " + registerType + " Register"));//logging
-            // The reply must be a decimal integer. Convert.ToInt32 throws on empty or non-numeric
-            // text before the read status is checked, and the exception leaves this method.
             returnValue = common.ReadDevice(cmd, ref value);
-            intValue = Convert.ToInt32(value);
 
             if (returnValue != Errors.NoError)
             {
                 common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to get the " + registerType + " Register value"));//logging
+            }
+            // The reply must be a decimal integer. Empty or non-numeric text, for example after a
+            // failed read, decodes as 0.
+            try
+            {
+                intValue = Convert.ToInt32(value);
+            }
+            catch
+            {
+                intValue = 0;
             }
             //build return string
             for (int x = 0; x <= 15; x++)

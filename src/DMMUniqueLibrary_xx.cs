@@ -668,12 +668,18 @@ namespace Agilent.Etms.Drivers
 
             common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.INFORMATION, common.createLogMessage("Querying the " + registerType + " Register"));
             err = common.ReadDevice(cmd, ref result);
-            // The parse happens before the error check, so an empty or non-numeric reply throws a
-            // FormatException out of this method.
-            intResult = Convert.ToInt32(result);
             if (err != Errors.NoError)
             {
                 common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.ERROR, common.createLogMessage("An error occurred while attempting to get the " + registerType + " Register value"));
+            }
+            // An empty or non-numeric reply, for example after a failed read, decodes as 0.
+            try
+            {
+                intResult = Convert.ToInt32(result);
+            }
+            catch
+            {
+                intResult = 0;
             }
             // Only bits 0 to 15 are examined. Any higher bits in the reply are ignored.
             for (int i = 0; i <= 15; i++)
@@ -756,8 +762,8 @@ namespace Agilent.Etms.Drivers
         }
 
 		/// <summary>
-		/// Only "ON" or "1" map to ON. Every other reply, including "OFF", "0" and a failed read,
-		/// returns ONCE, so OFF is never returned.
+		/// "ON" or "1" map to ON and "OFF" or "0" to OFF. Every other reply, including a failed
+		/// read, returns ONCE.
 		/// </summary>
 		internal virtual DMMAutoZeroMode GetAutoZero()
         {
@@ -779,6 +785,9 @@ namespace Agilent.Etms.Drivers
                     return DMMAutoZeroMode.ON;
                 case "1":
                     return DMMAutoZeroMode.ON;
+                case "OFF":
+                case "0":
+                    return DMMAutoZeroMode.OFF;
                 default:
                     return DMMAutoZeroMode.ONCE;
             }

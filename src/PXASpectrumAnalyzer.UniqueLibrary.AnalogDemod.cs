@@ -210,18 +210,15 @@ namespace Agilent.Etms.Drivers
                 return str;
             }
             /// <summary>
-            /// Returns 0.0 whenever ReadDevice does not set the result. The "{0}" is sent as
-            /// written and is never formatted.
+            /// Returns 0.0 whenever ReadDevice does not set the result.
             /// </summary>
-            internal double GetDemodChannelBWHz()
+            internal double GetDemodChannelBWHz(PxaSaAnalogDemodMode modType)
             {
                 Errors err = Errors.NoError;
                 double result = 0.0;
                 common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("Querying the number of Installed Apps..."));
 
-                // The query text keeps its "{0}" placeholder literally, because no String.Format
-                // is applied here.
-                err = common.ReadDevice(":SENSe:{0}:BANDwidth:CHANnel?", ref result);
+                err = common.ReadDevice(String.Format(":SENSe:{0}:BANDwidth:CHANnel?", SelectAnalogModulationType(modType)), ref result);
 
                 if (err != Errors.NoError)
                     common.LogDebugInfo(LogVerbosityEnum.Detailed, common.createLogMessage("An error occurred while attempting to query the number of installed apps."));

@@ -302,16 +302,16 @@ namespace Agilent.Etms.Drivers
 					                              ref queryResult ) ;
 
 					// Replies are compared after conversion to uppercase. Only exact "+0" (pass)
-					// and "+1" (fail) end or affect the loop. Any other reply, such as one with a
+					// and "+1" (fail) are recognised. Any other reply, such as one with a
 					// trailing newline or an empty string after a read error, takes the default
-					// branch and sends the query again with no limit.
+					// branch, which ends the loop and leaves the result at Else.
 					switch ( queryResult.ToUpper() )
 					{
 						case "+0":
 							common.LogDebugInfo ( LogVerbosityEnum.Debug,
 												 common.createLogMessage ( "Zero and Calibration returned a Passed condition." ) ) ;
-							// On pass, returnValue is not changed and stays Else. Cancel here only
-							// ends the loop.
+							returnValue = PwrMtrChannelCal.Pass;
+							// Cancel here only ends the loop.
 							returnCode = DialogResult.Cancel;
 						break;
 
@@ -349,6 +349,7 @@ namespace Agilent.Etms.Drivers
 						break;
 
 						default:
+							returnCode = DialogResult.Cancel;
 						break;
 					}
 				}

@@ -64,6 +64,8 @@ namespace Drivers.Tests
                 Assert.Equal("ZERO:AUTO OFF", io.Sent[io.Sent.Count - 1]);
                 io.Replies["ZERO:AUTO?"] = "1";
                 Assert.Equal(DMMAutoZeroMode.ON, v.AutoZeroState);
+                io.Replies["ZERO:AUTO?"] = "0";
+                Assert.Equal(DMMAutoZeroMode.OFF, v.AutoZeroState);
                 v.FixedImpedance = OnOff.ON;
                 Assert.Equal("INPut:IMPedance:AUTO ON", io.Sent[io.Sent.Count - 1]);
                 Assert.Equal(OnOff.ON, v.FixedImpedance);
@@ -378,6 +380,8 @@ namespace Drivers.Tests
                 Assert.Equal("QueryError;CommandError", dmm.Status.StandardEventRegister);
                 io.Replies["*ESR?"] = "0";
                 Assert.Equal("NoError", dmm.Status.StandardEventRegister);
+                io.Replies["*ESR?"] = "";
+                Assert.Equal("NoError", dmm.Status.StandardEventRegister);
                 dmm.Status.StatusByteEnableRegister = 16;
                 Assert.Equal(16, dmm.Status.StatusByteEnableRegister);
                 dmm.Status.StandardEventEnableRegister = 4;
@@ -397,8 +401,10 @@ namespace Drivers.Tests
                 io.Replies["*ESR?"] = "4";
                 Assert.True(dmm.Status.IsErrorDetected());
                 Assert.Contains("*SRE 32", io.Sent);
-                Assert.Contains("*ESE 180", io.Sent);
+                Assert.Contains("*ESE 188", io.Sent);
                 io.Replies["*ESR?"] = "128";
+                Assert.False(dmm.Status.IsErrorDetected());
+                io.Replies["*STB?"] = "";
                 Assert.False(dmm.Status.IsErrorDetected());
                 io.Replies["*STB?"] = "0";
                 int sent = io.Sent.Count;

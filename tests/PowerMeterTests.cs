@@ -246,6 +246,19 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void ZeroAndCalibrateWithoutPromptReportsPassAndEndsOnAnUnknownReply()
+        {
+            var io = new SimulatedInstrument("Agilent,E4419B,SN1,A1");
+            var unique = new PwrMtrUniqueLibrary_xx();
+            unique.Initialize(io, new CommonLibrary_xx(io), new BinaryFunctions_xx(io), new StandaloneConnection_xx());
+            io.Replies["CALIBRATION1:ALL?"] = "+0";
+            Assert.Equal(PwrMtrChannelCal.Pass, unique.ZeroAndCalibrate(PwrMtrChannel.Chan1, default(DisplayUserPrompt)));
+            io.Replies["CALIBRATION1:ALL?"] = "";
+            Assert.Equal(PwrMtrChannelCal.Else, unique.ZeroAndCalibrate(PwrMtrChannel.Chan1, default(DisplayUserPrompt)));
+            Assert.Equal(new[] { "*CLS", "CALibration1:ALL?", "*CLS", "CALibration1:ALL?" }, io.Sent);
+        }
+
+        [Fact]
         public void ZeroWithoutPromptZerosThenChecksCompletionAndErrors()
         {
             SimulatedInstrument io;
