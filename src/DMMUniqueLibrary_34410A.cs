@@ -528,15 +528,15 @@ namespace Agilent.Etms.Drivers
                 switch (state)
                 {
                     case OnOff.Off:
-                        fixedState = "OFF";
+                        fixedState = "ON";
                         break;
                     case OnOff.On:
-                        fixedState = "ON";
+                        fixedState = "OFF";
                         break;
                 }
                 common.LogDebugInfo(LogVerbosityEnum.Minimal, common.createLogMessage("Setting Fixed Input Impedance"));//logging
                 // The command names the DC voltage subsystem directly, because the check above has
-                // already confirmed that function.
+                // already confirmed that function. A fixed impedance is automatic impedance off.
                 returnValue = common.WriteDevice("VOLTage:DC:IMPedance:AUTO " + fixedState);
                 if (returnValue != Errors.NoError)
                 {
@@ -568,16 +568,17 @@ namespace Agilent.Etms.Drivers
                 {
                     common.LogDebugInfo(LogVerbosityEnum.Error, common.createLogMessage("An error occurred while attempting to query the Fixed Input Impedance."));//logging
                 }
-                // A reply other than ON/1 or OFF, including an empty one after a failed read, leaves
-                // state at Off.
+                // Automatic impedance off means a fixed impedance. A reply other than ON/1 or OFF/0,
+                // including an empty one after a failed read, leaves state at Off.
                 switch (value.ToUpper())
                 {
                     case "ON":
                     case "1":
-                        state = OnOff.On;
+                        state = OnOff.Off;
                         break;
                     case "OFF":
-                        state = OnOff.Off;
+                    case "0":
+                        state = OnOff.On;
                         break;
                 }
             }

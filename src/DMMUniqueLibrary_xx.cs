@@ -550,18 +550,19 @@ namespace Agilent.Etms.Drivers
             switch (state)
             {
                 case OnOff.OFF:
-                    setting = "OFF";
+                    setting = "ON";
                     break;
                 case OnOff.ON:
-                    setting = "ON";
+                    setting = "OFF";
                     break;
                 default:
                     setting = "OFF";
                     break;
             }
             common.LogDebugInfo(Agilent.Apa.MfgTools.MfgUtils.LogVerbosityEnum.INFORMATION, common.createLogMessage("Setting Fixed Input Impedance"));
-            // The argument is written to the INPut:IMPedance:AUTO setting. This method does not
-            // check that a DC voltage function is active.
+            // A fixed impedance is automatic impedance off, so the argument is written inverted to
+            // the INPut:IMPedance:AUTO setting. This method does not check that a DC voltage
+            // function is active.
             err = common.WriteDevice("INPut:IMPedance:AUTO " + setting);
             if (err != Errors.NoError)
             {
@@ -585,8 +586,8 @@ namespace Agilent.Etms.Drivers
             }
             switch (result.ToUpper())
             {
-                case "ON":
-                case "1":
+                case "OFF":
+                case "0":
                     return OnOff.ON;
                 default:
                     return OnOff.OFF;

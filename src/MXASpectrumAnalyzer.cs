@@ -2299,7 +2299,7 @@ namespace Agilent.Etms.Drivers
 				// An unparseable reply returns -99 rather than throwing.
 				try
 				{
-					return Convert.ToInt32(readData);
+					return Convert.ToInt32(Convert.ToDouble(readData, CultureInfo.InvariantCulture));
 				}
 				catch
 				{

@@ -608,7 +608,7 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    return Convert.ToInt32(readString);
+                    return Convert.ToInt32(Convert.ToDouble(readString, CultureInfo.InvariantCulture));
                 }
                 catch
                 {

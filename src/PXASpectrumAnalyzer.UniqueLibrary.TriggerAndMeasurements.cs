@@ -621,7 +621,7 @@ namespace Agilent.Etms.Drivers
 					double threshold = 390.0;
 					// This is the default cap, used when the revision check below does not raise
 					// it.
-					double maxChannelBW = 8e+6; // 8 megahertz
+					double maxChannelBW = 8e+7; // 80 megahertz
 
 					// The firmware revision is taken from the fourth comma-separated field of the
 					// *IDN? reply. The part after its first '.' is read as the minor number. A
@@ -633,8 +633,8 @@ namespace Agilent.Etms.Drivers
 					deviceIDN = idnParts[3];
 					string[] verParts = deviceIDN.Split( '.' );
 					ver = Convert.ToDouble( verParts[1], CultureInfo.InvariantCulture);
-					// Revision 14 and later raise the channel bandwidth cap from 8e6 Hz to 1.4e8
-					// Hz (140 MHz). Earlier revisions keep the 8e6 default set above.
+					// Revision 14 and later raise the channel bandwidth cap from 8e7 Hz to 1.4e8
+					// Hz (140 MHz). Earlier revisions keep the 8e7 default set above.
 					if(ver>=14.0)maxChannelBW = 1.4e+8;
 
 					this.common.LogDebugInfo( LogVerbosityEnum.LOG_MID, this.common.createLogMessage( "Setting Demod Channel Bandwidth..." ) );

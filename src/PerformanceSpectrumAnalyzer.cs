@@ -2185,9 +2185,9 @@ namespace Agilent.Etms.Drivers
 
                 try
                 {
-                    // Convert.ToInt32 on a string refuses decimal text such as "10.00", which ends
-                    // in the catch and returns -99.
-                    return Convert.ToInt32(response);
+                    // Decimal text such as "10.00" is read as a number first; text that is no
+                    // number ends in the catch and returns -99.
+                    return Convert.ToInt32(Convert.ToDouble(response, CultureInfo.InvariantCulture));
                 }
                 catch
                 {
@@ -3693,7 +3693,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Reset Instrument.."));
 
-                driverError = common.WriteDevice(":*RST");
+                driverError = common.WriteDevice("*RST");
                 if (driverError != Errors.NoError)
                 {
                     common.LogInfo(LogVerbosityEnum.ERROR, common.createLogMessage("An Error occurred while attempting to reset the device"));
@@ -3767,7 +3767,7 @@ namespace Agilent.Etms.Drivers
 
                 common.LogInfo(LogVerbosityEnum.NORMAL, common.createLogMessage("Performing a RESET on the instrument"));
 
-                // The plain IEEE 488.2 reset. ResetDevice above sends a form with a leading colon.
+                // The plain IEEE 488.2 reset, as ResetDevice above sends it.
                 driverError = common.WriteDevice("*RST");
                 if (driverError != Errors.NoError)
                 {

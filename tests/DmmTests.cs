@@ -67,7 +67,7 @@ namespace Drivers.Tests
                 io.Replies["ZERO:AUTO?"] = "0";
                 Assert.Equal(DMMAutoZeroMode.OFF, v.AutoZeroState);
                 v.FixedImpedance = OnOff.ON;
-                Assert.Equal("INPut:IMPedance:AUTO ON", io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("INPut:IMPedance:AUTO OFF", io.Sent[io.Sent.Count - 1]);
                 Assert.Equal(OnOff.ON, v.FixedImpedance);
                 v.AutoRange = DMMAutoRange.ON;
                 Assert.Equal("VOLTage:DC:RANGe:AUTO ON", io.Sent[io.Sent.Count - 1]);
@@ -90,7 +90,7 @@ namespace Drivers.Tests
                 v.AutoZeroState = DMMAutoZeroMode.ONCE;
                 Assert.Equal("VOLTage:DC:ZERO:AUTO ONCE", io.Sent[io.Sent.Count - 1]);
                 v.FixedImpedance = OnOff.Off;
-                Assert.Equal("VOLTage:DC:IMPedance:AUTO OFF", io.Sent[io.Sent.Count - 1]);
+                Assert.Equal("VOLTage:DC:IMPedance:AUTO ON", io.Sent[io.Sent.Count - 1]);
                 v.AutoRange = DMMAutoRange.ON;
                 Assert.Equal("VOLTage:DC:RANGe:AUTO ON", io.Sent[io.Sent.Count - 1]);
                 io.Replies["VOLTAGE:DC:RANGE:AUTO?"] = "OFF";
@@ -276,7 +276,7 @@ namespace Drivers.Tests
             SimulatedInstrument io;
             using (DMM dmm = Make("34401A", out io))
             {
-                io.Replies["INPUT:IMPEDANCE:AUTO?"] = "1";
+                io.Replies["INPUT:IMPEDANCE:AUTO?"] = "0";
                 io.Replies["SYSTEM:BEEPER:STATE?"] = "1";
                 io.Replies["TRIGGER:SOURCE?"] = "EXT";
                 Assert.Equal(OnOff.ON, dmm.DC.Voltage.FixedImpedance);
@@ -286,7 +286,7 @@ namespace Drivers.Tests
             using (DMM dmm = Make("34410A", out io))
             {
                 io.Replies["FUNCTION?"] = "\"VOLT\"";
-                io.Replies["VOLTAGE:DC:IMPEDANCE:AUTO?"] = "1";
+                io.Replies["VOLTAGE:DC:IMPEDANCE:AUTO?"] = "0";
                 io.Replies["VOLTAGE:DC:ZERO:AUTO?"] = "1";
                 io.Replies["SYSTEM:BEEPER:STATE?"] = "1";
                 io.Replies["TRIGGER:DELAY:AUTO?"] = "1";

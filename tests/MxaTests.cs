@@ -35,7 +35,7 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":SENSe:POWer:RF:ATTenuation 10", ":SENSe:POWer:RF:EATTenuation:STATe ON",
                 ":SENSe:POWer:RF:EATTenuation 6 dB" }, io.Sent.Skip(n).ToArray());
             Assert.Equal(10, sa.Attenuation.AttenuationdB);
-            // The state query expects 1/0, and the level query a bare integer.
+            // The state query expects 1/0, and the level query a number.
             Assert.Equal(OnOff.OFF, sa.Attenuation.ElectronicAttenuator);
             Assert.Equal(-99, sa.Attenuation.ElectronicAttenuationdB);
             io.Replies["SENSE:POWER:RF:EATTENUATION:STATE?"] = "1";
@@ -43,7 +43,7 @@ namespace Drivers.Tests
             Assert.Equal(OnOff.ON, sa.Attenuation.ElectronicAttenuator);
             Assert.Equal(6, sa.Attenuation.ElectronicAttenuationdB);
             io.Replies["SENSE:POWER:RF:ATTENUATION?"] = "10.00";
-            Assert.Equal(-99, sa.Attenuation.AttenuationdB);
+            Assert.Equal(10, sa.Attenuation.AttenuationdB);
             sa.Dispose();
         }
 

@@ -112,7 +112,7 @@ namespace Drivers.Tests
             Assert.Equal(30, psa.Attenuation.AttenuationdB);
             Assert.Equal(OnOff.Off, psa.Attenuation.AttenuationAutoState);
             io.Replies["SENSE:POWER:RF:ATTENUATION?"] = "10.00";
-            Assert.Equal(-99, psa.Attenuation.AttenuationdB);
+            Assert.Equal(10, psa.Attenuation.AttenuationdB);
             io.Replies["SENSE:POWER:RF:ATTENUATION:AUTO?"] = "on";
             Assert.Equal(OnOff.On, psa.Attenuation.AttenuationAutoState);
             psa.Dispose();
@@ -268,7 +268,7 @@ namespace Drivers.Tests
             psa.Psa_System.Reset();
             psa.Psa_System.Preset();
             psa.Psa_System.PresetType = PsaPresetType.User;
-            Assert.Equal(new[] { "*IDN?", ":*RST", ":SYSTem:PRESet", ":SYSTem:PRESet:TYPE USER" }, io.Sent.Skip(1));
+            Assert.Equal(new[] { "*IDN?", "*RST", ":SYSTem:PRESet", ":SYSTem:PRESet:TYPE USER" }, io.Sent.Skip(1));
             Assert.Equal(PsaPresetType.User, psa.Psa_System.PresetType);
             Assert.Equal("+0,\"No error\"", psa.Psa_System.SystemErrorMessage);
             Assert.True(psa.Psa_System.OperationComplete);

@@ -300,8 +300,8 @@ namespace Drivers.Tests
             io.Replies["SENSE:POWER:RF:EATTENUATION:STATE?"] = "1";
             Assert.Equal(6, a.ElectronicAttenuationdB);
             Assert.Equal(OnOff.On, a.ElectronicAttenuator);
-            io.Replies["SENSE:POWER:RF:ATTENUATION?"] = "10.5";
-            Assert.Equal(-99, a.AttenuationdB);
+            io.Replies["SENSE:POWER:RF:ATTENUATION?"] = "+1.00000000E+001";
+            Assert.Equal(10, a.AttenuationdB);
             pxa.Dispose();
         }
 
@@ -472,7 +472,7 @@ namespace Drivers.Tests
         {
             var pxa = Make(out var io, "Agilent Technologies,N9030A,MY123,A.13.02");
             pxa.AnalogDemodulation.SetChannelBWHz(PxaSaAnalogDemodMode.PM, 2e8);
-            Assert.Equal(":SENSe:PM:BANDwidth:CHANnel 8000000", io.Sent.Last());
+            Assert.Equal(":SENSe:PM:BANDwidth:CHANnel 80000000", io.Sent.Last());
             pxa.Dispose();
             pxa = Make(out io, "Agilent,N9030A");
             Assert.Throws<IndexOutOfRangeException>(() => pxa.AnalogDemodulation.SetChannelBWHz(PxaSaAnalogDemodMode.PM, 1e6));
