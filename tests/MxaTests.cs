@@ -35,7 +35,7 @@ namespace Drivers.Tests
             Assert.Equal(new[] { ":SENSe:POWer:RF:ATTenuation 10", ":SENSe:POWer:RF:EATTenuation:STATe ON",
                 ":SENSe:POWer:RF:EATTenuation 6 dB" }, io.Sent.Skip(n).ToArray());
             Assert.Equal(10, sa.Attenuation.AttenuationdB);
-            // The state query expects 1/0, and the level query a number.
+            // The state query expects 1/0, and the level query a bare integer.
             Assert.Equal(OnOff.OFF, sa.Attenuation.ElectronicAttenuator);
             Assert.Equal(-99, sa.Attenuation.ElectronicAttenuationdB);
             io.Replies["SENSE:POWER:RF:EATTENUATION:STATE?"] = "1";
